@@ -1,0 +1,449 @@
+using System;
+using System.Windows.Forms;
+
+namespace LannoVel
+{
+	public partial class BarcodePropertyForm : Form
+	{
+        /// <summary>
+        /// Shows only the controls the chosen barcode type uses. The size, height and serial
+        /// controls are hidden first, and only the branches that need them show them again. Type
+        /// names are matched by substring, except in one branch that matches a prefix. The first
+        /// matching branch wins, so reordering the branches can change the layout a type gets when
+        /// its text contains more than one key.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void OnBarcodeTypeChanged(object sender, System.EventArgs e)
+        {
+            this.sizeLabel.Visible = false;
+            this.heightCombo.Visible = false;
+            this.heightLabel.Visible = false;
+            this.sizeCombo.Visible = false;
+            this.serialHintLabel.Visible = false;
+            this.serialLabel.Visible = false;
+            this.serialTextBox.Visible = false;
+            // The print button depends only on this one key and is set whichever branch runs
+            // below.
+            if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46274)) != -1)
+                this.printButton.Visible = false;
+            else
+                this.printButton.Visible = true;
+
+            // Six keys share the plain text-input layout. Only four of them also get the subtype
+            // controls, which the inner test picks out.
+            if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46434)) != -1
+                || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46444)) != -1
+                || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46462)) != -1
+                || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46478)) != -1
+                || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46496)) != -1
+                || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46514)) != -1)
+            {
+                // Each branch selects the mode by index, and index 2 is used below, so modeCombo
+                // must already hold at least three items. Setting the index raises its
+                // SelectedIndexChanged when the value changes.
+                this.modeCombo.SelectedIndex = 0;
+                this.inputLabel.Visible = true;
+                this.inputCaptionLabel.Visible = true;
+                this.inputTextBox.Visible = true;
+
+                this.typeLabel.Visible = false;
+                this.typeCombo.Visible = false;
+                this.modeLabel.Visible = false;
+                this.extraCombo.Visible = false;
+                this.extraLabel.Visible = false;
+                this.itemCombo.Visible = false;
+                this.pitchLabel.Visible = false;
+                this.pitchCombo.Visible = false;
+
+                // The two keys from the outer test that are missing here fall to the else, which
+                // hides the subtype and check options.
+                if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46444)) != -1
+                    || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46462)) != -1
+                    || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46478)) != -1
+                    || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46514)) != -1)
+                {
+                    this.subtypeLabel.Visible = true;
+                    this.subtypeCombo.Visible = true;
+                    if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46444)) != -1)
+                    {
+                        // The language test is a prefix match on CommonClass.LannoVelLanguage. In
+                        // this branch the first two prefixes get the same caption, and every other
+                        // language gets the third.
+                        if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(23192)))
+                        {
+                            this.checkOption.Text = LocalizedText.StringTable.Iv5ToyC1vA(46532);
+                        }
+                        else if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(38406)))
+                        {
+                            this.checkOption.Text = LocalizedText.StringTable.Iv5ToyC1vA(46532);
+                        }
+                        else
+                        {
+                            this.checkOption.Text = LocalizedText.StringTable.Iv5ToyC1vA(46552);
+                        }
+                        this.checkOption.Visible = true;
+                        // The default check state differs by type. It is checked here and for the
+                        // 46514 entry, and unchecked for the 46462 entry. The extra check box
+                        // appears only for this type.
+                        this.checkOption.Checked = true;
+                        this.checkOptionExtra.Visible = true;
+                    }
+                    else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46462)) != -1)
+                    {
+                        if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(23192)))
+                        {
+                            this.checkOption.Text = LocalizedText.StringTable.Iv5ToyC1vA(46612);
+                        }
+                        else if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(38406)))
+                        {
+                            this.checkOption.Text = LocalizedText.StringTable.Iv5ToyC1vA(46624);
+                        }
+                        else
+                        {
+                            this.checkOption.Text = LocalizedText.StringTable.Iv5ToyC1vA(46636);
+                        }
+                        this.checkOption.Visible = true;
+                        this.checkOption.Checked = false;
+                        this.checkOptionExtra.Visible = false;
+                    }
+                    else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46514)) != -1)
+                    {
+                        if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(23192)))
+                        {
+                            this.checkOption.Text = LocalizedText.StringTable.Iv5ToyC1vA(46612);
+                        }
+                        else if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(38406)))
+                        {
+                            this.checkOption.Text = LocalizedText.StringTable.Iv5ToyC1vA(46624);
+                        }
+                        else
+                        {
+                            this.checkOption.Text = LocalizedText.StringTable.Iv5ToyC1vA(46636);
+                        }
+                        this.checkOption.Visible = true;
+                        this.checkOption.Checked = true;
+                        this.checkOptionExtra.Visible = false;
+                    }
+                    else
+                    {
+                        this.checkOption.Visible = false;
+                        this.checkOptionExtra.Visible = false;
+                    }
+                }
+                else
+                {
+                    this.subtypeLabel.Visible = false;
+                    this.subtypeCombo.Visible = false;
+                    this.checkOption.Visible = false;
+                    this.checkOptionExtra.Visible = false;
+                }
+            }
+            else if (this.barcodeTypeCombo.Text.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(46662))
+                || this.barcodeTypeCombo.Text.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(46672)))
+            {
+                this.modeCombo.SelectedIndex = 0;
+                this.inputLabel.Visible = true;
+                this.inputCaptionLabel.Visible = true;
+                this.inputTextBox.Visible = true;
+
+                this.typeLabel.Visible = false;
+                this.typeCombo.Visible = false;
+                this.modeLabel.Visible = false;
+                this.extraCombo.Visible = false;
+                this.extraLabel.Visible = false;
+                this.itemCombo.Visible = false;
+                this.checkOption.Visible = false;
+                this.checkOptionExtra.Visible = false;
+                this.subtypeLabel.Visible = false;
+                this.subtypeCombo.Visible = false;
+                this.pitchLabel.Visible = false;
+                this.pitchCombo.Visible = false;
+                this.serialHintLabel.Visible = true;
+                this.serialLabel.Visible = true;
+                this.serialTextBox.Visible = true;
+            }
+            else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46682)) != -1)
+            {
+                // From here on the layouts use mode index 2 and hide the free text input. The
+                // exception is the 46826 branch, which keeps it.
+                this.modeCombo.SelectedIndex = 2;
+                this.inputLabel.Visible = false;
+                this.inputCaptionLabel.Visible = false;
+                this.inputTextBox.Visible = false;
+
+                this.typeLabel.Visible = true;
+                this.typeCombo.Visible = true;
+                this.modeLabel.Visible = true;
+                this.extraCombo.Visible = true;
+                this.extraLabel.Visible = true;
+                this.itemCombo.Visible = true;
+                this.checkOption.Visible = false;
+                this.checkOptionExtra.Visible = false;
+                this.subtypeLabel.Visible = false;
+                this.subtypeCombo.Visible = false;
+                this.pitchLabel.Visible = false;
+                this.pitchCombo.Visible = false;
+                // Clearing first stops the list from growing each time the type changes. Clear
+                // also drops the selection, so the saved index is applied again after the items
+                // are added.
+                this.typeCombo.Items.Clear();
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7358));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7398));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7558));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7198));
+                // With these four entries, savedTypeIndex must lie in -1..3. SelectedIndex throws
+                // ArgumentOutOfRangeException for anything outside -1..Count-1.
+                this.typeCombo.SelectedIndex = this.savedTypeIndex;
+
+                // The item list holds 41 entries here, so savedItemIndex may range over -1..40.
+                // The next two branches reuse the same field with a list of only one entry.
+                this.itemCombo.Items.Clear();
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46700));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5666));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5712));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5758));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5804));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5850));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5896));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5942));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5988));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6034));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6080));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6120));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6160));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6200));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6234));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6274));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6314));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6348));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6382));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6416));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6450));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6484));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6518));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6552));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6586));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6620));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6654));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6694));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6734));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6774));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6814));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6854));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6894));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6934));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6968));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7002));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7036));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7070));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7110));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7150));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7190));
+                this.itemCombo.SelectedIndex = savedItemIndex;
+            }
+            else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46712)) != -1)
+            {
+                this.modeCombo.SelectedIndex = 2;
+                this.inputLabel.Visible = false;
+                this.inputCaptionLabel.Visible = false;
+                this.inputTextBox.Visible = false;
+
+                this.typeLabel.Visible = true;
+                this.typeCombo.Visible = true;
+                this.modeLabel.Visible = true;
+                this.extraCombo.Visible = true;
+                this.extraLabel.Visible = true;
+                this.itemCombo.Visible = true;
+                this.checkOption.Visible = false;
+                this.checkOptionExtra.Visible = false;
+                this.subtypeLabel.Visible = false;
+                this.subtypeCombo.Visible = false;
+                this.pitchLabel.Visible = false;
+                this.pitchCombo.Visible = false;
+                this.typeCombo.Items.Clear();
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5666));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5712));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5758));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5804));
+                this.typeCombo.SelectedIndex = savedTypeIndex;
+
+                this.itemCombo.Items.Clear();
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46700));
+                // With a single entry, savedItemIndex must be -1 or 0 here, or setting it throws.
+                this.itemCombo.SelectedIndex = savedItemIndex;
+            }
+            else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46722)) != -1)
+            {
+                this.modeCombo.SelectedIndex = 2;
+                this.inputLabel.Visible = false;
+                this.inputCaptionLabel.Visible = false;
+                this.inputTextBox.Visible = false;
+
+                this.typeLabel.Visible = true;
+                this.typeCombo.Visible = true;
+                this.modeLabel.Visible = true;
+                this.extraCombo.Visible = true;
+                this.extraLabel.Visible = true;
+                this.itemCombo.Visible = true;
+                this.checkOption.Visible = false;
+                this.checkOptionExtra.Visible = false;
+                this.subtypeLabel.Visible = false;
+                this.subtypeCombo.Visible = false;
+                this.pitchLabel.Visible = false;
+                this.pitchCombo.Visible = false;
+                this.typeCombo.Items.Clear();
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46746));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46762));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46778));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46794));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46810));
+                // There are five entries here, so savedTypeIndex must be within -1..4.
+                this.typeCombo.SelectedIndex = savedTypeIndex;
+
+                this.itemCombo.Items.Clear();
+                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46700));
+                this.itemCombo.SelectedIndex = savedItemIndex;
+            }
+            else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46826)) != -1)
+            {
+                // This layout keeps the text input next to the type list and shows the size and
+                // height controls that were hidden at the start. extraCombo is shown without its
+                // label.
+                this.modeCombo.SelectedIndex = 2;
+                this.inputLabel.Visible = true;
+                this.inputCaptionLabel.Visible = true;
+                this.inputTextBox.Visible = true;
+
+                this.typeLabel.Visible = true;
+                this.typeCombo.Visible = true;
+                this.modeLabel.Visible = true;
+                this.extraCombo.Visible = true;
+                this.extraLabel.Visible = false;
+                this.itemCombo.Visible = false;
+                this.checkOption.Visible = false;
+                this.checkOptionExtra.Visible = false;
+                this.subtypeLabel.Visible = false;
+                this.subtypeCombo.Visible = false;
+                this.pitchLabel.Visible = false;
+                this.pitchCombo.Visible = false;
+                this.typeCombo.Items.Clear();
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(3958));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5666));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5712));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5758));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5804));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5850));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5896));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5942));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5988));
+                // There are nine entries here, so savedTypeIndex may go up to 8.
+                this.typeCombo.SelectedIndex = savedTypeIndex;
+                this.sizeLabel.Visible = true;
+                this.heightCombo.Visible = true;
+                this.heightLabel.Visible = true;
+                this.sizeCombo.Visible = true;
+            }
+            else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46844)) != -1)
+            {
+                this.modeCombo.SelectedIndex = 2;
+                this.inputLabel.Visible = false;
+                this.inputCaptionLabel.Visible = false;
+                this.inputTextBox.Visible = false;
+
+                this.typeLabel.Visible = true;
+                this.typeCombo.Visible = true;
+                this.modeLabel.Visible = false;
+                this.extraCombo.Visible = false;
+                this.extraLabel.Visible = false;
+                this.itemCombo.Visible = false;
+                this.checkOption.Visible = false;
+                this.checkOptionExtra.Visible = false;
+                this.subtypeLabel.Visible = false;
+                this.subtypeCombo.Visible = false;
+                this.pitchLabel.Visible = true;
+                this.pitchCombo.Visible = true;
+                this.typeCombo.Items.Clear();
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46870));
+                // The type list is fixed to its one entry. The pitch list is not refilled, so
+                // savedOptionIndex must fit whatever pitchCombo already holds.
+                this.typeCombo.SelectedIndex = 0;
+                this.pitchCombo.SelectedIndex = savedOptionIndex;
+            }
+            else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46888)) != -1)
+            {
+                this.modeCombo.SelectedIndex = 2;
+                this.inputLabel.Visible = false;
+                this.inputCaptionLabel.Visible = false;
+                this.inputTextBox.Visible = false;
+
+                this.typeLabel.Visible = true;
+                this.typeCombo.Visible = true;
+                this.modeLabel.Visible = false;
+                this.extraCombo.Visible = false;
+                this.extraLabel.Visible = false;
+                this.itemCombo.Visible = false;
+                this.checkOption.Visible = false;
+                this.checkOptionExtra.Visible = false;
+                this.subtypeLabel.Visible = false;
+                this.subtypeCombo.Visible = false;
+                this.pitchLabel.Visible = false;
+                this.pitchCombo.Visible = false;
+                this.typeCombo.Items.Clear();
+                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46700));
+                this.typeCombo.SelectedIndex = 0;
+            }
+            else
+            {
+                // The fallback resets the mode and hides the option controls. It does not change
+                // the text input's visibility, which stays as the previous layout set it.
+                this.modeCombo.SelectedIndex = 0;
+                this.typeLabel.Visible = false;
+                this.typeCombo.Visible = false;
+                this.modeLabel.Visible = false;
+                this.extraCombo.Visible = false;
+                this.extraLabel.Visible = false;
+                this.itemCombo.Visible = false;
+                this.checkOption.Visible = false;
+                this.checkOptionExtra.Visible = false;
+                this.subtypeLabel.Visible = false;
+                this.subtypeCombo.Visible = false;
+                this.pitchLabel.Visible = false;
+                this.pitchCombo.Visible = false;
+            }
+        }
+
+        /// <summary>
+        /// Returns true only when the string has at least one character and every character is
+        /// numeric. An empty string gives false, and null throws at str.Length. Char.IsNumber
+        /// accepts any Unicode numeric character, so "123" and "²½" both give true, while "12a" and
+        /// "-5" give false. The loop does not stop at the first failure, but once result is false
+        /// it never turns back to true.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private bool IsAllDigits(string str)
+		{
+			int i = 0;
+			int l = str.Length;
+			char[] c = str.ToCharArray();
+			bool result = true;
+
+			if (l > 0)
+			{
+				for (i = 0; i < l; i++)
+				{
+					if (!Char.IsNumber(c[i]))
+					{
+						result = false;
+					}
+				}
+			}
+			else
+			{
+				result = false;
+			}
+
+			return result;
+		}
+
+	}
+}
