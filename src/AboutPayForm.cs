@@ -81,7 +81,7 @@ namespace LannoVel
             }
             if (softvalidatefalse)
             {
-                if (CommonClass.LannoVelLanguage.StartsWith("中文"))
+                if (CommonClass.LannoVelLanguage.StartsWith("zh-CN"))
                 {
                     if (CommonClass.softagentid > 10)
                     {
@@ -93,7 +93,7 @@ namespace LannoVel
                             + "\r\n\r\n特别注意：\r\n插件软件与打印软件合二为一，不需要单独下载和安装，直接点击打印即可集成打印和签名，无需再启动打印软件，请尊重知识产权，禁止侵权！";
                     }
                 }
-                else if (CommonClass.LannoVelLanguage.StartsWith("繁體"))
+                else if (CommonClass.LannoVelLanguage.StartsWith("zh-TW"))
                 {
                     if (CommonClass.softagentid > 10)
                     {
@@ -120,7 +120,7 @@ namespace LannoVel
             }
             else
             {
-                if (CommonClass.LannoVelLanguage.StartsWith("中文"))
+                if (CommonClass.LannoVelLanguage.StartsWith("zh-CN"))
                 {
                     this.Text = "软件续费";
                     label1.Text = "续费时长:";
@@ -135,7 +135,7 @@ namespace LannoVel
                         label5.Text = "请选择续费时长（选择后点击确定）";
                     }
                 }
-                else if (CommonClass.LannoVelLanguage.StartsWith("繁體"))
+                else if (CommonClass.LannoVelLanguage.StartsWith("zh-TW"))
                 {
                     this.Text = "軟體續費";
                     label1.Text = "續費時長:";
@@ -205,7 +205,7 @@ namespace LannoVel
                     if (CommonClass.defaultysms==1 && softvalidatefalse)
                     {
                         string messtr;
-                        if (CommonClass.LannoVelLanguage.StartsWith("中文"))
+                        if (CommonClass.LannoVelLanguage.StartsWith("zh-CN"))
                         {
                             messtr = "当天您已经试用了" + CommonClass.remaindaysPro.ToString() + "次试用插件，试用结束！\r\n如需购买或续费，请联系您的\"代理商\"，谢谢合作，合作共赢！";
                             if (CommonClass.CloudUserLogged != 1)
@@ -228,6 +228,10 @@ namespace LannoVel
                     else
                     {
                         getUpdatePass();
+                        if (!CommonClass.CloudLogin)
+                        {
+                            return;
+                        }
                         if (CommonClass.softagentid > 10)
                         {
                             jlaxsjDetail(tyxs, softfee);
@@ -292,7 +296,7 @@ namespace LannoVel
                 CommonClass.remaindaysPro = limitation;
                 if (softpassword-softyears<=0)
                 {
-                    MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("中文")? "管理员账户("+ xAuthor + "): 已安装（使用）次数超限,如需继续在本机安装（使用），请联系管理员（"+ softpassword + "次所扣代金券，请充值后联系管理员赠送）！" : "Administrator account(" + xAuthor + "): The number of installations (usage) exceeds the limit. Please contact the system administrator to share account! (" + softpassword + "), the administrator's voucher has been deducted the number of rechargeable contact administrator donation)！", "Tips",MessageBoxButtons.OK,MessageBoxIcon.Error);
+                    MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("zh-CN")? "管理员账户("+ xAuthor + "): 已安装（使用）次数超限,如需继续在本机安装（使用），请联系管理员（"+ softpassword + "次所扣代金券，请充值后联系管理员赠送）！" : "Administrator account(" + xAuthor + "): The number of installations (usage) exceeds the limit. Please contact the system administrator to share account! (" + softpassword + "), the administrator's voucher has been deducted the number of rechargeable contact administrator donation)！", "Tips",MessageBoxButtons.OK,MessageBoxIcon.Error);
                     CommonClass.CloudLogin = false;
                     CommonClass.CloudUserID = "";
                     CommonClass.CloudUsername = "";
@@ -385,9 +389,9 @@ namespace LannoVel
             {
                 try
                 {
-                    if(!string.IsNullOrEmpty(CommonClass.computerIPandLocation) && CommonClass.computerIPandLocation.IndexOf("--") != -1)
+                    if(!string.IsNullOrEmpty(CommonClass.computerIPandLocation) && CommonClass.computerIPandLocation.IndexOf("%split%") != -1)
                     {
-                        string[] ipandloca = CommonClass.computerIPandLocation.Split(new string[]{ "--" }, StringSplitOptions.None);
+                        string[] ipandloca = CommonClass.computerIPandLocation.Split(new string[]{ "%split%" }, StringSplitOptions.None);
                         computerIP = ipandloca[0];
                         computerLocation = ipandloca[1];
                     }
@@ -439,12 +443,12 @@ namespace LannoVel
             catch(Exception)
             {
                 CommonClass.saveToDebugFile("AboutPayForm: cek write error");
-                if (CommonClass.LannoVelLanguage.StartsWith("中文"))
+                if (CommonClass.LannoVelLanguage.StartsWith("zh-CN"))
                 {
                      MessageBox.Show("0004-已推广用户数统计功能异常"
                                 + "！\r\n\r\n已推广用户数统计功能经常异常,请\"关机\"，重启计算机，然后重新打开标签软件框，就可以恢复正常了,点击缓解，等待联网进行更新修复！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
-                else if (CommonClass.LannoVelLanguage.StartsWith("繁體"))
+                else if (CommonClass.LannoVelLanguage.StartsWith("zh-TW"))
                 {
                     MessageBox.Show("0004-已推廣用戶數統計功能異常"
                                 + "！\r\n\r\n已推廣用戶數統計功能經常異常,請「關機」，重啟計算機，然後重新打開標簽軟體欄，就可以恢復正常了,點擊緩解，等待聯網進行更新修復！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -491,7 +495,11 @@ namespace LannoVel
             {
                 Thread.Sleep(60000);
                 string str = WeChatPayMain.Native_ProfitSharing(tr_id, mch_billno, xfx);
-                if (str.IndexOf("SUCCESS") == -1)
+                if (str.IndexOf("SUCCESS") != -1)
+                {
+                    break;
+                }
+                else
                 {
                     if (str.IndexOf("PROCESSING") != -1 || str.IndexOf("通讯超时") != -1)
                     {

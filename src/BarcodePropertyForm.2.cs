@@ -17,10 +17,10 @@ namespace LannoVel
 			}
 			// Rebuilt from scratch on every refresh so that changing the offset or language never
 			// leaves entries from an earlier list behind.
-			this.DYdgJamajS.Items.Clear();
+			this.dateFormatCombo.Items.Clear();
 			if (CommonClass.LannoVelLanguage.StartsWith("Nor"))
 			{
-				this.DYdgJamajS.Items.Add(string.Concat(new string[]
+				this.dateFormatCombo.Items.Add(string.Concat(new string[]
 				{
 					now.Year.ToString("0"),
 					LocalizedText.StringTable.Iv5ToyC1vA(45186),
@@ -29,35 +29,35 @@ namespace LannoVel
 					now.Day.ToString("00"),
 					LocalizedText.StringTable.Iv5ToyC1vA(45198)
 				}));
-				this.DYdgJamajS.Items.Add(now.Year.ToString("0") + now.Month.ToString("00") + now.Day.ToString("00"));
+				this.dateFormatCombo.Items.Add(now.Year.ToString("0") + now.Month.ToString("00") + now.Day.ToString("00"));
 				// Last two digits of a four-digit year; for example, 2024 gives "24".
-				this.DYdgJamajS.Items.Add(now.Year.ToString("0").Substring(2, 2) + now.Month.ToString("00") + now.Day.ToString("00"));
-				this.DYdgJamajS.Items.Add(now.Year.ToString("0") + "-" + now.Month.ToString("00") + "-" + now.Day.ToString("00"));
-				this.DYdgJamajS.Items.Add(now.Year.ToString("0"));
-				this.DYdgJamajS.Items.Add(now.Year.ToString("0").Substring(2, 2) + LocalizedText.StringTable.Iv5ToyC1vA(45204));
+				this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(2, 2) + now.Month.ToString("00") + now.Day.ToString("00"));
+				this.dateFormatCombo.Items.Add(now.Year.ToString("0") + "-" + now.Month.ToString("00") + "-" + now.Day.ToString("00"));
+				this.dateFormatCombo.Items.Add(now.Year.ToString("0"));
+				this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(2, 2) + LocalizedText.StringTable.Iv5ToyC1vA(45204));
 				// Last digit only; for example, 2024 gives "4".
-				this.DYdgJamajS.Items.Add(now.Year.ToString("0").Substring(3, 1) + LocalizedText.StringTable.Iv5ToyC1vA(45222));
-				this.DYdgJamajS.Items.Add(now.Month.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45240));
-				this.DYdgJamajS.Items.Add(now.Month.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45258));
-				this.DYdgJamajS.Items.Add(now.Day.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45280));
-				this.DYdgJamajS.Items.Add(now.Day.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45298));
-				this.DYdgJamajS.Items.Add(now.Hour.ToString("00") + ":" + now.Minute.ToString("00") + ":" + now.Second.ToString("00"));
-				this.DYdgJamajS.Items.Add(now.Hour.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45320));
-				this.DYdgJamajS.Items.Add(now.Hour.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45338));
-				this.DYdgJamajS.Items.Add(now.Minute.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45360));
-				this.DYdgJamajS.Items.Add(now.Minute.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45378));
-				this.DYdgJamajS.Items.Add(now.Second.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45400));
-				this.DYdgJamajS.Items.Add(now.Second.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45418));
+				this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(3, 1) + LocalizedText.StringTable.Iv5ToyC1vA(45222));
+				this.dateFormatCombo.Items.Add(now.Month.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45240));
+				this.dateFormatCombo.Items.Add(now.Month.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45258));
+				this.dateFormatCombo.Items.Add(now.Day.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45280));
+				this.dateFormatCombo.Items.Add(now.Day.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45298));
+				this.dateFormatCombo.Items.Add(now.Hour.ToString("00") + ":" + now.Minute.ToString("00") + ":" + now.Second.ToString("00"));
+				this.dateFormatCombo.Items.Add(now.Hour.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45320));
+				this.dateFormatCombo.Items.Add(now.Hour.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45338));
+				this.dateFormatCombo.Items.Add(now.Minute.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45360));
+				this.dateFormatCombo.Items.Add(now.Minute.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45378));
+				this.dateFormatCombo.Items.Add(now.Second.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45400));
+				this.dateFormatCombo.Items.Add(now.Second.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45418));
 				// The week number is taken from the offset, not from the shifted date, and the two
 				// week entries differ only in zero padding (for example, "05" versus "5").
-				this.DYdgJamajS.Items.Add(CommonClass.GetWeekOfYear(num).ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45440));
-				this.DYdgJamajS.Items.Add(CommonClass.GetWeekOfYear(num) + LocalizedText.StringTable.Iv5ToyC1vA(45464));
-				this.DYdgJamajS.Items.Add(now.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(7838)) + LocalizedText.StringTable.Iv5ToyC1vA(45492));
+				this.dateFormatCombo.Items.Add(CommonClass.GetWeekOfYear(num).ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45440));
+				this.dateFormatCombo.Items.Add(CommonClass.GetWeekOfYear(num) + LocalizedText.StringTable.Iv5ToyC1vA(45464));
+				this.dateFormatCombo.Items.Add(now.Month.ToString("X") + LocalizedText.StringTable.Iv5ToyC1vA(45492));
 				return;
 			}
 			if (CommonClass.LannoVelLanguage.StartsWith("Eng"))
 			{
-				this.DYdgJamajS.Items.Add(string.Concat(new string[]
+				this.dateFormatCombo.Items.Add(string.Concat(new string[]
 				{
 					now.Year.ToString("0"),
 					LocalizedText.StringTable.Iv5ToyC1vA(45186),
@@ -66,58 +66,58 @@ namespace LannoVel
 					now.Day.ToString("00"),
 					LocalizedText.StringTable.Iv5ToyC1vA(45198)
 				}));
-				this.DYdgJamajS.Items.Add(now.Year.ToString("0") + now.Month.ToString("00") + now.Day.ToString("00"));
-				this.DYdgJamajS.Items.Add(now.Year.ToString("0").Substring(2, 2) + now.Month.ToString("00") + now.Day.ToString("00"));
-				this.DYdgJamajS.Items.Add(now.Year.ToString("0") + "-" + now.Month.ToString("00") + "-" + now.Day.ToString("00"));
-				this.DYdgJamajS.Items.Add(now.Year.ToString("0"));
-				this.DYdgJamajS.Items.Add(now.Year.ToString("0").Substring(2, 2) + LocalizedText.StringTable.Iv5ToyC1vA(45204));
-				this.DYdgJamajS.Items.Add(now.Year.ToString("0").Substring(3, 1) + LocalizedText.StringTable.Iv5ToyC1vA(45222));
-				this.DYdgJamajS.Items.Add(now.Month.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45240));
-				this.DYdgJamajS.Items.Add(now.Month.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45258));
-				this.DYdgJamajS.Items.Add(now.Day.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45280));
-				this.DYdgJamajS.Items.Add(now.Day.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45298));
-				this.DYdgJamajS.Items.Add(now.Hour.ToString("00") + ":" + now.Minute.ToString("00") + ":" + now.Second.ToString("00"));
-				this.DYdgJamajS.Items.Add(now.Hour.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45518));
-				this.DYdgJamajS.Items.Add(now.Hour.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45536));
-				this.DYdgJamajS.Items.Add(now.Minute.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45360));
-				this.DYdgJamajS.Items.Add(now.Minute.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45378));
-				this.DYdgJamajS.Items.Add(now.Second.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45400));
-				this.DYdgJamajS.Items.Add(now.Second.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45418));
-				this.DYdgJamajS.Items.Add(CommonClass.GetWeekOfYear(num).ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45558));
-				this.DYdgJamajS.Items.Add(CommonClass.GetWeekOfYear(num) + LocalizedText.StringTable.Iv5ToyC1vA(45582));
-				this.DYdgJamajS.Items.Add(now.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(7838)) + LocalizedText.StringTable.Iv5ToyC1vA(45610));
+				this.dateFormatCombo.Items.Add(now.Year.ToString("0") + now.Month.ToString("00") + now.Day.ToString("00"));
+				this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(2, 2) + now.Month.ToString("00") + now.Day.ToString("00"));
+				this.dateFormatCombo.Items.Add(now.Year.ToString("0") + "-" + now.Month.ToString("00") + "-" + now.Day.ToString("00"));
+				this.dateFormatCombo.Items.Add(now.Year.ToString("0"));
+				this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(2, 2) + LocalizedText.StringTable.Iv5ToyC1vA(45204));
+				this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(3, 1) + LocalizedText.StringTable.Iv5ToyC1vA(45222));
+				this.dateFormatCombo.Items.Add(now.Month.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45240));
+				this.dateFormatCombo.Items.Add(now.Month.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45258));
+				this.dateFormatCombo.Items.Add(now.Day.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45280));
+				this.dateFormatCombo.Items.Add(now.Day.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45298));
+				this.dateFormatCombo.Items.Add(now.Hour.ToString("00") + ":" + now.Minute.ToString("00") + ":" + now.Second.ToString("00"));
+				this.dateFormatCombo.Items.Add(now.Hour.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45518));
+				this.dateFormatCombo.Items.Add(now.Hour.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45536));
+				this.dateFormatCombo.Items.Add(now.Minute.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45360));
+				this.dateFormatCombo.Items.Add(now.Minute.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45378));
+				this.dateFormatCombo.Items.Add(now.Second.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45400));
+				this.dateFormatCombo.Items.Add(now.Second.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45418));
+				this.dateFormatCombo.Items.Add(CommonClass.GetWeekOfYear(num).ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45558));
+				this.dateFormatCombo.Items.Add(CommonClass.GetWeekOfYear(num) + LocalizedText.StringTable.Iv5ToyC1vA(45582));
+				this.dateFormatCombo.Items.Add(now.Month.ToString("X") + LocalizedText.StringTable.Iv5ToyC1vA(45610));
 				return;
 			}
 			// Any language that is neither Nor nor Eng gets this list. Only the first entry's
 			// layout differs here, with dashes and a suffix.
-			this.DYdgJamajS.Items.Add(now.Year.ToString("0") + "-" + now.Month.ToString("00") + "-" + now.Day.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45636));
-			this.DYdgJamajS.Items.Add(now.Year.ToString("0") + now.Month.ToString("00") + now.Day.ToString("00"));
-			this.DYdgJamajS.Items.Add(now.Year.ToString("0").Substring(2, 2) + now.Month.ToString("00") + now.Day.ToString("00"));
-			this.DYdgJamajS.Items.Add(now.Year.ToString("0") + "-" + now.Month.ToString("00") + "-" + now.Day.ToString("00"));
-			this.DYdgJamajS.Items.Add(now.Year.ToString("0"));
-			this.DYdgJamajS.Items.Add(now.Year.ToString("0").Substring(2, 2) + LocalizedText.StringTable.Iv5ToyC1vA(45672));
-			this.DYdgJamajS.Items.Add(now.Year.ToString("0").Substring(3, 1) + LocalizedText.StringTable.Iv5ToyC1vA(45706));
-			this.DYdgJamajS.Items.Add(now.Month.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45740));
-			this.DYdgJamajS.Items.Add(now.Month.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45776));
-			this.DYdgJamajS.Items.Add(now.Day.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45816));
-			this.DYdgJamajS.Items.Add(now.Day.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45848));
-			this.DYdgJamajS.Items.Add(now.Hour.ToString("00") + ":" + now.Minute.ToString("00") + ":" + now.Second.ToString("00"));
-			this.DYdgJamajS.Items.Add(now.Hour.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45884));
-			this.DYdgJamajS.Items.Add(now.Hour.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45918));
-			this.DYdgJamajS.Items.Add(now.Minute.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45956));
-			this.DYdgJamajS.Items.Add(now.Minute.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45996));
-			this.DYdgJamajS.Items.Add(now.Second.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(46040));
-			this.DYdgJamajS.Items.Add(now.Second.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(46080));
-			this.DYdgJamajS.Items.Add(CommonClass.GetWeekOfYear(num).ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(46124));
-			this.DYdgJamajS.Items.Add(CommonClass.GetWeekOfYear(num) + LocalizedText.StringTable.Iv5ToyC1vA(46174));
-			this.DYdgJamajS.Items.Add(now.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(7838)) + LocalizedText.StringTable.Iv5ToyC1vA(46228));
+			this.dateFormatCombo.Items.Add(now.Year.ToString("0") + "-" + now.Month.ToString("00") + "-" + now.Day.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45636));
+			this.dateFormatCombo.Items.Add(now.Year.ToString("0") + now.Month.ToString("00") + now.Day.ToString("00"));
+			this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(2, 2) + now.Month.ToString("00") + now.Day.ToString("00"));
+			this.dateFormatCombo.Items.Add(now.Year.ToString("0") + "-" + now.Month.ToString("00") + "-" + now.Day.ToString("00"));
+			this.dateFormatCombo.Items.Add(now.Year.ToString("0"));
+			this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(2, 2) + LocalizedText.StringTable.Iv5ToyC1vA(45672));
+			this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(3, 1) + LocalizedText.StringTable.Iv5ToyC1vA(45706));
+			this.dateFormatCombo.Items.Add(now.Month.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45740));
+			this.dateFormatCombo.Items.Add(now.Month.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45776));
+			this.dateFormatCombo.Items.Add(now.Day.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45816));
+			this.dateFormatCombo.Items.Add(now.Day.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45848));
+			this.dateFormatCombo.Items.Add(now.Hour.ToString("00") + ":" + now.Minute.ToString("00") + ":" + now.Second.ToString("00"));
+			this.dateFormatCombo.Items.Add(now.Hour.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45884));
+			this.dateFormatCombo.Items.Add(now.Hour.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45918));
+			this.dateFormatCombo.Items.Add(now.Minute.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45956));
+			this.dateFormatCombo.Items.Add(now.Minute.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45996));
+			this.dateFormatCombo.Items.Add(now.Second.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(46040));
+			this.dateFormatCombo.Items.Add(now.Second.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(46080));
+			this.dateFormatCombo.Items.Add(CommonClass.GetWeekOfYear(num).ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(46124));
+			this.dateFormatCombo.Items.Add(CommonClass.GetWeekOfYear(num) + LocalizedText.StringTable.Iv5ToyC1vA(46174));
+			this.dateFormatCombo.Items.Add(now.Month.ToString("X") + LocalizedText.StringTable.Iv5ToyC1vA(46228));
 		}
 
 		private void OnDatabaseFieldChanged(object sender, EventArgs e)
 		{
 			// Assumes a list row is selected. SelectedItems[0] throws when nothing is selected.
 			int value = Convert.ToInt32(this.variableListView.SelectedItems[0].Tag);
-			int num = this.Variables.FindIndex((CommonClass.Variable item) => item.ID == value);
+			int num = this.Variables.FindIndex((CommonClass.Variable item) => item.id == value);
 			if (num == -1)
 			{
 				MessageBox.Show("Internal program error.");
@@ -172,7 +172,7 @@ namespace LannoVel
 			{
 				this.variableListView.SelectedItems[0].SubItems[1].Text = this.valueTextBox.Text;
 				int value = Convert.ToInt32(this.variableListView.SelectedItems[0].Tag);
-				int num = this.Variables.FindIndex((CommonClass.Variable item) => item.ID == value);
+				int num = this.Variables.FindIndex((CommonClass.Variable item) => item.id == value);
 				if (num == -1)
 				{
 					MessageBox.Show(LocalizedText.StringTable.Iv5ToyC1vA(46286));
@@ -194,7 +194,7 @@ namespace LannoVel
 						}
 					}
 				}
-				this.a2Cnby4h1u();
+				this.ReBuildBarcodeLabels();
 			}
 			// The length is shown even when no variable is selected.
 			text = this.valueTextBox.Text;
@@ -204,13 +204,13 @@ namespace LannoVel
 				// number of characters typed.
 				text = CommonClass.fromASCIIcontrolcharacters(text, true);
 			}
-			this.oCLghes6aM.Text = text.Length.ToString();
+			this.variableHintLabel.Text = text.Length.ToString();
 		}
 
 		private void OnDateFormatChanged(object sender, EventArgs e)
 		{
 			int value = Convert.ToInt32(this.variableListView.SelectedItems[0].Tag);
-			int num = this.Variables.FindIndex((CommonClass.Variable item) => item.ID == value);
+			int num = this.Variables.FindIndex((CommonClass.Variable item) => item.id == value);
 			if (num == -1)
 			{
 				MessageBox.Show("Internal program error.");
@@ -220,9 +220,9 @@ namespace LannoVel
 			// Only the list position is stored, so all three language branches in DailyItemRefresh
 			// must keep the same 21 entries in the same order, or a saved index will name a
 			// different format.
-			variable.datetimetype = this.DYdgJamajS.SelectedIndex;
+			variable.datetimetype = this.dateFormatCombo.SelectedIndex;
 			this.Variables[num] = variable;
-			string text = this.DYdgJamajS.Text;
+			string text = this.dateFormatCombo.Text;
 			// Everything from the first occurrence of the marker string onward is dropped before
 			// the sample is used as the value; if the marker is absent, the whole item is used.
 			if (text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(5626)) != -1)

@@ -1,6 +1,5 @@
 namespace LannoVel
 {
-    using CommonClass;
     using System;
     using System.Collections.Generic;
     using System.Windows.Forms;
@@ -54,10 +53,10 @@ namespace LannoVel
                             }
                         }
                         // A fresh entry holds the new share name with a count of 1. It takes its
-                        // settings from the current dialog controls and its id from KfQnyEMK2a.
+                        // settings from the current dialog controls and its id from GetNextVariableId.
                         CommonClass.Variable item = new CommonClass.Variable {
                             type = this.TypeComboBox.SelectedIndex,
-                            id = this.KfQnyEMK2a(),
+                            id = this.GetNextVariableId(),
                             status = 0,
                             sharename = this.ShareNameComboBox.Text,
                             sharetimes = 1,
@@ -68,7 +67,7 @@ namespace LannoVel
                             serialchars = LocalizedText.StringTable.Iv5ToyC1vA(0x3ea),
                             databasefield = this.DatabaseFieldComboBox.SelectedIndex,
                             keyboardprompt = "",
-                            datetimetype = this.dateTimeTypeComboBox.SelectedIndex,
+                            datetimetype = this.dateFormatCombo.SelectedIndex,
                             datetimeoffset = 0
                         };
                         this.Variables.Add(item);
@@ -104,7 +103,7 @@ namespace LannoVel
                             this.TypeComboBox.SelectedIndex = variable.type;
                             if (this.TypeComboBox.SelectedIndex == 2)
                             {
-                                this.dateTimeTypeComboBox.SelectedIndex = variable.datetimetype;
+                                this.dateFormatCombo.SelectedIndex = variable.datetimetype;
                             }
                             else if ((this.TypeComboBox.SelectedIndex == 3) && (this.DatabaseFieldComboBox.Items.Count > variable.databasefield))
                             {
@@ -157,7 +156,7 @@ namespace LannoVel
                     // count of 0.
                     CommonClass.Variable item = new CommonClass.Variable {
                         type = this.TypeComboBox.SelectedIndex,
-                        id = this.KfQnyEMK2a(),
+                        id = this.GetNextVariableId(),
                         status = 0,
                         sharename = "",
                         sharetimes = 0,
@@ -168,7 +167,7 @@ namespace LannoVel
                         serialchars = LocalizedText.StringTable.Iv5ToyC1vA(0x3ea),
                         databasefield = this.DatabaseFieldComboBox.SelectedIndex,
                         keyboardprompt = "",
-                        datetimetype = this.dateTimeTypeComboBox.SelectedIndex,
+                        datetimetype = this.dateFormatCombo.SelectedIndex,
                         datetimeoffset = 0
                     };
                     this.Variables.Add(item);
@@ -208,7 +207,7 @@ namespace LannoVel
                     this.TypeComboBox.SelectedIndex = variable.type;
                     if (this.TypeComboBox.SelectedIndex == 2)
                     {
-                        this.dateTimeTypeComboBox.SelectedIndex = variable.datetimetype;
+                        this.dateFormatCombo.SelectedIndex = variable.datetimetype;
                     }
                     else if ((this.TypeComboBox.SelectedIndex == 3) && (this.DatabaseFieldComboBox.Items.Count > variable.databasefield))
                     {

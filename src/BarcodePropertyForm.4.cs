@@ -191,12 +191,9 @@ namespace LannoVel
                 this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7398));
                 this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7558));
                 this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7198));
-                // With these four entries, savedTypeIndex must lie in -1..3. SelectedIndex throws
-                // ArgumentOutOfRangeException for anything outside -1..Count-1.
-                this.typeCombo.SelectedIndex = this.savedTypeIndex;
+                this.typeCombo.SelectedIndex = Math.Min(savedTypeIndex, this.typeCombo.Items.Count - 1);
 
-                // The item list holds 41 entries here, so savedItemIndex may range over -1..40.
-                // The next two branches reuse the same field with a list of only one entry.
+                // The saved indices belong to the object's own type; each list caps them at its end.
                 this.itemCombo.Items.Clear();
                 this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46700));
                 this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5666));
@@ -239,7 +236,7 @@ namespace LannoVel
                 this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7110));
                 this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7150));
                 this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7190));
-                this.itemCombo.SelectedIndex = savedItemIndex;
+                this.itemCombo.SelectedIndex = Math.Min(savedItemIndex, this.itemCombo.Items.Count - 1);
             }
             else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46712)) != -1)
             {
@@ -265,12 +262,11 @@ namespace LannoVel
                 this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5712));
                 this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5758));
                 this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5804));
-                this.typeCombo.SelectedIndex = savedTypeIndex;
+                this.typeCombo.SelectedIndex = Math.Min(savedTypeIndex, this.typeCombo.Items.Count - 1);
 
                 this.itemCombo.Items.Clear();
                 this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46700));
-                // With a single entry, savedItemIndex must be -1 or 0 here, or setting it throws.
-                this.itemCombo.SelectedIndex = savedItemIndex;
+                this.itemCombo.SelectedIndex = Math.Min(savedItemIndex, this.itemCombo.Items.Count - 1);
             }
             else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46722)) != -1)
             {
@@ -297,12 +293,11 @@ namespace LannoVel
                 this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46778));
                 this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46794));
                 this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46810));
-                // There are five entries here, so savedTypeIndex must be within -1..4.
-                this.typeCombo.SelectedIndex = savedTypeIndex;
+                this.typeCombo.SelectedIndex = Math.Min(savedTypeIndex, this.typeCombo.Items.Count - 1);
 
                 this.itemCombo.Items.Clear();
                 this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46700));
-                this.itemCombo.SelectedIndex = savedItemIndex;
+                this.itemCombo.SelectedIndex = Math.Min(savedItemIndex, this.itemCombo.Items.Count - 1);
             }
             else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46826)) != -1)
             {
@@ -336,8 +331,7 @@ namespace LannoVel
                 this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5896));
                 this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5942));
                 this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5988));
-                // There are nine entries here, so savedTypeIndex may go up to 8.
-                this.typeCombo.SelectedIndex = savedTypeIndex;
+                this.typeCombo.SelectedIndex = Math.Min(savedTypeIndex, this.typeCombo.Items.Count - 1);
                 this.sizeLabel.Visible = true;
                 this.heightCombo.Visible = true;
                 this.heightLabel.Visible = true;
@@ -364,10 +358,9 @@ namespace LannoVel
                 this.pitchCombo.Visible = true;
                 this.typeCombo.Items.Clear();
                 this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46870));
-                // The type list is fixed to its one entry. The pitch list is not refilled, so
-                // savedOptionIndex must fit whatever pitchCombo already holds.
+                // The type list is fixed to its one entry. The pitch list is not refilled.
                 this.typeCombo.SelectedIndex = 0;
-                this.pitchCombo.SelectedIndex = savedOptionIndex;
+                this.pitchCombo.SelectedIndex = Math.Min(savedOptionIndex, this.pitchCombo.Items.Count - 1);
             }
             else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46888)) != -1)
             {

@@ -41,11 +41,11 @@ namespace LannoVel
                 valueTextBox.Focus();
                 return;
             }
-            if (string.Compare(barcodeTypeCombo.Text, "EAN13") == 0)
+            if (string.Compare(barcodeTypeCombo.Text, LocalizedText.StringTable.GetString(47034)) == 0)
             {
                 // Checks only a minimum of 12 characters here. Any upper limit is left to the
                 // BarcodeLib encode further down.
-                if (textBox4.TextLength < 12)
+                if (previewTextBox.TextLength < 12)
                 {
                     if (CommonClass.LannoVelLanguage.StartsWith("TW"))
                     {
@@ -62,7 +62,7 @@ namespace LannoVel
                     valueTextBox.Focus();
                     return;
                 }
-                else if (!IsAllDigits(textBox4.Text))
+                else if (!IsAllDigits(previewTextBox.Text))
                 {
                     if (CommonClass.LannoVelLanguage.StartsWith("TW"))
                     {
@@ -81,101 +81,101 @@ namespace LannoVel
                 }
             }
 
-            // Only a type whose name contains "QR" skips the BarcodeLib test. Such a type is then
-            // matched by the prefix checks below. Every other name must map to a BarcodeLib type
-            // in the switch.
-            if (barcodeTypeCombo.Text.IndexOf("QR") == -1)
+            // Only the 2-D types skip the BarcodeLib test; they are matched by the key checks
+            // below (PDF417 and the last 2-D kind have no test). Every other name must map to a
+            // BarcodeLib type in the switch.
+            if (!IsMatrixKind(barcodeTypeCombo.Text))
             {
                 BarcodeLib.Barcode b = new BarcodeLib.Barcode();
 
                 BarcodeLib.TYPE t = BarcodeLib.TYPE.UNSPECIFIED;
                 switch (barcodeTypeCombo.Text)
                 {
-                    case "UPCA":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47360):
                         t = BarcodeLib.TYPE.UPCA;
                         break;
-                    case "UPCA 2Digit":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47374):
                         t = BarcodeLib.TYPE.UPCA;
                         break;
-                    case "UPCE":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47410):
                         t = BarcodeLib.TYPE.UPCE;
                         break;
-                    case "UPCE 2Digits":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47424):
                         t = BarcodeLib.TYPE.UPC_SUPPLEMENTAL_2DIGIT;
                         break;
-                    case "UPCE 5Digits":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47460):
                         t = BarcodeLib.TYPE.UPC_SUPPLEMENTAL_5DIGIT;
                         break;
-                    case "EAN13":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47034):
                         t = BarcodeLib.TYPE.EAN13;
                         break;
-                    case "JAN13":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47496):
                         t = BarcodeLib.TYPE.JAN13;
                         break;
-                    case "EAN8":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47512):
                         t = BarcodeLib.TYPE.EAN8;
                         break;
-                    case "ITF-14":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47526):
                         t = BarcodeLib.TYPE.ITF14;
                         break;
-                    case "CODABAR":
+                    case string kind when kind == LocalizedText.StringTable.GetString(46478):
                         t = BarcodeLib.TYPE.Codabar;
                         break;
-                    case "PostNet":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47542):
                         t = BarcodeLib.TYPE.PostNet;
                         break;
-                    case "BOOKLAND":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47560):
                         t = BarcodeLib.TYPE.BOOKLAND;
                         break;
-                    case "CODE11":
+                    case string kind when kind == LocalizedText.StringTable.GetString(46514):
                         t = BarcodeLib.TYPE.CODE11;
                         break;
-                    case "CODE39":
+                    case string kind when kind == LocalizedText.StringTable.GetString(46444):
                         t = BarcodeLib.TYPE.CODE39;
                         break;
-                    case "CODE39Extended":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47590):
                         t = BarcodeLib.TYPE.CODE39Extended;
                         break;
-                    case "CODE93":
+                    case string kind when kind == LocalizedText.StringTable.GetString(46496):
                         t = BarcodeLib.TYPE.CODE93;
                         break;
-                    case "LOGMARS":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47626):
                         t = BarcodeLib.TYPE.LOGMARS;
                         break;
-                    case "MSI_Mod10":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47644):
                         t = BarcodeLib.TYPE.MSI_Mod10;
                         break;
-                    case "Interleaved2of5":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47654):
                         t = BarcodeLib.TYPE.Interleaved2of5;
                         break;
-                    case "Industrial2of5":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47694):
                         t = BarcodeLib.TYPE.Industrial2of5;
                         break;
-                    case "Standard2of5":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47732):
                         t = BarcodeLib.TYPE.Standard2of5;
                         break;
-                    case "CODE128":
+                    case string kind when kind == LocalizedText.StringTable.GetString(43970):
                         t = BarcodeLib.TYPE.CODE128;
                         break;
-                    case "CODE128A":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47766):
                         t = BarcodeLib.TYPE.CODE128A;
                         break;
-                    case "CODE128B":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47790):
                         t = BarcodeLib.TYPE.CODE128B;
                         break;
-                    case "CODE128C":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47814):
                         t = BarcodeLib.TYPE.CODE128C;
                         break;
-                    case "EAN128":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47838):
                         t = BarcodeLib.TYPE.EAN128;
                         break;
-                    case "EAN128A":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47866):
                         t = BarcodeLib.TYPE.EAN128A;
                         break;
-                    case "EAN128B":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47888):
                         t = BarcodeLib.TYPE.EAN128B;
                         break;
-                    case "EAN128C":
+                    case string kind when kind == LocalizedText.StringTable.GetString(47910):
                         t = BarcodeLib.TYPE.EAN128C;
                         break;
                     default:
@@ -191,7 +191,7 @@ namespace LannoVel
                         b.IncludeLabel = false;
                         // The result is discarded. The call serves as validation, and an invalid
                         // value for the type throws into the catch below.
-                        b.Encode2String(t, textBox4.Text);
+                        b.Encode2String(t, previewTextBox.Text);
                     }
                     catch (Exception ex)
                     {
@@ -203,11 +203,11 @@ namespace LannoVel
                 {
                     // An unmapped type changes the symbology selection and returns without saving.
                     // The dialog stays open.
-                    symbologyCombo.SelectedIndex = 1;
+                    tabControl.SelectedIndex = 1;
                     return;
                 }
             }
-            else if (barcodeTypeCombo.Text.StartsWith("QRCode"))
+            else if (barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46682)) != -1)
             {
                 try
                 {
@@ -267,7 +267,7 @@ namespace LannoVel
 
                     // Encodes only to check the data fits the chosen version, character set and
                     // error level. The bitmap is not kept.
-                    qrw.Encode(textBox4.Text);
+                    qrw.Encode(previewTextBox.Text);
                 }
                 catch (Exception ex)
                 {
@@ -284,14 +284,14 @@ namespace LannoVel
                     return;
                 }
             }
-            else if (barcodeTypeCombo.Text.StartsWith("汉信码"))
+            else if (barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46712)) != -1)
             {
                 try
                 {
                     // The native call writes its output into this buffer. A return value of zero
                     // or less, or an empty buffer, counts as failure.
                     StringBuilder hanxinData = new StringBuilder(50000);
-                    if (HanXinEncoder.ZM_2DMAKE_HANXIN(1, 1, 0, 0, 0, 0, 2, 1, 2, "<L>" + textBox4.Text + "<L>", hanxinData) <= 0 || hanxinData.Length == 0)
+                    if (HanXinEncoder.ZM_2DMAKE_HANXIN(1, 1, 0, 0, 0, 0, 2, 1, 2, "<L>" + previewTextBox.Text + "<L>", hanxinData) <= 0 || hanxinData.Length == 0)
                     {
                         MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("CN") ? "创建条码错误" : "Failed to create barcode", "注意", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         return;
@@ -303,7 +303,7 @@ namespace LannoVel
                     return;
                 }
             }
-            else if (barcodeTypeCombo.Text.StartsWith("GridMatrix"))
+            else if (barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46722)) != -1)
             {
                 try
                 {
@@ -322,7 +322,7 @@ namespace LannoVel
                         try
                         {
                             Marshal.StructureToPtr(symbol, symbolBuffer, false);
-                            byte[] data = Encoding.UTF8.GetBytes(textBox4.Text);
+                            byte[] data = Encoding.UTF8.GetBytes(previewTextBox.Text);
                             if (zmcodeClass.ZBarcode_Encode(symbolBuffer, data, 0) != 0)
                             {
                                 MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("CN") ? "创建条码错误" : "Failed to create barcode", "注意", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -349,7 +349,7 @@ namespace LannoVel
                     return;
                 }
             }
-            else if (barcodeTypeCombo.Text.StartsWith("DataMatrix"))
+            else if (barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46844)) != -1)
             {
                 try
                 {
@@ -495,7 +495,7 @@ namespace LannoVel
 
                     // A null image is treated the same as an exception: the data does not fit the
                     // chosen size.
-                    if (encoder.EncodeImage(textBox4.Text, options) == null)
+                    if (encoder.EncodeImage(previewTextBox.Text, options) == null)
                     {
                         MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("TW") ? "超出條碼规格!" : "Beyond barcode specification!", "注意", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         return;
@@ -586,54 +586,54 @@ namespace LannoVel
             // Numbers are parsed with the invariant culture, so "0.5" reads the same under any
             // system locale. A comma decimal such as "0,5" throws a FormatException, which this
             // method does not catch.
-            BarcodeObject.barcodescale = Single.Parse(barwidth.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+            BarcodeObject.barcodescale = Single.Parse(dataCombo.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
             // The combo text must be a plain integer, or int.Parse throws.
             BarcodeObject.code39widthratio = int.Parse(subtypeCombo.Text);
             // Stores the selected index rather than the shown value, so it is -1 when nothing is
             // selected.
             BarcodeObject.pdf417_rows = heightCombo.SelectedIndex;
             BarcodeObject.pdf417_columns = sizeCombo.SelectedIndex;
-            BarcodeObject.direction = direction.SelectedIndex;
+            BarcodeObject.direction = optionCombo.SelectedIndex;
             BarcodeObject.barcodeheight = Single.Parse(inputTextBox.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
             BarcodeObject.code39startchar = checkOption.Checked;
             BarcodeObject.code39checknum = checkOptionExtra.Checked;
             BarcodeObject.errorcorrection = typeCombo.SelectedIndex;
             BarcodeObject.textposition = modeCombo.SelectedIndex;
-            BarcodeObject.textoffset = Single.Parse(textoffset.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+            BarcodeObject.textoffset = Single.Parse(stepTextBox.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
             BarcodeObject.guardlineheight = Single.Parse(serialTextBox.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
-            BarcodeObject.textalign = textalign.SelectedIndex;
-            BarcodeObject.textusetemplate = usetextempcheck.Checked;
-            BarcodeObject.texttemplate = texttempbox.Text;
+            BarcodeObject.textalign = serialModeCombo.SelectedIndex;
+            BarcodeObject.textusetemplate = serialCheckBox.Checked;
+            BarcodeObject.texttemplate = prefixTextBox.Text;
             BarcodeObject.charencoding = extraCombo.SelectedIndex;
             BarcodeObject.qrversion = itemCombo.SelectedIndex;
             BarcodeObject.datamatrixShape = pitchCombo.SelectedIndex;
             BarcodeObject.baradjustvalue = barwidthadjustnum;
-            BarcodeObject.barcodecolor = textcolbackcol.BackColor;
-            BarcodeObject.textfont = textfontcombo.Text;
-            BarcodeObject.fontstyle = fontstylecombo.SelectedIndex;
-            BarcodeObject.fontsize = Single.Parse(fontsize.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+            BarcodeObject.barcodecolor = colorCombo.BackColor;
+            BarcodeObject.textfont = fontCombo.Text;
+            BarcodeObject.fontstyle = (boldCheckBox.Checked ? (int)FontStyle.Bold : 0);
+            BarcodeObject.fontsize = Single.Parse(fontSizeCombo.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
             BarcodeObject.blackbackground = blackbackground.Checked;
-            BarcodeObject.chargap = Single.Parse(chargap.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+            BarcodeObject.chargap = Single.Parse(spacingTextBox.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
             // The decimal is formatted and parsed back with the same invariant culture to give a
             // float.
-            BarcodeObject.charHZoom = Single.Parse(charhzoom.Value.ToString(System.Globalization.CultureInfo.InvariantCulture.NumberFormat), System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
-            BarcodeObject.transparent = transparent.Checked;
-            BarcodeObject.disallowprint = disallow_print.Checked;
-            BarcodeObject.disallowdrag = disallow_drag.Checked;
-            BarcodeObject.Xposition = Single.Parse(NumberX.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
-            BarcodeObject.Yposition = Single.Parse(NumberY.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
-            BarcodeObject.barcodealign = align.SelectedIndex;
+            BarcodeObject.charHZoom = Single.Parse(scaleUpDown.Value.ToString(System.Globalization.CultureInfo.InvariantCulture.NumberFormat), System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+            BarcodeObject.transparent = controlCheckBox1.Checked;
+            BarcodeObject.disallowprint = controlCheckBox2.Checked;
+            BarcodeObject.disallowdrag = controlCheckBox3.Checked;
+            BarcodeObject.Xposition = Single.Parse(marginXTextBox.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+            BarcodeObject.Yposition = Single.Parse(marginYTextBox.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+            BarcodeObject.barcodealign = alignCombo.SelectedIndex;
             BarcodeObject.processasciicontrolchar = asciiControlCheckBox.Checked;
             // The printer fields change only in this mode. Otherwise they keep whatever the object
             // already held.
             if (CommonClass.defaultysms == 2)
             {
                 // Index 0 means no specific printer and clears both fields.
-                if (printerCombo.SelectedIndex > 0)
+                if (versionCombo.SelectedIndex > 0)
                 {
                     try
                     {
-                        string pstr = printerCombo.Items[printerCombo.SelectedIndex].ToString();
+                        string pstr = versionCombo.Items[versionCombo.SelectedIndex].ToString();
                         // Splits at the last underscore, and the port keeps the underscore. For
                         // example, "Printer_A_USB001" gives the name "Printer_A" and the port
                         // "_USB001". An entry with no underscore makes Substring throw. The empty

@@ -1,10 +1,5 @@
 using System.Data.OleDb;
 using System.Windows.Forms;
-using lsthinclient.classes;
-using CommonClass;
-using LannoVel.classes;
-
-using genclasses;
 
 namespace LannoVel
 {

@@ -31,7 +31,7 @@ namespace LannoVel
                 int findindex = Variables.FindIndex(
                     delegate(CommonClass.Variable variable)
                     {
-                        return variable.thisVariableID.Equals(thisVariableID);
+                        return variable.id.Equals(thisVariableID);
                     }
                 );
                 if (findindex > -1)
@@ -167,7 +167,7 @@ namespace LannoVel
                 int findindex = Variables.FindIndex(
                     delegate(CommonClass.Variable variable)
                     {
-                        return variable.thisVariableID.Equals(thisVariableID);
+                        return variable.id.Equals(thisVariableID);
                     }
                 );
                 if (findindex == -1)
@@ -182,21 +182,21 @@ namespace LannoVel
                 //参数显示控制,编码格式
                 valueTextBox.Height = 55;
                 offsetCaptionLabel.Visible = false;
-                inLgTilhNs.Visible = false;
+                dayOffsetLabel.Visible = false;
                 dayOffsetUpDown.Visible = false;
                 if (TypeComboBox.SelectedIndex == 2) //选择 日期/时间 类型时
                 {
                     valueTextBox.Height = 36;
 
                     offsetCaptionLabel.Visible = true;
-                    inLgTilhNs.Visible = true;
+                    dayOffsetLabel.Visible = true;
                     dayOffsetUpDown.Visible = true;
 
                     fieldLabel.Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Format:" : "格式:";
 
                     fieldLabel.Visible = true;
                     DatabaseFieldComboBox.Visible = false;
-                    DYdgJamajS.Visible = true;
+                    dateFormatCombo.Visible = true;
 
                     // A zero offset leaves the up-down at its current value.
                     if (cv.datetimeoffset != 0)
@@ -204,12 +204,12 @@ namespace LannoVel
                         dayOffsetUpDown.Value = cv.datetimeoffset;
                     }
 
-                    DateFormatCBAdd();
+                    DailyItemRefresh();
 
                     // Makes sure a format is always chosen once the format list is filled.
-                    if (DYdgJamajS.SelectedIndex == -1)
+                    if (dateFormatCombo.SelectedIndex == -1)
                     {
-                        DYdgJamajS.SelectedIndex = 0;
+                        dateFormatCombo.SelectedIndex = 0;
                     }
                 }
                 else if (TypeComboBox.SelectedIndex == 3) //选择 数据库 类型时
@@ -218,7 +218,7 @@ namespace LannoVel
 
                     fieldLabel.Visible = true;
                     DatabaseFieldComboBox.Visible = true;
-                    DYdgJamajS.Visible = false;
+                    dateFormatCombo.Visible = false;
 
                     // With no table or no columns, the field list and databasefield stay as they
                     // were.
@@ -239,7 +239,7 @@ namespace LannoVel
                 {
                     fieldLabel.Visible = false;
                     DatabaseFieldComboBox.Visible = false;
-                    DYdgJamajS.Visible = false;
+                    dateFormatCombo.Visible = false;
                 }
                 //选择EPC编码的话
                 if (TypeComboBox.SelectedIndex == 4)

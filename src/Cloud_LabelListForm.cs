@@ -91,7 +91,7 @@ namespace LannoVel
             // remain, for example 7.
             if (CommonClass.defaultysms > 0 && CommonClass.remaindaysPro < 10)
             {
-                if (CommonClass.LannoVelLanguage.StartsWith("CN"))
+                if (CommonClass.LannoVelLanguage.StartsWith("zh"))
                 {
                     MessageBox.Show("Cloud" + CommonClass.remaindaysPro.ToString() + "天，推荐续费试用，以免影响业务。点击菜单“在线打印 / 已购在线打印模板”，在新窗口底部选择“续费”。", "消息", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
@@ -123,7 +123,7 @@ namespace LannoVel
             }
             else
             {
-                if (CommonClass.LannoVelLanguage.StartsWith("CN"))
+                if (CommonClass.LannoVelLanguage.StartsWith("zh"))
                 {
                     linkUName.Text = suserName + " [用户]";
                 }
@@ -136,15 +136,15 @@ namespace LannoVel
             #endregion
 
             DataTable da = new DataTable();
-            if (CommonClass.LannoVelLanguage.StartsWith("CN"))
+            if (CommonClass.LannoVelLanguage.StartsWith("zh"))
             {
-                da.Columns.Add("选", typeof(string)); da.Columns.Add("条码文件名称", typeof(DateTime));
-                da.Columns.Add("创建日期", typeof(string));  da.DefaultView.Sort = "创建日期 DESC";
+                da.Columns.Add("条码文件名称", typeof(string)); da.Columns.Add("创建日期", typeof(DateTime));
+                da.Columns.Add("选", typeof(string));  da.DefaultView.Sort = "创建日期 DESC";
             }
             else
             {
-                da.Columns.Add("Choose", typeof(string)); da.Columns.Add("Barcode File Name", typeof(DateTime));
-                da.Columns.Add("Creation date", typeof(string)); da.DefaultView.Sort = "Creation date DESC";
+                da.Columns.Add("Barcode File Name", typeof(string)); da.Columns.Add("Creation date", typeof(DateTime));
+                da.Columns.Add("Choose", typeof(string)); da.DefaultView.Sort = "Creation date DESC";
             }
             try
             {
@@ -179,7 +179,7 @@ namespace LannoVel
                                         DateTime mtime = mdr.GetDateTime(2);
                                         mr[1] = mtime;
                                     }
-                                    if (CommonClass.LannoVelLanguage.StartsWith("CN"))
+                                    if (CommonClass.LannoVelLanguage.StartsWith("zh"))
                                     {
                                         mr[2] = "";
                                     }
@@ -214,7 +214,7 @@ namespace LannoVel
             linkLabelsize.Text = labelfilenumber.ToString() + "/" + mayHaveSaveFileNumber.ToString();  //标签已保存数量
             if ((mayHaveSaveFileNumber - labelfilenumber) < 10)
             {
-                if (CommonClass.LannoVelLanguage.StartsWith("CN"))
+                if (CommonClass.LannoVelLanguage.StartsWith("zh"))
                 {
                     linklabelinfo.Text = "条码可用空间已不多，必要时考虑升级用户！";
                 }
@@ -232,7 +232,7 @@ namespace LannoVel
 
         private void linkLabelLogout_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)  //退出登录
         {
-            if (MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("CN") ? CloudConst.PromptExitLogin : CloudConst.PromptExitLoginEn, "", MessageBoxButtons.YesNo,MessageBoxIcon.Information) == DialogResult.Yes)
+            if (MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("zh") ? CloudConst.PromptExitLogin : CloudConst.PromptExitLoginEn, "", MessageBoxButtons.YesNo,MessageBoxIcon.Information) == DialogResult.Yes)
             {
                 logout();
             }
@@ -270,10 +270,11 @@ namespace LannoVel
             if (m_lbn != null)
             {
                
-                // The stored name is the window title with "__" appended. The same string is used
-                // for the duplicate test and for the save.
-                string savenowfilename = m_lbn.Text + "__";
-                if (MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("CN") ? CloudConst.Promptd1 + savenowfilename + CloudConst.Promptd2 : CloudConst.Promptd1En + savenowfilename + CloudConst.Promptd3En, "", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
+                // The stored name is the window title with "__" appended once (a label opened from
+                // the cloud already carries it). The same string is used for the duplicate test and
+                // for the save.
+                string savenowfilename = m_lbn.Text.EndsWith("__") ? m_lbn.Text : m_lbn.Text + "__";
+                if (MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("zh") ? CloudConst.Promptd1 + savenowfilename + CloudConst.Promptd2 : CloudConst.Promptd1En + savenowfilename + CloudConst.Promptd3En, "", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                 {
                     byte[] barcodestreamdata = m_lbn.getSaveFileData();
                     // The user has already confirmed at this point; a null label stream or a
@@ -312,7 +313,7 @@ namespace LannoVel
                             }
                             if (httopindex > 0)//如果存在同名的条码文件，则进行覆盖操作
                             {
-                                if (MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("CN") ? CloudConst.Promptd4 + savenowfilename + CloudConst.Promptd5 : CloudConst.Promptd4En + savenowfilename + CloudConst.Promptd6En, "Message", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
+                                if (MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("zh") ? CloudConst.Promptd4 + savenowfilename + CloudConst.Promptd5 : CloudConst.Promptd4En + savenowfilename + CloudConst.Promptd6En, "Message", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
                                 {
                                     // Leaving here disposes the connection through the using
                                     // block, and nothing is written.
@@ -337,7 +338,7 @@ namespace LannoVel
                             }
                         }
 
-                        if (CommonClass.LannoVelLanguage.StartsWith("CN"))
+                        if (CommonClass.LannoVelLanguage.StartsWith("zh"))
                         {
                             MessageBox.Show("" + CloudConst.messgeinfo1, "Cloud标签", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
@@ -350,7 +351,7 @@ namespace LannoVel
                     }
                     catch
                     {
-                        if (CommonClass.LannoVelLanguage.StartsWith("CN"))
+                        if (CommonClass.LannoVelLanguage.StartsWith("zh"))
                         {
                             MessageBox.Show("" + CloudConst.messgeinfo2, "条码保存", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
@@ -503,7 +504,7 @@ namespace LannoVel
                     // "not found" is shown. Otherwise the scan restarts from the top exactly once.
                     if (searchIndex == 0)
                     {
-                        if (CommonClass.LannoVelLanguage.StartsWith("CN"))
+                        if (CommonClass.LannoVelLanguage.StartsWith("zh"))
                         {
                             MessageBox.Show(CloudConst.messgeinfo3, CloudConst.warning, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
@@ -647,7 +648,7 @@ namespace LannoVel
             }
             catch
             {
-                if (CommonClass.LannoVelLanguage.StartsWith("CN"))
+                if (CommonClass.LannoVelLanguage.StartsWith("zh"))
                 {
                     MessageBox.Show(CloudConst.messgeinfo4, "条码打开", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
@@ -697,7 +698,7 @@ namespace LannoVel
                     // Offers the cloud name as the default local file name.
                     saveFileDialog1.FileName = (filename);
 
-                    if (CommonClass.LannoVelLanguage.StartsWith("CN"))
+                    if (CommonClass.LannoVelLanguage.StartsWith("zh"))
                     {
                         saveFileDialog1.Filter = "条码文件(*.bcl)|*.bcl|MS Excel-文档(*.xlsx)|*.xlsx|所有文件(*.*)|*.*";
                     }
@@ -720,13 +721,13 @@ namespace LannoVel
                             }
                             catch
                             {
-                                if (CommonClass.LannoVelLanguage.StartsWith("CN"))
+                                if (CommonClass.LannoVelLanguage.StartsWith("zh"))
                                 {
                                     MessageBox.Show(CloudConst.messgeinfo2, "文件保存失败", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
                                 }
                                 else
                                 {
-                                    if (CommonClass.LannoVelLanguage.StartsWith("CN"))
+                                    if (CommonClass.LannoVelLanguage.StartsWith("zh"))
                                     {
                                         MessageBox.Show(CloudConst.messgeinfo2, "File save failed", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
                                     }
@@ -742,7 +743,7 @@ namespace LannoVel
             }
             catch
             {
-                if (CommonClass.LannoVelLanguage.StartsWith("CN"))
+                if (CommonClass.LannoVelLanguage.StartsWith("zh"))
                 {
                     MessageBox.Show(CloudConst.messgeinfo4, "条码打开", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
@@ -756,7 +757,7 @@ namespace LannoVel
         //删除选中的条码文件
         private void button2_Click(object sender, EventArgs e)
         {
-            if (MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("CN") ? CloudConst.Prompt1 : CloudConst.Prompt1En, "Message", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
+            if (MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("zh") ? CloudConst.Prompt1 : CloudConst.Prompt1En, "Message", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
                 return;
             int ifile=0;
             foreach (DataGridViewRow m_row in dataGridView1.Rows)
@@ -778,7 +779,7 @@ namespace LannoVel
                     }
                 }
             }
-            if (CommonClass.LannoVelLanguage.StartsWith("CN"))
+            if (CommonClass.LannoVelLanguage.StartsWith("zh"))
             {
                 MessageBox.Show(CloudConst.messgeinfo5 + ifile.ToString() + CloudConst.messgeinfo6, "", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
@@ -866,7 +867,7 @@ namespace LannoVel
             }
             else
             {
-                if (CommonClass.LannoVelLanguage.StartsWith("CN"))
+                if (CommonClass.LannoVelLanguage.StartsWith("zh"))
                 {
                     linkUName.Text = suserName + " [用户]";
                 }
@@ -893,7 +894,7 @@ namespace LannoVel
                 {
                     CommonClass.CloudUserLevel = 1;
                 }
-                if (CommonClass.LannoVelLanguage.StartsWith("CN"))
+                if (CommonClass.LannoVelLanguage.StartsWith("zh"))
                 {
                     MessageBox.Show("" + CloudConst.Prompt2, "", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
@@ -932,7 +933,7 @@ namespace LannoVel
             this.linkUName = new System.Windows.Forms.Label();
             this.label4 = new System.Windows.Forms.Label();
             this.dataGridView1 = new System.Windows.Forms.DataGridView();
-            this.Column1 = new System.Windows.Forms.DataGridViewCheckBoxColumn();
+            this.Column1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.button1 = new System.Windows.Forms.Button();
             this.button3 = new System.Windows.Forms.Button();
             this.button2 = new System.Windows.Forms.Button();
@@ -1126,7 +1127,7 @@ namespace LannoVel
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.LinkLabel linkLabelupgrade;
         private System.Windows.Forms.Label label5;
-        private System.Windows.Forms.DataGridViewCheckBoxColumn Column1;
+        private System.Windows.Forms.DataGridViewTextBoxColumn Column1;
         private System.Windows.Forms.SaveFileDialog saveFileDialog1;
     }
 }

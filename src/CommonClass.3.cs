@@ -390,8 +390,10 @@ namespace LannoVel
             Bitmap NewImg;
             NewImg = new Bitmap(SrcImg.Width, SrcImg.Height, System.Drawing.Imaging.PixelFormat.Format1bppIndexed);
             // Copying the resolution keeps the printed size of the black-and-white image equal to
-            // the source.
-            NewImg.SetResolution(SrcImg.HorizontalResolution, SrcImg.VerticalResolution);
+            // the source. Mono gives bitmaps made in memory a resolution of 0, which SetResolution
+            // refuses; those keep the default.
+            if (SrcImg.HorizontalResolution > 0 && SrcImg.VerticalResolution > 0)
+                NewImg.SetResolution(SrcImg.HorizontalResolution, SrcImg.VerticalResolution);
 
             System.Drawing.Imaging.BitmapData srcData = new System.Drawing.Imaging.BitmapData();
             System.Drawing.Imaging.BitmapData newData = new System.Drawing.Imaging.BitmapData();
@@ -496,7 +498,8 @@ namespace LannoVel
             }
             Bitmap NewImg;
             NewImg = new Bitmap(SrcImg.Width, SrcImg.Height, System.Drawing.Imaging.PixelFormat.Format1bppIndexed);
-            NewImg.SetResolution(SrcImg.HorizontalResolution, SrcImg.VerticalResolution);
+            if (SrcImg.HorizontalResolution > 0 && SrcImg.VerticalResolution > 0)
+                NewImg.SetResolution(SrcImg.HorizontalResolution, SrcImg.VerticalResolution);
 
             System.Drawing.Imaging.BitmapData srcData = new System.Drawing.Imaging.BitmapData();
             System.Drawing.Imaging.BitmapData newData = new System.Drawing.Imaging.BitmapData();
@@ -581,12 +584,14 @@ namespace LannoVel
             int i, j;
             int bytesPerPixel = 1;
             int merr,error;
-            // Only these three formats are listed. Every other format keeps 1 byte per pixel.
+            // Formats not listed keep 1 byte per pixel.
             switch (image.PixelFormat)
             {
                 case System.Drawing.Imaging.PixelFormat.Format24bppRgb:
                     bytesPerPixel = 3;
                     break;
+                case System.Drawing.Imaging.PixelFormat.Format32bppRgb:
+                case System.Drawing.Imaging.PixelFormat.Format32bppPArgb:
                 case System.Drawing.Imaging.PixelFormat.Format32bppArgb:
                     bytesPerPixel = 4;
                     break;

@@ -33,7 +33,7 @@ namespace LannoVel
                 if (PrinterClass.EnumPrinters(PrinterClass.PrinterEnumFlags.PRINTER_ENUM_LOCAL | PrinterClass.PrinterEnumFlags.PRINTER_ENUM_CONNECTIONS, null, 2, myPrinters, dwNeeded, ref dwNeeded, ref dwReturned))
                 {
                     pf=new PrinterClass.PRINTER_INFO_2[(int)dwReturned];
-                    int pointer=myPrinters.ToInt32();
+                    long pointer=myPrinters.ToInt64();
                     for (int i=0;i<dwReturned;i++)
                     {
                         // Entries sit back to back, and their strings point into the same block.

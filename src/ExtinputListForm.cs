@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Threading;
 using System.IO;
-using LsFacilitate;
 
 namespace LannoVel
 {
@@ -188,9 +187,8 @@ namespace LannoVel
                         // The entry text replaces the ReadIDPost2URL_Data placeholder in the
                         // configured URL.
                         string readresult = CommonClass.GetUrl(CommonClass.ReadIDPost2URL_URL.Replace(CommonClass.ReadIDPost2URL_Data, postdata));
-                        // Only the response is lower-cased before the search; the marker is used
-                        // exactly as stored.
-                        if (readresult.ToLower().IndexOf(CommonClass.ReadIDPost2URL_Result) != -1)
+                        // The response and the marker are compared in lower case.
+                        if (readresult.ToLower().IndexOf(CommonClass.ReadIDPost2URL_Result.ToLower()) != -1)
                         {
                             data.PostStatus = CommonClass.ReadIDPost2URL_Result;
                         }
@@ -236,7 +234,7 @@ namespace LannoVel
                                 }
                                 string postdata = data.PostData;
                                 string readresult = CommonClass.GetUrl(CommonClass.ReadIDPost2URL_URL.Replace(CommonClass.ReadIDPost2URL_Data, postdata));
-                                if (readresult.ToLower().IndexOf(CommonClass.ReadIDPost2URL_Result) != -1)
+                                if (readresult.ToLower().IndexOf(CommonClass.ReadIDPost2URL_Result.ToLower()) != -1)
                                 {
                                     data.PostStatus = CommonClass.ReadIDPost2URL_Result;
                                 }

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using mainForm;
+using static LannoVel.mainForm;
 namespace LannoVel
 {
     public partial class LabelForm : Form, IMergeToolStrip
@@ -82,8 +82,15 @@ namespace LannoVel
 
             IntPtr hPrinter = IntPtr.Zero;
 
-            // Open printer handle
-            PrinterClass.OpenPrinter(printerName, out hPrinter, IntPtr.Zero);
+            // Open printer handle. Without winspool (Mono) the driver keeps its own orientation.
+            try
+            {
+                PrinterClass.OpenPrinter(printerName, out hPrinter, IntPtr.Zero);
+            }
+            catch (TypeLoadException)
+            {
+                return;
+            }
 
             // Calling with mode 0 returns only the size the driver needs for its DEVMODE,
             // including its private data, so the buffer is sized to fit it.
@@ -387,19 +394,19 @@ namespace LannoVel
                             string strtypename = elementUv.Attributes["type"].Value;
                             if (strtypename == "Normal")
                             {
-                                vb.type = (int)VariableType.Normal;
+                                vb.type = CommonClass.VariableType.normal;
                             }
                             else if (strtypename == "Database")
                             {
-                                vb.type = (int)VariableType.Database;
+                                vb.type = CommonClass.VariableType.DataBase;
                             }
                             else if (strtypename == "Seri" || strtypename == "DateTime")
                             {
-                                vb.type = (int)VariableType.Seri;
+                                vb.type = CommonClass.VariableType.Counter;
                             }
                             else
                             {
-                                vb.type = (int)VariableType.Keyboard;
+                                vb.type = 6;
                             }
                             vb.id = Convert.ToInt32(elementUv.Attributes["key"].Value);
                             vb.status = 0;
@@ -569,7 +576,7 @@ namespace LannoVel
                 {
                     SetDataBase();
                 }
-                designUndo();
+                PushUndoState();
 
                 designPanel.Invalidate();
                 // The imported label has no save path of its own yet.

@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using mainForm;
+using static LannoVel.mainForm;
 using System.Globalization;
 
 namespace LannoVel
@@ -17,8 +17,14 @@ namespace LannoVel
 	public partial class LabelForm : Form, IMergeToolStrip
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void OpenLabel_new(string filename)
+		public void OpenLabel(string filename)
 		{
+			// A foreign XML label (.Lab) goes through the import instead.
+			if (filename.EndsWith(".Lab", StringComparison.OrdinalIgnoreCase))
+			{
+				this.LoadLabelFile(filename);
+				return;
+			}
 			try
 			{
 				if (this.printerInfo == null)
@@ -26,7 +32,7 @@ namespace LannoVel
 					this.printerInfo = new PrinterInfo();
 				}
 				this.savefilepathname = filename;
-				this.Text = filename.Substring(filename.LastIndexOf(@"\") + 1).Replace(LabelFormConfig.temporaryfilename, "");
+				this.Text = filename.Substring(filename.LastIndexOfAny(new char[] { '\\', '/' }) + 1).Replace(LabelFormConfig.temporaryfilename, "");
 				float num3 = 1f;
 				byte[] labelObjectData = null;
 				byte[] array4 = null;
@@ -267,7 +273,7 @@ namespace LannoVel
 					{
 						this.maxObjectId = labelObject.id;
 					}
-					if (labelObject.ObjectName.StartsWith("label_object_item_rfid"))
+					if (labelObject.ObjectName.StartsWith("RFID"))
 					{
 						this.drawnObjectCount++;
 						if (labelObject.ReadIDOnly)
@@ -477,7 +483,7 @@ namespace LannoVel
 				if (!CommonClass.CMDprint)
 				{
 					this.designPanel.Invalidate();
-					this.saveButtonHandler(this.isModified || string.IsNullOrEmpty(this.savefilepathname));
+					this.SetSavetoolStripButton(this.isModified || string.IsNullOrEmpty(this.savefilepathname));
 				}
 			}
 			catch (Exception exp2)

@@ -554,10 +554,10 @@ namespace LannoVel
                     SetDataBase();
                 }
 
-                RefreshObjects();
+                UpdateToolStripItems();
                 designPanel.Invalidate();
                 // Saving is offered when the label is modified or has never been saved to a path.
-                saveButtonHandler(isModified || string.IsNullOrEmpty(savefilepathname));
+                SetSavetoolStripButton(isModified || string.IsNullOrEmpty(savefilepathname));
                 
                 // Set only when every step succeeded. Every early return and every exception
                 // leaves it false.

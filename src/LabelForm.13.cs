@@ -97,6 +97,11 @@ namespace LannoVel
 
                 if (this.UseCutter || this.UsePeeler)
                 {
+                    // Read ids to be posted are listed in the posting window.
+                    if (ReadIDPost2URL && CommonClass.ReadIDPost2URL_URL.Length > 0)
+                    {
+                        this.ShowReadIdList();
+                    }
                     // A field value of -1 stops the job before anything is printed.
                     if (this.rfidEncoderType == -1)
                     {

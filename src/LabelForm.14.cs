@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using mainForm;
+using static LannoVel.mainForm;
 
 namespace LannoVel
 {

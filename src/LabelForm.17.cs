@@ -56,7 +56,7 @@ namespace LannoVel
             PointF printleftoffset = new PointF(printxoffset * printerInfo.printerdpi / 25.4f, printyoffset * printerInfo.printerdpi / 25.4f);
 
             //每组的第一张标签先处理变量
-            if (printedInGroup == 0)
+            if (currentCopyIndex == 0)
             {
                 // Variables are resolved only on the first label of a copy group, so every copy in
                 // the group prints the same values. The group is reset at the end of this method
@@ -71,7 +71,7 @@ namespace LannoVel
             bool RFIDrelatedtolabel = false;
             // Numbers chunked RFID writes across all RFID objects of this label. It restarts at 1
             // for every label.
-            rfidCommandIndex = 1;
+            RFIDDatomicity = 1;
             for (int i = 0; i < lebjects.Count; i++)
             {
                 // Set by ResolveVariableText. When true, the data is replaced by a record marker
@@ -1257,7 +1257,7 @@ namespace LannoVel
                             GraphicsUnit.Pixel);
                         g.Dispose();
                         //灰度化阈值化
-                        bmp2 = ToBlackWhite(bmp2, lebjects[i].BWvalue);
+                        bmp2 = CommonClass.ConvertBMPTo1bpp(bmp2, lebjects[i].BWvalue, false);
 
                         //图像旋转
                         if (lebjects[i].direction == 1)
@@ -1404,25 +1404,25 @@ namespace LannoVel
                                 {
                                     headhex = Strings.Iv5ToyC1vA(5678);
                                     hexhttp = messages[0].Substring(11, messages[0].Length - 11);
-                                    hexhttp = ConvertToHex(hexhttp, Strings.Iv5ToyC1vA(48032));
+                                    hexhttp = StringToHexString(hexhttp, Strings.Iv5ToyC1vA(48032));
                                 }
                                 else if (messages[0].StartsWith(@"https://www."))
                                 {
                                     headhex = Strings.Iv5ToyC1vA(5724);
                                     hexhttp = messages[0].Substring(12, messages[0].Length - 12);
-                                    hexhttp = ConvertToHex(hexhttp, Strings.Iv5ToyC1vA(48032));
+                                    hexhttp = StringToHexString(hexhttp, Strings.Iv5ToyC1vA(48032));
                                 }
                                 else if (messages[0].StartsWith(@"http://"))
                                 {
                                     headhex = Strings.Iv5ToyC1vA(5770);
                                     hexhttp = messages[0].Substring(7, messages[0].Length - 7);
-                                    hexhttp = ConvertToHex(hexhttp, Strings.Iv5ToyC1vA(48032));
+                                    hexhttp = StringToHexString(hexhttp, Strings.Iv5ToyC1vA(48032));
                                 }
                                 else if (messages[0].StartsWith(@"https://"))
                                 {
                                     headhex = Strings.Iv5ToyC1vA(5816);
                                     hexhttp = messages[0].Substring(8, messages[0].Length - 8);
-                                    hexhttp = ConvertToHex(hexhttp, Strings.Iv5ToyC1vA(48032));
+                                    hexhttp = StringToHexString(hexhttp, Strings.Iv5ToyC1vA(48032));
                                 }
 
                                 // The record length counts the prefix code byte plus the body. A
@@ -1444,25 +1444,25 @@ namespace LannoVel
                                     {
                                         headhex = Strings.Iv5ToyC1vA(5678);
                                         hexhttp = messages[j].Substring(11, messages[j].Length - 11);
-                                        hexhttp = ConvertToHex(hexhttp, Strings.Iv5ToyC1vA(48032));
+                                        hexhttp = StringToHexString(hexhttp, Strings.Iv5ToyC1vA(48032));
                                     }
                                     else if (messages[j].StartsWith(@"https://www."))
                                     {
                                         headhex = Strings.Iv5ToyC1vA(5724);
                                         hexhttp = messages[j].Substring(12, messages[j].Length - 12);
-                                        hexhttp = ConvertToHex(hexhttp, Strings.Iv5ToyC1vA(48032));
+                                        hexhttp = StringToHexString(hexhttp, Strings.Iv5ToyC1vA(48032));
                                     }
                                     else if (messages[j].StartsWith(@"http://"))
                                     {
                                         headhex = Strings.Iv5ToyC1vA(5770);
                                         hexhttp = messages[j].Substring(7, messages[j].Length - 7);
-                                        hexhttp = ConvertToHex(hexhttp, Strings.Iv5ToyC1vA(48032));
+                                        hexhttp = StringToHexString(hexhttp, Strings.Iv5ToyC1vA(48032));
                                     }
                                     else if (messages[j].StartsWith(@"https://"))
                                     {
                                         headhex = Strings.Iv5ToyC1vA(5816);
                                         hexhttp = messages[j].Substring(8, messages[j].Length - 8);
-                                        hexhttp = ConvertToHex(hexhttp, Strings.Iv5ToyC1vA(48032));
+                                        hexhttp = StringToHexString(hexhttp, Strings.Iv5ToyC1vA(48032));
                                     }
 
                                     int urihextotalsize = (hexhttp.Length / 2) + 1;
@@ -1496,15 +1496,15 @@ namespace LannoVel
                             string messagehexsub2 = "";
                             if (lebjects[i].RFIDTextencoding == 0)
                             {
-                                messagehexsub2 = ConvertToHex(message, Strings.Iv5ToyC1vA(163410));
+                                messagehexsub2 = StringToHexString(message, Strings.Iv5ToyC1vA(163410));
                             }
                             else if (lebjects[i].RFIDTextencoding == 1)
                             {
-                                messagehexsub2 = ConvertToHex(message, Strings.Iv5ToyC1vA(48032));
+                                messagehexsub2 = StringToHexString(message, Strings.Iv5ToyC1vA(48032));
                             }
                             else
                             {
-                                messagehexsub2 = ConvertToHex(message, Strings.Iv5ToyC1vA(48016));
+                                messagehexsub2 = StringToHexString(message, Strings.Iv5ToyC1vA(48016));
                             }
                             int datatotalsize = 0;
                             int datasubtotalsize = 0;
@@ -1590,15 +1590,15 @@ namespace LannoVel
                             int bytenumber = message.Length + 3;
                             if (lebjects[i].RFIDTextencoding == 0)
                             {
-                                messagehexsub2 = ConvertToHex(message, Strings.Iv5ToyC1vA(163410));
+                                messagehexsub2 = StringToHexString(message, Strings.Iv5ToyC1vA(163410));
                             }
                             else if (lebjects[i].RFIDTextencoding == 1)
                             {
-                                messagehexsub2 = ConvertToHex(message, Strings.Iv5ToyC1vA(48032));
+                                messagehexsub2 = StringToHexString(message, Strings.Iv5ToyC1vA(48032));
                             }
                             else
                             {
-                                messagehexsub2 = ConvertToHex(message, Strings.Iv5ToyC1vA(48016));
+                                messagehexsub2 = StringToHexString(message, Strings.Iv5ToyC1vA(48016));
                             }
                             messagehex = Strings.Iv5ToyC1vA(5770) + bytenumber.ToString("X2") + Strings.Iv5ToyC1vA(163566) + needsizesub.ToString("X2") + messagehexsub2 + Strings.Iv5ToyC1vA(145852);
 
@@ -1627,7 +1627,7 @@ namespace LannoVel
                                 messagehexsub = messages[0];
                             }
 
-                            messagehexsub2 = ConvertToHex(messagehexsub, Strings.Iv5ToyC1vA(163410));
+                            messagehexsub2 = StringToHexString(messagehexsub, Strings.Iv5ToyC1vA(163410));
                             messagehex = Strings.Iv5ToyC1vA(163590) + messagehexsub2 + Strings.Iv5ToyC1vA(145852);
                             #endregion
                         }
@@ -2036,7 +2036,7 @@ namespace LannoVel
                                 // digits), with chunk j starting at HFstartblock + 4 * j. For 6
                                 // blocks from block 4: chunk 0 covers blocks 4 to 7, and chunk 1
                                 // starts at block 8 with 16 digits and a count of 2.
-                                if (rfidWriteMode > 1)
+                                if (labelfiscs > 1)
                                 {
                                     int size1 = Convert.ToInt32(Math.Ceiling((double)(messagesize / 4f)));
                                     int startblock = 4;
@@ -2049,8 +2049,8 @@ namespace LannoVel
                                         else allmessage = messagehex.Substring(j * 32);
 
                                         int allbytes = Convert.ToInt32(Math.Ceiling((double)(allmessage.Length / 8f)));
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164458) + rfidCommandIndex.ToString() + Strings.Iv5ToyC1vA(164466) + startblock + Strings.Iv5ToyC1vA(6168) + allbytes + Strings.Iv5ToyC1vA(162562) + allmessage + Strings.Iv5ToyC1vA(162422);
-                                        rfidCommandIndex++;
+                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164458) + RFIDDatomicity.ToString() + Strings.Iv5ToyC1vA(164466) + startblock + Strings.Iv5ToyC1vA(6168) + allbytes + Strings.Iv5ToyC1vA(162562) + allmessage + Strings.Iv5ToyC1vA(162422);
+                                        RFIDDatomicity++;
                                     }
                                 }
                                 else
@@ -2171,8 +2171,8 @@ namespace LannoVel
                                     // the one at the limit.
                                     if (block_size < 64)
                                     {
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164458) + rfidCommandIndex.ToString() + Strings.Iv5ToyC1vA(164466) + block_size + Strings.Iv5ToyC1vA(164668) + allmessage + Strings.Iv5ToyC1vA(162422);
-                                        rfidCommandIndex++;
+                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164458) + RFIDDatomicity.ToString() + Strings.Iv5ToyC1vA(164466) + block_size + Strings.Iv5ToyC1vA(164668) + allmessage + Strings.Iv5ToyC1vA(162422);
+                                        RFIDDatomicity++;
                                         block_size = block_size + 1;
                                     }
                                 }
@@ -2306,7 +2306,7 @@ namespace LannoVel
                             {
                                 // Chunking also happens whenever the data exceeds 60 blocks,
                                 // whatever the write mode. 61 blocks give 16 chunks.
-                                if (rfidWriteMode > 1 || messagesize > 60)
+                                if (labelfiscs > 1 || messagesize > 60)
                                 {
                                     int size1 = Convert.ToInt32(Math.Ceiling((double)(messagesize / 4f)));
                                     int startblock = 4;
@@ -2319,8 +2319,8 @@ namespace LannoVel
                                         else allmessage = messagehex.Substring(j * 32);
 
                                         int allbytes = Convert.ToInt32(Math.Ceiling((double)(allmessage.Length / 8f)));
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164458) + rfidCommandIndex.ToString() + Strings.Iv5ToyC1vA(164466) + startblock + Strings.Iv5ToyC1vA(6168) + allbytes + Strings.Iv5ToyC1vA(162562) + allmessage + Strings.Iv5ToyC1vA(162422);
-                                        rfidCommandIndex++;
+                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164458) + RFIDDatomicity.ToString() + Strings.Iv5ToyC1vA(164466) + startblock + Strings.Iv5ToyC1vA(6168) + allbytes + Strings.Iv5ToyC1vA(162562) + allmessage + Strings.Iv5ToyC1vA(162422);
+                                        RFIDDatomicity++;
                                     }
                                 }
                                 else
@@ -2360,7 +2360,7 @@ namespace LannoVel
             }
 
             // Incremented once per call, so every copy counts as a printed label.
-            printedInGroup++;//记录打印数量
+            currentCopyIndex++;//记录打印数量
             CommonClass.printednum_Label++;//记录标签数
             // A label counts once toward the RFID total however many RFID objects it holds.
             if (hasRFID)
@@ -2369,16 +2369,16 @@ namespace LannoVel
             }
 
             // Serials advance only after copyCount labels have shared one set of values. With
-            // copyCount 3, the first two calls leave printedInGroup at 1 and 2. The third brings
+            // copyCount 3, the first two calls leave currentCopyIndex at 1 and 2. The third brings
             // it to 3, advances the serials, increments currentprintnum and resets the group, so
             // the next call resolves variables again.
-            if (printedInGroup % copyCount == 0)
+            if (currentCopyIndex % copyCount == 0)
             {
-                if (copyCount <= 1 || printedInGroup != 0)
+                if (copyCount <= 1 || currentCopyIndex != 0)
                 {
                     IncrementSerials(lebjects);
                     currentprintnum++;
-                    printedInGroup = 0;
+                    currentCopyIndex = 0;
                 }
             }
             return tmpbytebuffer.ToArray();

@@ -104,9 +104,9 @@ namespace LannoVel
             }
             List<byte> commands = new List<byte>();
             bool hasMore = true;
-            // Adds cI1YmUeli0 and pageRightEdges to the columns and to the count-1 gaps between
+            // Adds pageLeftEdges and pageRightEdges to the columns and to the count-1 gaps between
             // them. Example: two 50 mm columns, 3 mm gap and 1 mm at each edge give 105 mm.
-            float pageWidth = ((this.cI1YmUeli0 + this.pageRightEdges) + (this.labelWidth * this.labelColumnCount)) + (this.labelColumnGap * (this.labelColumnCount - 1));
+            float pageWidth = ((this.pageLeftEdges + this.pageRightEdges) + (this.labelWidth * this.labelColumnCount)) + (this.labelColumnGap * (this.labelColumnCount - 1));
             // Example: two 30 mm rows with a 2 mm gap give 62 mm. One row adds no gap.
             float pageHeight = (this.labelHeight * this.labelRowCount) + (this.labelRowGap * (this.labelRowCount - 1));
             int printSpeed = printer.printSpeed;
@@ -178,9 +178,9 @@ namespace LannoVel
         /// Renders the whole sheet to one 1-bit image and sends it as PCX. The image is uploaded
         /// once under LastLabelId when no label has a variable; otherwise it gets a one-off id.
         /// </summary>
-        private byte[] RenderLabelsAsPcx(List<LabelObject> labels, PrinterInfo printer, out bool success, bool renderFlag, bool rotate180)
+        private byte[] RenderLabelsAsPcx(List<LabelObject> labels, PrinterInfo printer, out bool hasMore, bool renderFlag, bool rotate180)
         {
-            float pageWidth = ((this.cI1YmUeli0 + this.pageRightEdges) + (this.labelWidth * this.labelColumnCount)) + (this.labelColumnGap * (this.labelColumnCount - 1));
+            float pageWidth = ((this.pageLeftEdges + this.pageRightEdges) + (this.labelWidth * this.labelColumnCount)) + (this.labelColumnGap * (this.labelColumnCount - 1));
             float pageHeight = (this.labelHeight * this.labelRowCount) + (this.labelRowGap * (this.labelRowCount - 1));
             List<byte> commands = new List<byte>();
             int printSpeed = printer.printSpeed;
@@ -192,21 +192,21 @@ namespace LannoVel
             Bitmap image = new Bitmap((int) (((pageWidth * printer.printerdpi) / 25.4f) + 0.5f), (int) (((pageHeight * printer.printerdpi) / 25.4f) + 0.5f), PixelFormat.Format32bppArgb);
             image.SetResolution(printer.printerdpi, printer.printerdpi);
             Graphics graphics = Graphics.FromImage(image);
-            // The bool result becomes success. The text output is appended after the image is
-            // placed.
-            success = this.rYGqwYKtWt(graphics, labels, printer, out drawCommands, renderFlag);
+            // The bool result tells whether labels remain after this sheet. The text output is
+            // appended after the image is placed.
+            hasMore = this.RenderLabelSheet(graphics, labels, printer, out drawCommands, renderFlag);
             graphics.Dispose();
-            // This particular text output aborts the job with success false and no bytes.
+            // This particular text output aborts the job with no more labels and no bytes.
             if (string.Compare(drawCommands, StringLookup.Iv5ToyC1vA(165604)) == 0)
             {
-                success = false;
+                hasMore = false;
                 return null;
             }
             // The dimensions are swapped after the 90 call so that the width and height in the
             // header match the image. The header is built below for that reason, after the swap.
             if (printer.pageDirection == 2)
             {
-                image = this.cttqbMxJcp(image, 90);
+                image = this.RotateImage(image, 90);
                 float swap = pageWidth;
                 pageWidth = pageHeight;
                 pageHeight = swap;
@@ -214,7 +214,7 @@ namespace LannoVel
             // The order of these steps is fixed: the 90 call, then the 180 call, then the mirror.
             if (rotate180)
             {
-                image = this.cttqbMxJcp(image, 180);
+                image = this.RotateImage(image, 180);
             }
             if (this.MirrorImage)
             {
@@ -282,12 +282,12 @@ namespace LannoVel
                     break;
                 }
             }
-            // A cached image is reused only when rendering succeeded and an id is already stored.
-            // Otherwise it is uploaded again under the fixed id, and that id is stored.
+            // A cached image is reused only while labels remain and an id is already stored. The
+            // last sheet uploads it again under the fixed id, and that id is stored.
             imageId = this.LastLabelId;
             if (allFixed && !this.SkipLabelCache)
             {
-                if (!success || string.IsNullOrEmpty(imageId))
+                if (!hasMore || string.IsNullOrEmpty(imageId))
                 {
                     imageId = StringLookup.Iv5ToyC1vA(165624);
                     // The 165644 command is sent before each upload. When the image is not kept,
@@ -341,9 +341,9 @@ namespace LannoVel
             {
                 commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165588)));
             }
-            // Mirrors the branch above: every image that was not kept for reuse is followed by the
-            // 165644 command.
-            if (!allFixed || this.SkipLabelCache || !success)
+            // Mirrors the branch above: every image that is not reused by a later sheet of this job
+            // is followed by the 165644 command.
+            if (!allFixed || this.SkipLabelCache || !hasMore)
             {
                 commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165644) + imageId + StringLookup.Iv5ToyC1vA(162422)));
             }
@@ -356,9 +356,9 @@ namespace LannoVel
         /// Like RenderLabelsAsPcx, but it always uploads under a fresh id. It never reads or sets
         /// LastLabelId and always sends the 165644 command at the end.
         /// </summary>
-        private byte[] RenderLabelsWithRandomId(List<LabelObject> labels, PrinterInfo printer, out bool success, bool renderFlag, bool rotate180)
+        private byte[] RenderLabelsWithRandomId(List<LabelObject> labels, PrinterInfo printer, out bool hasMore, bool renderFlag, bool rotate180)
         {
-            float pageWidth = ((this.cI1YmUeli0 + this.pageRightEdges) + (this.labelWidth * this.labelColumnCount)) + (this.labelColumnGap * (this.labelColumnCount - 1));
+            float pageWidth = ((this.pageLeftEdges + this.pageRightEdges) + (this.labelWidth * this.labelColumnCount)) + (this.labelColumnGap * (this.labelColumnCount - 1));
             float pageHeight = (this.labelHeight * this.labelRowCount) + (this.labelRowGap * (this.labelRowCount - 1));
             List<byte> commands = new List<byte>();
             int printSpeed = printer.printSpeed;
@@ -368,25 +368,25 @@ namespace LannoVel
             Bitmap image = new Bitmap((int) (((pageWidth * printer.printerdpi) / 25.4f) + 0.5f), (int) (((pageHeight * printer.printerdpi) / 25.4f) + 0.5f), PixelFormat.Format32bppArgb);
             image.SetResolution(printer.printerdpi, printer.printerdpi);
             Graphics graphics = Graphics.FromImage(image);
-            success = this.rYGqwYKtWt(graphics, labels, printer, out drawCommands, renderFlag);
+            hasMore = this.RenderLabelSheet(graphics, labels, printer, out drawCommands, renderFlag);
             graphics.Dispose();
             if (string.Compare(drawCommands, StringLookup.Iv5ToyC1vA(165604)) == 0)
             {
-                success = false;
+                hasMore = false;
                 return null;
             }
             // The swap must happen before the header is built, so the header dimensions follow the
             // image.
             if (printer.pageDirection == 2)
             {
-                image = this.cttqbMxJcp(image, 90);
+                image = this.RotateImage(image, 90);
                 float swap = pageWidth;
                 pageWidth = pageHeight;
                 pageHeight = swap;
             }
             if (rotate180)
             {
-                image = this.cttqbMxJcp(image, 180);
+                image = this.RotateImage(image, 180);
             }
             if (this.MirrorImage)
             {

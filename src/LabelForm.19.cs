@@ -67,7 +67,7 @@ namespace LannoVel
                                             }
                                         }
                                         string newserialvalue = ms[0].Value.Substring(0, ms[0].Value.Length - SerialValue.Length) + serialstr;
-                                        strnewdata = Regex.Replace(datastr, @"\d+", newserialvalue);
+                                        strnewdata = r.Replace(datastr, newserialvalue, 1);
                                     }
                                     else
                                     {
@@ -75,7 +75,7 @@ namespace LannoVel
                                         // because the sum is padded to the width of the matched
                                         // digits.
                                         long serial = long.Parse(SerialValue) + v.serialstep;
-                                        strnewdata = Regex.Replace(datastr, @"\d+", serial.ToString().PadLeft(ms[0].Value.Length, '0'));
+                                        strnewdata = r.Replace(datastr, serial.ToString().PadLeft(ms[0].Value.Length, '0'), 1);
                                     }
                                     v.data = strnewdata;
                                 }
@@ -96,12 +96,12 @@ namespace LannoVel
                                         SerialValue = SerialValue.Substring(SerialValue.Length - 6, 6);
                                         long serial = FromColumnLetters(SerialValue) + v.serialstep;
                                         string newserialvalue = ms[0].Value.Substring(0, ms[0].Value.Length - SerialValue.Length) + ToColumnLetters(serial);
-                                        strnewdata = Regex.Replace(datastr, @"[1-9,a-z,A-Z][2-9,a-z,A-Z][3-9,a-z,A-Z]+\d[0-9,a-z,A-Z][1-9,a-z,A-Z][1-9,a-z,A-Z]+", newserialvalue);
+                                        strnewdata = r.Replace(datastr, newserialvalue, 1);
                                     }
                                     else
                                     {
                                         long serial = FromColumnLetters(SerialValue) + v.serialstep;
-                                        strnewdata = Regex.Replace(datastr, @"[1-9,a-z,A-Z][2-9,a-z,A-Z][3-9,a-z,A-Z]+\d[0-9,a-z,A-Z][1-9,a-z,A-Z][1-9,a-z,A-Z]+", ToColumnLetters(serial).PadLeft(ms[0].Value.Length, '0'));
+                                        strnewdata = r.Replace(datastr, ToColumnLetters(serial).PadLeft(ms[0].Value.Length, '0'), 1);
                                     }
                                     v.data = strnewdata;
                                 }
@@ -132,12 +132,12 @@ namespace LannoVel
                                             }
                                         }
                                         string newserialvalue = ms[0].Value.Substring(0, ms[0].Value.Length - SerialValue.Length) + serialstr;
-                                        strnewdata = Regex.Replace(datastr, @"[0-9,a-z,A-Z][2-9,a-z,A-Z][3-9,a-z,A-Z]+\d[0-9,a-z,A-Z][0-9,a-z,A-Z][1-9,a-z,A-Z]+", newserialvalue);
+                                        strnewdata = r.Replace(datastr, newserialvalue, 1);
                                     }
                                     else
                                     {
                                         long serial = FromBase36(SerialValue) + v.serialstep;
-                                        strnewdata = Regex.Replace(datastr, @"[0-9,a-z,A-Z][2-9,a-z,A-Z][3-9,a-z,A-Z]+\d[0-9,a-z,A-Z][0-9,a-z,A-Z][1-9,a-z,A-Z]+", ToBase36(serial).PadLeft(ms[0].Value.Length, '0'));
+                                        strnewdata = r.Replace(datastr, ToBase36(serial).PadLeft(ms[0].Value.Length, '0'), 1);
 
                                     }
                                     v.data = strnewdata;
@@ -170,12 +170,12 @@ namespace LannoVel
                                             }
                                         }
                                         string newserialvalue = ms[0].Value.Substring(0, ms[0].Value.Length - SerialValue.Length) + serialstr;
-                                        strnewdata = Regex.Replace(datastr, @"[1-9,a-z,A-Z][2-9,a-z,A-Z][3-9,a-z,A-Z]+\d[0-9,a-z,A-Z][1-9,a-z,A-Z][1-9,a-z,A-Z]\w+", newserialvalue);
+                                        strnewdata = r.Replace(datastr, newserialvalue, 1);
                                     }
                                     else
                                     {
                                         long serial = Convert.ToInt64(SerialValue, 16) + v.serialstep;
-                                        strnewdata = Regex.Replace(datastr, @"[1-9,a-z,A-Z][2-9,a-z,A-Z][3-9,a-z,A-Z]+\d[0-9,a-z,A-Z][1-9,a-z,A-Z][1-9,a-z,A-Z]\w+", serial.ToString("X").PadLeft(ms[0].Value.Length, '0'));
+                                        strnewdata = r.Replace(datastr, serial.ToString("X").PadLeft(ms[0].Value.Length, '0'), 1);
                                     }
                                     v.data = strnewdata;
                                 }
@@ -226,13 +226,13 @@ namespace LannoVel
                                                 }
                                             }
                                             string newserialvalue = ms[0].Value.Substring(0, ms[0].Value.Length - SerialValue.Length) + serialstr;
-                                            strnewdata = Regex.Replace(datastr, expr, newserialvalue);
+                                            strnewdata = r.Replace(datastr, newserialvalue, 1);
 
                                         }
                                         else
                                         {
                                             long serial = namberSystem.FromString(SerialValue) + v.serialstep;
-                                            strnewdata = Regex.Replace(datastr, expr, namberSystem.ToString(serial).PadLeft(ms[0].Value.Length, strserialchar[0]));
+                                            strnewdata = r.Replace(datastr, namberSystem.ToString(serial).PadLeft(ms[0].Value.Length, strserialchar[0]), 1);
 
                                         }
                                         v.data = strnewdata;

@@ -235,12 +235,12 @@ namespace LannoVel
                     }
                 }
             }
-            // Counts only SENDREADIDENT objects. The count places them in columns of ten beside
+            // Counts only RFID objects. The count places them in columns of ten beside
             // the label.
             int sendreadidskipindex = 0;
             for (int i = 0; i < labelObjects.Count; i++)
             {
-                if (labelObjects[i].ObjectName.StartsWith("SENDREADID"))
+                if (labelObjects[i].ObjectName.StartsWith("Barcode"))
                 {
                     Rectangle bounds;
                     bounds = new Rectangle();
@@ -250,7 +250,7 @@ namespace LannoVel
                     lock (syncLock)
                         labelObjects[i].SetBound(bounds);
                 }
-                else if (labelObjects[i].ObjectName.StartsWith("SENDREADTEXTID"))
+                else if (labelObjects[i].ObjectName.StartsWith("Text"))
                 {
                     Rectangle bounds;
                     bounds = new Rectangle();
@@ -271,7 +271,7 @@ namespace LannoVel
                     lock (syncLock)
                         labelObjects[i].SetBound(bounds);
                 }
-                else if (labelObjects[i].ObjectName.StartsWith("SENDREADLINEID"))
+                else if (labelObjects[i].ObjectName.StartsWith("Line"))
                 {
                     // Millimetres are converted to pixels as mm * DpiX / 25.4 * zoom. For example,
                     // 10 mm at 96 dpi and zoom 1 gives 37.8 px.
@@ -315,7 +315,7 @@ namespace LannoVel
                         labelObjects[i].LineWidth = (int)(pw + 0.5f);
                     }
                 }
-                else if (labelObjects[i].ObjectName.StartsWith("SENDREADRECTID"))
+                else if (labelObjects[i].ObjectName.StartsWith("Rectangle"))
                 {
                     float startX = labelBounds.Left + labelObjects[i].startXposition * e.Graphics.DpiX / 25.4f * zoomFactor;
                     float startY = labelBounds.Top + labelObjects[i].startYposition * e.Graphics.DpiX / 25.4f * zoomFactor;
@@ -430,7 +430,7 @@ namespace LannoVel
                         labelObjects[i].LineWidth = (int)(pw + 0.5f);
                     }
                 }
-                else if (labelObjects[i].ObjectName.StartsWith("SENDREADEAN13ID"))
+                else if (labelObjects[i].ObjectName.StartsWith("Image"))
                 {
                     Rectangle bounds;
                     bounds = new Rectangle();
@@ -438,7 +438,7 @@ namespace LannoVel
                     lock (syncLock)
                         labelObjects[i].SetBound(bounds);
                 }
-                else if (labelObjects[i].ObjectName.StartsWith("SENDREADIDENT"))
+                else if (labelObjects[i].ObjectName.StartsWith("RFID"))
                 {
                     Rectangle bounds;
                     bounds = new Rectangle();
@@ -452,13 +452,13 @@ namespace LannoVel
 
                     lock (syncLock)
                         labelObjects[i].SetBound(bounds);
-                    // Incremented only after a SENDREADIDENT object has been drawn, so the next
+                    // Incremented only after an RFID object has been drawn, so the next
                     // one takes the next slot.
                     sendreadidskipindex++;
 
                 }
             }
-            // This holds the number of SENDREADIDENT objects drawn, not the total number of label
+            // This holds the number of RFID objects drawn, not the total number of label
             // objects.
             this.drawnObjectCount = sendreadidskipindex;
             if (selectedObjects.Count > 0)
@@ -470,7 +470,7 @@ namespace LannoVel
                     selectedobject.DrawBound(e.Graphics, bounds);
                     // IndexOf matches the marker anywhere in the name, not just as a prefix. Font
                     // controls are enabled when any selected object is text or barcode.
-                    if (selectedobject.ObjectName.IndexOf("SENDREADTEXTID") != -1 || selectedobject.ObjectName.IndexOf("SENDREADID") != -1)
+                    if (selectedobject.ObjectName.IndexOf("Text") != -1 || selectedobject.ObjectName.IndexOf("Barcode") != -1)
                     {
                         existvariable = true;
                     }
@@ -502,7 +502,7 @@ namespace LannoVel
                 // Rotate and cut/copy are enabled by any non-empty selection.
                 SetObjectRotateButtonsEnabled(true);
                 SetPageRotateButtonsEnabled(true);
-                cutCopyButtonSetter(true);
+                SetCutCopytoolStripButton(true);
             }
             else
             {
@@ -510,7 +510,7 @@ namespace LannoVel
                 SetAlignButtonsEnabled(false);
                 SetObjectRotateButtonsEnabled(false);
                 SetPageRotateButtonsEnabled(false);
-                cutCopyButtonSetter(false);
+                SetCutCopytoolStripButton(false);
                 // Drawing feedback is shown only when nothing is selected and exactly one anchor
                 // point has been placed.
                 if (selectedIndex == 41 && this.anchorPoints.Count == 1)
@@ -586,11 +586,11 @@ namespace LannoVel
             {
                 if (Clipboard.ContainsAudio() || Clipboard.ContainsText() || Clipboard.ContainsImage())
                 {
-                    pasteButtonSetter(true);
+                    SetPastetoolStripButton(true);
                 }
                 else
                 {
-                    pasteButtonSetter(false);
+                    SetPastetoolStripButton(false);
                 }
             }
             catch

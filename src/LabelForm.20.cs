@@ -111,7 +111,7 @@ namespace LannoVel
 						continue;
 					}
 				}
-				if(ObjArray[objindex].ObjectName.StartsWith("barcode"))
+				if(ObjArray[objindex].ObjectName.StartsWith("barcode", StringComparison.OrdinalIgnoreCase))
 				{
 					// Direct RFID barcodes are not drawn. They become a "T" command line in the
 					// returned text, with the position clamped to at least 1 pixel.
@@ -144,7 +144,7 @@ namespace LannoVel
 						DrawBarcode(Grp,BlockPoint,ObjArray,ObjArray[objindex],1,out exchangeRect);
 					}
 				}
-				else if(ObjArray[objindex].ObjectName.StartsWith("text"))
+				else if(ObjArray[objindex].ObjectName.StartsWith("text", StringComparison.OrdinalIgnoreCase))
 				{
 
 					Rectangle exchangeRect = new Rectangle();
@@ -163,7 +163,7 @@ namespace LannoVel
 					}
 					
 				}
-				else if(ObjArray[objindex].ObjectName.StartsWith("line"))
+				else if(ObjArray[objindex].ObjectName.StartsWith("line", StringComparison.OrdinalIgnoreCase))
 				{
 					Color LineColor = ObjArray[objindex].lineColor;
 					
@@ -197,7 +197,7 @@ namespace LannoVel
 						Grp.DrawLine(LinePen, startPoint, endPoint);
 					}
 				}
-				else if(ObjArray[objindex].ObjectName.StartsWith("rectangle"))
+				else if(ObjArray[objindex].ObjectName.StartsWith("rectangle", StringComparison.OrdinalIgnoreCase))
 				{
 					float rectx1 = BlockPoint.X + ObjArray[objindex].startXposition * Grp.DpiX / 25.4f;
 					float recty1 = BlockPoint.Y + ObjArray[objindex].startYposition * Grp.DpiX / 25.4f;
@@ -309,7 +309,7 @@ namespace LannoVel
 						}
 					}
 				}
-				else if(ObjArray[objindex].ObjectName.StartsWith("charaster"))
+				else if(ObjArray[objindex].ObjectName.StartsWith("image", StringComparison.OrdinalIgnoreCase))
 				{
 					Rectangle exchangeRect = new Rectangle();
 					// Image objects are drawn at scale 1 using the Graphics horizontal dpi.
@@ -408,8 +408,8 @@ namespace LannoVel
 							string RFIDValueH="";
 							string RFIDEnd="FE";
 							// One part gives a single record. Several parts get a distinct prefix
-							// for the first, middle and last part. Lengths are written with "X"
-							// and no width, so 10 becomes "A".
+							// for the first, middle and last part. Lengths are written as two hex
+							// digits, so 10 becomes "0A".
 							string[] stringArray = RFIDValue.Split(new string[] {"NDEFT54553474E2D38"}, StringSplitOptions.None);
 							if(stringArray.Length==1)
 							{
@@ -440,7 +440,7 @@ namespace LannoVel
 									RFIDValueH1=StringToHexString(RFIDValueH1, "utf-8");
 								}
 								int RFIDHvalueLength = RFIDValueH1.Length/2+1;
-								RFIDValueH = "D101"+RFIDHvalueLength.ToString("X")+"T54553474E2D38"+gzhm_head+RFIDValueH1;
+								RFIDValueH = "D101"+RFIDHvalueLength.ToString("X2")+"T54553474E2D38"+gzhm_head+RFIDValueH1;
 							}
 							else if(stringArray.Length>=2)
 							{
@@ -476,21 +476,21 @@ namespace LannoVel
 									int RFIDHvalueLength = RFIDValueH1.Length/2+1;
 									if(i==0)
 									{
-										RFIDValueH=RFIDValueH+"0193"+RFIDHvalueLength.ToString("X")+"T54553474E2D38"+gzhm_head+RFIDValueH1;
+										RFIDValueH=RFIDValueH+"0193"+RFIDHvalueLength.ToString("X2")+"T54553474E2D38"+gzhm_head+RFIDValueH1;
 									}
 									else if(i==stringArray.Length-1)
 									{
-										RFIDValueH=RFIDValueH+"1193"+RFIDHvalueLength.ToString("X")+"T54553474E2D38"+gzhm_head+RFIDValueH1;
+										RFIDValueH=RFIDValueH+"1193"+RFIDHvalueLength.ToString("X2")+"T54553474E2D38"+gzhm_head+RFIDValueH1;
 									}
 									else
 									{
-										RFIDValueH=RFIDValueH+"1093"+RFIDHvalueLength.ToString("X")+"T54553474E2D38"+gzhm_head+RFIDValueH1;
+										RFIDValueH=RFIDValueH+"1093"+RFIDHvalueLength.ToString("X2")+"T54553474E2D38"+gzhm_head+RFIDValueH1;
 									}
 								}
 							}
 							
 							int RFIDHlength=RFIDValueH.Length/2;
-							hexstring1=NDEFsign+RFIDHlength.ToString("X")+RFIDValueH+RFIDEnd;
+							hexstring1=NDEFsign+RFIDHlength.ToString("X2")+RFIDValueH+RFIDEnd;
 						}
 						else if(ObjArray[objindex].RFIDDatatype==3)//NDEF格式_文本
 						{
@@ -521,15 +521,15 @@ namespace LannoVel
 								TLVlength=RFIDEncodertype2+4;
 								if(ObjArray[objindex].RFIDTextencoding == 0)
 								{
-									hexstring1="03"+TLVlength.ToString("X")+"D101"+RFIDEncodertype2.ToString("X")+"5402656E"+RFIDValueH+RFIDEnd;
+									hexstring1="03"+TLVlength.ToString("X2")+"D101"+RFIDEncodertype2.ToString("X2")+"5402656E"+RFIDValueH+RFIDEnd;
 								}
 								else if(ObjArray[objindex].RFIDTextencoding == 1)
 								{
-									hexstring1="03"+TLVlength.ToString("X")+"D101"+RFIDEncodertype2.ToString("X")+"5402656E"+RFIDValueH+RFIDEnd;
+									hexstring1="03"+TLVlength.ToString("X2")+"D101"+RFIDEncodertype2.ToString("X2")+"5402656E"+RFIDValueH+RFIDEnd;
 								}
 								else
 								{
-									hexstring1="03"+TLVlength.ToString("X")+"D101"+RFIDEncodertype2.ToString("X")+"5401656E"+RFIDValueH+RFIDEnd;
+									hexstring1="03"+TLVlength.ToString("X2")+"D101"+RFIDEncodertype2.ToString("X2")+"5401656E"+RFIDValueH+RFIDEnd;
 								}
 							}
 							else if(RFIDNDEFHeadlength>248)
@@ -554,15 +554,15 @@ namespace LannoVel
 								RFIDEncodertype2=RFIDNDEFHeadlength+3;
 								if(ObjArray[objindex].RFIDTextencoding == 0)
 								{
-									hexstring1="0003D101"+RFIDEncodertype2.ToString("X")+"5402656E"+RFIDValueH+RFIDEnd;
+									hexstring1="0003D101"+RFIDEncodertype2.ToString("X2")+"5402656E"+RFIDValueH+RFIDEnd;
 								}
 								else if(ObjArray[objindex].RFIDTextencoding == 1)
 								{
-									hexstring1="0003D101"+RFIDEncodertype2.ToString("X")+"5402656E"+RFIDValueH+RFIDEnd;
+									hexstring1="0003D101"+RFIDEncodertype2.ToString("X2")+"5402656E"+RFIDValueH+RFIDEnd;
 								}
 								else
 								{
-									hexstring1="0003D101"+RFIDEncodertype2.ToString("X")+"5401656E"+RFIDValueH+RFIDEnd;
+									hexstring1="0003D101"+RFIDEncodertype2.ToString("X2")+"5401656E"+RFIDValueH+RFIDEnd;
 								}
 							}
 							if(ObjArray[objindex].RFIDEncodertype==2)
@@ -590,7 +590,7 @@ namespace LannoVel
 							{
 								RFIDValueH=StringToHexString(RFIDValue, "gb2312");
 							}
-							hexstring1="03"+TLVlength.ToString("X")+"D101"+RFIDNDEFHeadlength.ToString("X")+RFIDValueH+"FE";
+							hexstring1="03"+TLVlength.ToString("X2")+"D101"+RFIDNDEFHeadlength.ToString("X2")+RFIDValueH+"FE";
 							if(ObjArray[objindex].RFIDEncodertype==2)
 							{
 								hexstring1="0193"+hexstring1;

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Threading;
 using System.Windows.Forms;
-using mainForm;
+using static LannoVel.mainForm;
 using LannoVel;
 using System.Globalization;
 
@@ -57,7 +57,7 @@ namespace LannoVel
             }
             if (num > -1)
             {
-                this.p5r5Ax8Lti();
+                this.PushUndoState();
                 object obj;
                 // Remove and Add run under syncLock, so other code holding the same lock never
                 // sees the list with the object missing.
@@ -98,7 +98,7 @@ namespace LannoVel
             {
                 return;
             }
-            this.p5r5Ax8Lti();
+            this.PushUndoState();
             object obj;
             Monitor.Enter(obj = LabelForm.syncLock);
             try
@@ -137,7 +137,7 @@ namespace LannoVel
             {
                 return;
             }
-            this.p5r5Ax8Lti();
+            this.PushUndoState();
             object obj;
             Monitor.Enter(obj = LabelForm.syncLock);
             try
@@ -174,7 +174,7 @@ namespace LannoVel
             {
                 return;
             }
-            this.p5r5Ax8Lti();
+            this.PushUndoState();
             object obj;
             Monitor.Enter(obj = LabelForm.syncLock);
             try
@@ -211,7 +211,7 @@ namespace LannoVel
             {
                 return;
             }
-            this.abV5o2gjMi();
+            this.PushUndoState();
             string objectName = labelObject.ObjectName;
             // The dialog is chosen by a substring of ObjectName. The first key that matches wins,
             // so the order of these tests matters. If no key matches, no dialog opens, undoStack
@@ -413,10 +413,10 @@ namespace LannoVel
             }
             foreach (LabelObject labelObject in this.selectedObjects)
             {
-                // Objects that already have this size are skipped and do not trigger p5r5Ax8Lti.
+                // Objects that already have this size are skipped and do not trigger PushUndoState.
                 if (labelObject.fontsize != num)
                 {
-                    this.p5r5Ax8Lti();
+                    this.PushUndoState();
                     labelObject.fontsize = num;
                 }
             }
@@ -478,7 +478,7 @@ namespace LannoVel
                 // Page size in millimetres: the two edge values plus every column and the gaps
                 // between them. For example, 2 columns 40 mm wide with a 2 mm gap and zero edges
                 // give 82 mm, and 1 row 30 mm high gives 30 mm.
-                float width = this.cI1YmUeli0 + this.pageRightEdges + this.labelWidth * this.labelColumnCount + this.labelColumnGap * (float)(this.labelColumnCount - 1);
+                float width = this.pageLeftEdges + this.pageRightEdges + this.labelWidth * this.labelColumnCount + this.labelColumnGap * (float)(this.labelColumnCount - 1);
                 float height = this.labelHeight * this.labelRowCount + this.labelRowGap * (float)(this.labelRowCount - 1);
                 // Millimetres become printer dots; adding 0.5 before the int cast rounds to the
                 // nearest dot. At 203 dpi, 82 mm gives 82*203/25.4 = 655.35, plus 0.5, cast to 655
@@ -490,13 +490,14 @@ namespace LannoVel
                 // that dpi rather than the screen's.
                 bitmap.SetResolution((float)this.printerInfo.printerdpi, (float)this.printerInfo.printerdpi);
                 Graphics graphics = Graphics.FromImage(bitmap);
-                this.yXKq6DrNKa(graphics, this.labelObjects, this.printerInfo, true);
+                string drawCommands;
+                this.RenderLabelSheet(graphics, this.labelObjects, this.printerInfo, out drawCommands, true);
                 graphics.Dispose();
                 // Width and height are swapped here because the size fields written further down
                 // are computed from these two variables, not read back from the bitmap.
                 if (this.printerInfo.pageDirection == 2)
                 {
-                    bitmap = this.cttqbMxJcp(bitmap, 90);
+                    bitmap = this.RotateImage(bitmap, 90);
                     float num = width;
                     width = height;
                     height = num;

@@ -1,6 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
-using mainForm;
+using static LannoVel.mainForm;
 namespace LannoVel
 {
   public partial class LabelForm : Form, IMergeToolStrip

@@ -9,7 +9,7 @@ using BarcodeLib;
 using ZXing;
 using ZXing.Common;
 
-using mainForm;
+using static LannoVel.mainForm;
 using Newtonsoft.Json.Linq;
 
 namespace LannoVel

@@ -1,6 +1,6 @@
 namespace LannoVel
 {
-    using mainForm;
+    using static LannoVel.mainForm;
     using System.Collections.Generic;
     using System.Windows.Forms;
 

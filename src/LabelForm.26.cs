@@ -1,25 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using ESC_COM;
 using System.Windows.Forms;
-using ThoughtWorks.QRCode.Codec;
 using System.Text;
-using LsMySqlUtility;
-using mainForm;
+using static LannoVel.mainForm;
 using MySql.Data.MySqlClient;
-using LPrinterFormat;
-using LsBarcodeUtility;
 using System.Drawing.Imaging;
-using CaptureImageTool;
-using CaptureImageTool.GlobalHotKeyDemo;
-using LsCommonUtility;
-using LsCommonUtility.LsCompression;
-using LsCommonUtility.LsCompressionHelper;
 using Newtonsoft.Json;
 using System.Runtime.CompilerServices;
-using LsPrint.LsClasses3;
-using static LsPrint.LsClasses3.PrinterInfoClass;
 using System.Web;
 
 namespace LannoVel

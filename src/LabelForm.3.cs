@@ -1,5 +1,4 @@
 using StringTable;
-using helper;
 using System;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -36,7 +35,7 @@ namespace LannoVel
 			}
 			// The listener is only called when one is attached. The point is in millimetres from
 			// the top-left of the label, not of the panel.
-			if (QsxYOgNSLX != null)
+			if (ShowMousePosition != null)
 			{
 				int canvasX = e.X - labelBounds.Left;
 				int canvasY = e.Y - labelBounds.Top;
@@ -47,7 +46,7 @@ namespace LannoVel
 				float millimeterX = System.Convert.ToSingle(Math.Round((double)((float)canvasX / zoomFactor * 25.4f / UnitScale), 2));
 				float millimeterY = System.Convert.ToSingle(Math.Round((double)((float)canvasY / zoomFactor * 25.4f / UnitScale), 2));
 				PointF cursorPosition = new PointF(millimeterX, millimeterY);
-				QsxYOgNSLX(cursorPosition);
+				ShowMousePosition(cursorPosition);
 			}
 			// While the panel holds capture, this block owns the event and always returns after
 			// invalidating. The hover code below never runs mid-drag, so KDv0C73TbJ keeps the

@@ -680,7 +680,7 @@ namespace LannoVel
 					// A drag that was flagged for saving marks the document modified and updates
 					// the save state.
 					isModified = true;
-					saveButtonHandler(true);
+					SetSavetoolStripButton(true);
 					eJU0cAlsje.Clear();
 				}
 			}

@@ -9,15 +9,10 @@ using System.IO.Ports;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using MyExtensions;
 using MSScriptControl;
-using SerializeObject;
-using lsfacilitate;
-using uppercom;
 using System.Web;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.Util;
-using zlib;
 #pragma warning disable 0618
 namespace LannoVel
 {
@@ -87,7 +82,7 @@ namespace LannoVel
                     else this.undoStack.Pop();
                     #endregion
                 }
-                else if (objectName.IndexOf("LineRectangle") != -1)
+                else if (objectName.IndexOf("Rectangle") != -1)
                 {
                     #region***          单个线框属性设置***
                     LinePropertyForm rectangleForm = new LinePropertyForm();
@@ -102,7 +97,7 @@ namespace LannoVel
                     else this.undoStack.Pop();
                     #endregion
                 }
-                else if (objectName.IndexOf("LineData") != -1)
+                else if (objectName.IndexOf("Line") != -1)
                 {
                     #region***          单个横线模板属性设置***
                     LinePropertyForm lineForm = new LinePropertyForm();
@@ -293,7 +288,7 @@ namespace LannoVel
                 int thisVariableID = int.Parse(ids[index]);
                 int variableIndex = variables.FindIndex(delegate (CommonClass.Variable varia)
                 {
-                    return varia.ID == thisVariableID;
+                    return varia.id == thisVariableID;
                 });
                 if (variableIndex > -1)
                 {
@@ -382,7 +377,7 @@ namespace LannoVel
                 int thisVariableID = int.Parse(ids[index]);
                 int variableIndex = variables.FindIndex(delegate (CommonClass.Variable varia)
                 {
-                    return varia.ID == thisVariableID;
+                    return varia.id == thisVariableID;
                 });
                 if (variableIndex > -1)
                 {

@@ -31,7 +31,7 @@ namespace LannoVel
                 // This is the module width in surface pixels, with barcodescale counted in printer
                 // dots. For example, scale 2 at 96 dpi with printerdpi 203 and offset 1 gives
                 // about 0.946 px.
-                float adjustedspc = li.barcodescale * vga96dpi / PrintDefaults.printerdpi*printeroffset;
+                float adjustedspc = li.barcodescale * vga96dpi / this.printerInfo.printerdpi*printeroffset;
                 // A bearer frame five modules thick, used only by kinds containing the ITF14 key.
                 float guardlineheight = adjustedspc * 5.0f;
                 bool transparent = li.transparent;
@@ -88,7 +88,7 @@ namespace LannoVel
                 }
                 else if (li.barcodekind.IndexOf(LocalizedText.StringTable.GetString(46888)) != -1)
                 {
-                    bitMatrix = EncodeMatrixBarcode(data, li.errorcorrection);
+                    bitMatrix = EncodePdf417(data, li.errorcorrection);
                 }
                 else
                 {
@@ -492,7 +492,7 @@ namespace LannoVel
                         // printerdpi is 203.
                         if (li.barcodekind.IndexOf(LocalizedText.StringTable.GetString(46722)) != -1)
                         {
-                            drawFont = new Font(LocalizedText.StringTable.GetString(121954), li.barcodescale * printeroffset * 203 / PrintDefaults.printerdpi, FontStyle.Regular);
+                            drawFont = new Font(LocalizedText.StringTable.GetString(121954), li.barcodescale * printeroffset * 203 / this.printerInfo.printerdpi, FontStyle.Regular);
                             DrawSpacedString(g, LocalizedText.StringTable.GetString(141266), drawFont, p2, Color.Red, 0f);
                         }
                     }

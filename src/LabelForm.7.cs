@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using lsfacilitate;
 using System.Runtime.CompilerServices;
 using System.Web;
 using System.Net.Sockets;
@@ -11,7 +10,7 @@ using System.Drawing.Printing;
 using System.Media;
 using System.Security.Cryptography;
 
-using LannoVel.mainForm;
+using static LannoVel.mainForm;
 using Newtonsoft.Json;
 
 namespace LannoVel

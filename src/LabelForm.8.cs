@@ -577,7 +577,7 @@ namespace LannoVel
         /// r. Returns null after a message on failure.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private Bitmap Datamatrix(string s, int moduleSize, int EncodeMethod, int width, float r, float pixel, bool transparent, Color fgc, Color bgc)  //! 2021.02.22
+        private Bitmap CreateDataMatrixBitmap(string s, int moduleSize, int EncodeMethod, int width, float r, float pixel, bool transparent, Color fgc, Color bgc)  //! 2021.02.22
         {
             Bitmap bmp2 = null;
 

@@ -1,8 +1,4 @@
-using CaptureImageTool;
-using LannoVel.Dialogs;
-using LannoVel.Lib;
-using LannoVel.Record;
-using mainForm;
+using static LannoVel.mainForm;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -181,11 +177,11 @@ namespace LannoVel
                                 l.charHZoom = float.Parse(n.Attributes["tc"].Value, System.Globalization.CultureInfo.InvariantCulture.NumberFormat) / 10000.0F;
                                 if(l.charHZoom==0) l.charHZoom = 1.0f;
                             }
-                            else if (n.Name.ToLower() == ("txtEncoding"))
+                            else if (n.Name.ToLower() == ("txtencoding"))
                             {
 
                             }
-                            else if (n.Name.ToLower() == "RfidPCParameters")
+                            else if (n.Name.ToLower() == "rfidpcparameters")
                             {
                                 if (int.Parse(n.Attributes["Chcode"].Value) == 0)
                                     l.charencoding = 1;
@@ -277,7 +273,7 @@ namespace LannoVel
                             // "Barcode_1_<id>".
                             l.ObjectName = "Barcode_" + itype.ToString() + "_" + l.id.ToString();
                             // Additions to labelObjects are serialised through syncLock.
-                            lock (this.syncLock)
+                            lock (syncLock)
                                 this.labelObjects.Add(l);
                         }
 
@@ -393,7 +389,7 @@ namespace LannoVel
                         }
                         l.Variables = bp;
                         l.ObjectName = "Text_" + l.id.ToString();
-                        lock (this.syncLock)
+                        lock (syncLock)
                             this.labelObjects.Add(l);
                     }
                     if (label_type == ("line"))
@@ -454,7 +450,7 @@ namespace LannoVel
                             l.endYposition = float.Parse(xe.Attributes["pW"].Value, System.Globalization.CultureInfo.InvariantCulture.NumberFormat) / 100.0f;
                         }
                         l.ObjectName = "Line_" + iType + "_" + l.id.ToString();
-                        lock (this.syncLock)
+                        lock (syncLock)
                             this.labelObjects.Add(l);
                     }
                     if (label_type == ("rect"))
@@ -513,7 +509,7 @@ namespace LannoVel
                         l.LineStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                         l.CornerRadius = (int)(l.cornerRadius * UnitScale / 25.4f * zoomFactor + 0.5f);
                         l.ObjectName = "Rect_" + l.id.ToString();
-                        lock (this.syncLock)
+                        lock (syncLock)
                             this.labelObjects.Add(l);
                     }
                     if (label_type == ("image"))
@@ -544,12 +540,11 @@ namespace LannoVel
                                 if (inttype == 0)
                                 {
                                     int length = int.Parse(n.Attributes["length"].Value);
-                                    // Takes the folder of xmlSavePath, which must contain a
-                                    // backslash or Substring gets -1 and throws. The name depends
+                                    // Takes the folder of xmlSavePath. The name depends
                                     // only on "length", so two embedded images with equal length
                                     // share one file and the later one replaces the earlier.
-                                    string tmpstr = xmlSavePath.Substring(0, xmlSavePath.LastIndexOf("\\")) + "\\lannovel_imgbin_" + length + ".bmp";
-                                    string tmpstr1 = xmlSavePath.Substring(0, xmlSavePath.LastIndexOf("\\")) + "\\lannovel_imgbin_" + length + ".gif";
+                                    string tmpstr = Path.Combine(Path.GetDirectoryName(xmlSavePath), "lannovel_imgbin_" + length + ".bmp");
+                                    string tmpstr1 = Path.Combine(Path.GetDirectoryName(xmlSavePath), "lannovel_imgbin_" + length + ".gif");
                                     byte[] reader = Convert.FromBase64String(n.InnerText);
                                     // The stream is closed before CompressFile is given the path
                                     // and before File.Delete removes it. FileMode.Create truncates
@@ -595,7 +590,7 @@ namespace LannoVel
                             l.BWvalue = 180;
                             l.imagekind = 0;
                             l.ObjectName = "Image_" + l.id.ToString();
-                            lock (this.syncLock)
+                            lock (syncLock)
                                 this.labelObjects.Add(l);
                         }
                     }

@@ -122,11 +122,11 @@ namespace LannoVel
             this.objectRotateRightButton.Image = Properties.Resources.object_rotate_right;
             resources.ApplyResources(this.objectRotateRightButton, "objectRotateRightButton");
             this.objectRotateRightButton.Name = "objectRotateRightButton";
-            this.objectRotateRightButton.Click += new EventHandler(this.OnObjectRotateLeftClick);
+            this.objectRotateRightButton.Click += new EventHandler(this.OnObjectRotateRightClick);
             this.objectRotateLeftButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
             resources.ApplyResources(this.objectRotateLeftButton, "objectRotateLeftButton");
             this.objectRotateLeftButton.Name = "objectRotateLeftButton";
-            this.objectRotateLeftButton.Click += new EventHandler(this.OnObjectRotateRightClick);
+            this.objectRotateLeftButton.Click += new EventHandler(this.OnObjectRotateLeftClick);
             this.rotatePageLeftButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
             this.rotatePageLeftButton.Image = Properties.Resources.page_rotate_left;
             resources.ApplyResources(this.rotatePageLeftButton, "rotatePageLeftButton");

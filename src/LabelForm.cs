@@ -362,15 +362,15 @@ namespace LannoVel
             if (this.dataTable != null)
             {
                 // The database button is enabled only while a data table is loaded.
-                databaseButtonHandler.Invoke(true);
+                SetDatabasetoolStripButton.Invoke(true);
             }
             else
             {
-                databaseButtonHandler.Invoke(false);
+                SetDatabasetoolStripButton.Invoke(false);
             }
             // Save stays enabled for unsaved changes and for a design that has never been saved to
             // a file.
-            saveButtonHandler.Invoke(this.isModified || string.IsNullOrEmpty(this.savefilepathname));
+            SetSavetoolStripButton.Invoke(this.isModified || string.IsNullOrEmpty(this.savefilepathname));
             RefreshStatusDisplay();
         }
 

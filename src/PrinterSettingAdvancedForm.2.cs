@@ -36,15 +36,15 @@ namespace LannoVel
                 // receive it encoded with the software encoding.
                 string text = "!U1JZ;CANCELALLJ";
                 byte[] bytes = CommonClass.softwareencoding.GetBytes(text);
-                // The route depends on the no-driver flag first and then on an "IP:" marker in the
+                // The route depends on the no-driver flag first and then on the network-port marker (string 117516) in the
                 // port. With the prefix stripped and trimmed, the rest is the host handed to the
                 // network send. Any other port goes through the driver, tagged "EPL2".
                 if (CommonClass.UsePrinterNoDriver)
                 {
                     num = PrinterClass.SendBytestoPrinterNoDriver(printerInfo.printerdevpath, bytes, flush: false);
-                }else if (printerInfo.printerport.IndexOf("IP:") != -1)
+                }else if (printerInfo.printerport.IndexOf(LocalizedText.StringTable.GetString(117516)) != -1)
                 {
-                     num = PrinterClass.SendBytestoPrinterByNet(printerInfo.printerport.Replace("IP:", "").Trim(), bytes);
+                     num = PrinterClass.SendBytestoPrinterByNet(printerInfo.printerport.Replace(LocalizedText.StringTable.GetString(117516), "").Trim(), bytes);
                 }
                 else
                 {
@@ -96,9 +96,9 @@ namespace LannoVel
                     if(!string.IsNullOrEmpty(printerInfo.printerdevpath)){
                            num = PrinterClass.SendBytestoPrinterNoDriver(printerInfo.printerdevpath, bytes, flush: false);
                     }
-                    else if (printerInfo.printerport.IndexOf("IP:") != -1)
+                    else if (printerInfo.printerport.IndexOf(LocalizedText.StringTable.GetString(117516)) != -1)
                     {
-                        num = PrinterClass.SendBytestoPrinterByNet(printerInfo.printerport.Replace("IP:", "").Trim(), bytes);
+                        num = PrinterClass.SendBytestoPrinterByNet(printerInfo.printerport.Replace(LocalizedText.StringTable.GetString(117516), "").Trim(), bytes);
                     }
                     else
                     {
@@ -176,9 +176,9 @@ namespace LannoVel
             {
                 num = PrinterClass.SendBytestoPrinterNoDriver(printerInfo.printerdevpath, array, flush: false);
             }
-            else if (printerInfo.printerport.IndexOf("IP:") != -1)
+            else if (printerInfo.printerport.IndexOf(LocalizedText.StringTable.GetString(117516)) != -1)
             {
-                num = PrinterClass.SendBytestoPrinterByNet(printerInfo.printerport.Replace("IP:", "").Trim(), array);
+                num = PrinterClass.SendBytestoPrinterByNet(printerInfo.printerport.Replace(LocalizedText.StringTable.GetString(117516), "").Trim(), array);
             }
             else
             {
@@ -226,7 +226,7 @@ namespace LannoVel
                 // Only driver-attached printers get fresh settings from the driver. For no-driver
                 // or IP printers, speed, darkness, gap and direction come from the driverPrinters
                 // entry.
-                if (!CommonClass.UsePrinterNoDriver && currentprinterinfo.currentprinterinfo.printerport.IndexOf("IP:") == -1)
+                if (!CommonClass.UsePrinterNoDriver && currentprinterinfo.currentprinterinfo.printerport.IndexOf(LocalizedText.StringTable.GetString(117516)) == -1)
                 {
                     currentprinterinfo.currentprinterinfo = CommonClass.GetPrinterDriverInfo(currentprinterinfo.currentprinterinfo.printername, out colorCapable);
                 }
@@ -234,7 +234,7 @@ namespace LannoVel
                 printerInfo.printDarkness = currentprinterinfo.currentprinterinfo.printDarkness;
                 printerInfo.labelhavegap = currentprinterinfo.currentprinterinfo.labelhavegap;
                 printerInfo.pageDirection = currentprinterinfo.currentprinterinfo.pageDirection;
-                if (!CommonClass.UsePrinterNoDriver && currentprinterinfo.currentprinterinfo.printerport.IndexOf("IP:") == -1)
+                if (!CommonClass.UsePrinterNoDriver && currentprinterinfo.currentprinterinfo.printerport.IndexOf(LocalizedText.StringTable.GetString(117516)) == -1)
                 {
                     printerInfo.printerdrvdata = CommonClass.GetPrinterDriverData(currentprinterinfo.currentprinterinfo.printername);
                 }
@@ -288,9 +288,9 @@ namespace LannoVel
             {
                 num3 = PrinterClass.SendBytestoPrinterNoDriver(printerInfo.printerdevpath, bytes, flush: false);
             }
-            else if (printerInfo.printerport.IndexOf("IP:") != -1)
+            else if (printerInfo.printerport.IndexOf(LocalizedText.StringTable.GetString(117516)) != -1)
             {
-                num3 = PrinterClass.SendBytestoPrinterByNet(printerInfo.printerport.Replace("IP:", "").Trim(), bytes);
+                num3 = PrinterClass.SendBytestoPrinterByNet(printerInfo.printerport.Replace(LocalizedText.StringTable.GetString(117516), "").Trim(), bytes);
             }
             else
             {

@@ -15,7 +15,7 @@ namespace LannoVel
 			{
 				// Network ports keep the printermbsn they already have. Only driver-based USB
 				// ports get it refreshed from the port.
-				if (printerInfo.printerport.IndexOf("打印机(网口) ") == -1)
+				if (printerInfo.printerport.IndexOf(LocalizedText.StringTable.GetString(117516)) == -1)
 				{
 					printerInfo.printermbsn = CommonClass.GetUSBPrinterSN(printerInfo.printerport);
 				}
@@ -447,8 +447,8 @@ namespace LannoVel
 			Byte[] bytes = CommonClass.softwareencoding.GetBytes(setstring);
 			if (CommonClass.UsePrinterNoDriver)
 			{PrinterClass.SendBytestoPrinterNoDriver(printerInfo.printerdevpath, bytes, false);}
-			else if (printerInfo.printerport.IndexOf("打印机(网口) ") != -1)
-			{PrinterClass.SendBytestoPrinterByNet(printerInfo.printerport.Replace("打印机(网口) ", "").Trim(), bytes);}
+			else if (printerInfo.printerport.IndexOf(LocalizedText.StringTable.GetString(117516)) != -1)
+			{PrinterClass.SendBytestoPrinterByNet(printerInfo.printerport.Replace(LocalizedText.StringTable.GetString(117516), "").Trim(), bytes);}
 			else
 			{PrinterClass.SendStringToPrinter(printerInfo.printername, setstring, "");}			
 			string info = "";

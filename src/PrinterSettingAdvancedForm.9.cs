@@ -323,7 +323,7 @@ namespace LannoVel
             resources.ApplyResources(this.aboutButton4, StringTable.StringLookup.Get(41456));
             this.aboutButton4.Name = StringTable.StringLookup.Get(41456);
             this.aboutButton4.UseVisualStyleBackColor = true;
-            this.aboutButton4.Click += new System.EventHandler(this.OnReadClicked);
+            this.aboutButton4.Click += new System.EventHandler(this.OnResetClicked);
             // 
             // aboutLabel8
             // 
@@ -605,7 +605,7 @@ namespace LannoVel
             resources.ApplyResources(this.advancedButton2, StringTable.StringLookup.Get(216426));
             this.advancedButton2.Name = StringTable.StringLookup.Get(216426);
             this.advancedButton2.UseVisualStyleBackColor = true;
-            this.advancedButton2.Click += new System.EventHandler(this.SaveAdvancedValue);
+            this.advancedButton2.Click += new System.EventHandler(this.ApplyOffset);
             // 
             // generalLabel1
             // 

@@ -7,12 +7,6 @@ namespace LannoVel
 {
     public partial class RFIDCalibrationForm : Form
     {
-        //USB打印机列表
-        List<CommonClass.PrinterUSBINFO> usbPrinters;
-        //打印机器Usb序列号
-        String usbPrinterName;
-        //打印机的IP
-        String networkAddress;
 
         //按当前语言取提示文字
         private static string GetLanguageText(int firstLanguageId, int secondLanguageId, int otherLanguageId)

@@ -308,24 +308,25 @@ namespace LannoVel
                     {
                         connectionMode = 1;        // V3
                         mainTabs.SelectedIndex = 1;
-                        legacySettingsGroup.Enabled = false;
+                        grpConfigurazioneReader.Enabled = false;
                         printerGroup.Enabled = true;
                     }
                     else
                     {
                         connectionMode = 0;
                         mainTabs.SelectedIndex = 0;
-                        legacySettingsGroup.Enabled = true;
+                        grpConfigurazioneReader.Enabled = true;
                         printerGroup.Enabled = false;
                     }
 
                     string prdVer = str[1];
-                    // Letters are stripped and then the first character is dropped before parsing.
-                    // For example, "PRODUCT V2.37" becomes " 2.37", then "2.37", giving 2.37.
+                    // A "v<digits>" suffix is cut off, letters are stripped and then the first
+                    // character is dropped before parsing. For example, "PRODUCT V2.37" becomes
+                    // " 2.37", then "2.37", giving 2.37, and "PRODUCT V2.36v26" gives 2.36.
                     // Parsing uses the invariant culture, so '.' is the decimal separator whatever
                     // the system locale. Text that still isn't a number throws and ends in the
                     // general error dialog.
-                    prdVer = Regex.Replace(prdVer, "[a-zA-Z]", "");
+                    prdVer = Regex.Replace(Regex.Replace(prdVer, @"v\d+$", ""), "[a-zA-Z]", "");
                     if (Regex.IsMatch(prdVer, @"\.\d{1}"))
                     {
                         prdVer = prdVer.Substring(1, prdVer.Length - 1);

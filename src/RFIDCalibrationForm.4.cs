@@ -107,6 +107,7 @@ namespace LannoVel
 		string ExchangeCommandWithTimeout(string HostIP,string printcmd,int timeout)
 		{
 			string listrecebyte="";
+			TcpListener myList=null;
 			try{
 				string err="";
 				if(string.IsNullOrEmpty(driverName)){
@@ -138,15 +139,17 @@ namespace LannoVel
 					}
 				}
 				ZMNetClass netClient=new ZMNetClass();
-				TcpListener myList = new TcpListener(IPAddress.Parse(driverName), listenPort);
+				myList = new TcpListener(IPAddress.Parse(driverName), listenPort);
 				myList.Start();
 				
 				string serverInfo="{"+CommonClass.SND_NET_SERVERINFO_START+listenPort+"|"+driverName+CommonClass.SND_NET_SERVERINFO_END;
-				// timeout bounds each send, and a failed send returns "".
+				// timeout bounds each send, and a failed send stops the listener and returns "".
 				if(!netClient.SendBytestoPrinterByNet(HostIP,CommonClass.softwareencoding.GetBytes(serverInfo),timeout)){
+					myList.Stop();
 					return "";
 				}
 				if(!netClient.SendBytestoPrinterByNet(HostIP,CommonClass.softwareencoding.GetBytes(printcmd),timeout)){
+					myList.Stop();
 					return "";
 				}
 				
@@ -169,6 +172,8 @@ namespace LannoVel
 				myList.Stop();
 			}
 			catch(Exception ex){
+				if(myList!=null)
+					myList.Stop();
 				listrecebyte=ex.Message;
 			}
 			return listrecebyte;

@@ -191,10 +191,9 @@ namespace LannoVel
                 return;
             }
 
-            // Line endings are normalised in two passes: every \r becomes \n, then every \n
-            // becomes \r. "A\r\nB" becomes "A\n\nB" and then "A\r\rB", so each CR LF pair is sent
-            // as two CRs and a bare LF as one.
-            xml = xml.Replace("\r", "\n");
+            // Line endings are normalised in two passes: every \r\n becomes \n, then every \n
+            // becomes \r. "A\r\nB" becomes "A\nB" and then "A\rB", so each line ends in one CR.
+            xml = xml.Replace("\r\n", "\n");
             xml = xml.Replace("\n", "\r");
             // A trailing \r is always added so the last line is terminated like the others. "A" is
             // sent as "A\r".

@@ -1,5 +1,3 @@
-using CommonClass;
-using Facilitate;
 using System;
 using System.Runtime.CompilerServices;
 using System.Text;

@@ -5,11 +5,6 @@ using System.IO.Ports;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using MSScriptControl;
-using com.google.zxing.datamatrix;
-using com.google.zxing.datamatrix.encoder;
-using com.google.zxing.datamatrix.decoder;
-using com.google.zxing.common;
 using System.Xml.XPath;
 using NPOI.HPSF;
 using NPOI.SS.Formula.Functions;
@@ -66,7 +61,7 @@ namespace LannoVel
                     str = str.Replace(LocalizedText.StringTable.GetString(117226), "").Replace(LocalizedText.StringTable.GetString(117232), "").Replace(LocalizedText.StringTable.GetString(108408), "").Replace(LocalizedText.StringTable.GetString(8158), "");
                     // This keeps the stripped response even if the parsing below finds no graph
                     // data.
-                    this.detectResponse = str;
+                    this.xmlcalibrationresult = str;
 					if (str.IndexOf(LocalizedText.StringTable.GetString(5810)) != -1)
 					{
 						// Both sections must be present. Section 0 carries the sample trace and

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 using NPOI.SS.Formula;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using CommonClass;
+using static LannoVel.CommonClass;
 
 namespace LannoVel
 {
@@ -29,7 +29,7 @@ namespace LannoVel
 					int index = TphtoS98Y2.FindIndex(p => p.id == thisVariableID);
 					if (index == -1)
 					{
-						System.Windows.Forms.MessageBox.Show(Localization.GetValue(LocalizationStrings.g_ClassCommonIDNotFound));
+						System.Windows.Forms.MessageBox.Show(LocalizedText.StringTable.GetString(46300));
 						return;
 					}
 					Variable variable = TphtoS98Y2[index];
@@ -63,7 +63,7 @@ namespace LannoVel
 					// and field currently shown in the dialog.
 					Variable allocVariable = new Variable();
 					allocVariable.type = typeBox.SelectedIndex;
-					allocVariable.id = GetVariableNewID();
+					allocVariable.id = GetNewVariableID();
 					allocVariable.status = 0;
 					allocVariable.sharename = ShareNameBox.Text;
 					allocVariable.sharetimes = 1;
@@ -144,7 +144,7 @@ namespace LannoVel
 				int index = TphtoS98Y2.FindIndex(p => p.id == thisVariableID);
 				if (index == -1)
 				{
-					System.Windows.Forms.MessageBox.Show(Localization.GetValue(LocalizationStrings.g_ClassCommonIDNotFound));
+					System.Windows.Forms.MessageBox.Show(LocalizedText.StringTable.GetString(46300));
 					return;
 				}
 				Variable variable = TphtoS98Y2[index];
@@ -170,7 +170,7 @@ namespace LannoVel
 				Variable var;
 				var = new Variable();
 				var.type = typeBox.SelectedIndex;
-				var.id = GetVariableNewID();
+				var.id = GetNewVariableID();
 				var.status = 0;
 				var.sharename = "";
 				var.sharetimes = 0;
@@ -257,7 +257,7 @@ namespace LannoVel
 				int index = TphtoS98Y2.FindIndex(p => p.id == thisVariableID);
 				if (index == -1)
 				{
-					System.Windows.Forms.MessageBox.Show(Localization.GetValue(LocalizationStrings.g_classENIDNotExist));
+					System.Windows.Forms.MessageBox.Show(LocalizedText.StringTable.GetString(274368));
 					return;
 				}
 				datachildoptionsForm form = new datachildoptionsForm();

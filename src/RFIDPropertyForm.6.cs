@@ -1,6 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using CommonClass;
+using static LannoVel.CommonClass;
 
 namespace LannoVel
 {

@@ -38,37 +38,37 @@ namespace LannoVel
             ListViewItem item = new ListViewItem();
             if (variables.type == 0)
             {
-                item.Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Fixed - Type" : "Ã› Â¿Ã…Â¸";
+                item.Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Fixed - Type" : "Ã› Â¿Ã…Â¸";
             }
             else if (variables.type == 1)
             {
-                item.Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Retrieved - Type" : "Ã‚Ã‰â€¹Ã Ã¿Â¿â€¡";
+                item.Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Retrieved - Type" : "Ã‚Ã‰â€¹Ã Ã¿Â¿â€¡";
             }
             else if (variables.type == 2)
             {
-                item.Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "DateTime - Type" : "ÃÃ‚ÂºÃ•â€¹Â°";
+                item.Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "DateTime - Type" : "ÃÃ‚ÂºÃ•â€¹Â°";
             }
             else if (variables.type == 3)
             {
-                item.Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Serialized - Type" : "Ã’Â²Â¿â€¡Í¼";
+                item.Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Database - Type" : "Database - Type";
             }
             else if (variables.type == 4)
             {
-                item.Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Database - Type" : "Database - Type";
+                item.Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Serialized - Type" : "Ã’Â²Â¿â€¡Í¼";
             }
             else if (variables.type == 5)
             {
-                item.Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Keyboard - Type" : "Keyboard - Type";
+                item.Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Keyboard - Type" : "Keyboard - Type";
             }
             else if (variables.type == 6 || variables.type == 8)
             {
                 // Types 6 and 8 share the counter label and 7 and 9 share the hex label; any other
                 // type leaves the text empty.
-                item.Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Counter - Type" : "Â¼Ã†Â¿â„¢Ã†â€™";
+                item.Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Counter - Type" : "Â¼Ã†Â¿â„¢Ã†â€™";
             }
             else if (variables.type == 7 || variables.type == 9)
             {
-                item.Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Hex-ASCII - Type" : "ÃÃ¶â€”Â¤/jÂ©Â¿Â­";
+                item.Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Hex-ASCII - Type" : "ÃÃ¶â€”Â¤/jÂ©Â¿Â­";
             }
             item.Tag = variables.id;
 
@@ -278,35 +278,35 @@ namespace LannoVel
 
                 if (typeBox.SelectedIndex == 0)
                 {
-                    variableList.SelectedItems[0].SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Fixed - Type" : "Ã› Â¿Ã…Â¸";
+                    variableList.SelectedItems[0].SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Fixed - Type" : "Ã› Â¿Ã…Â¸";
                 }
                 else if (typeBox.SelectedIndex == 1)
                 {
-                    variableList.SelectedItems[0].SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Retrieved - Type" : "Ã‚Ã‰â€¹Ã Ã¿Â¿â€¡";
+                    variableList.SelectedItems[0].SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Retrieved - Type" : "Ã‚Ã‰â€¹Ã Ã¿Â¿â€¡";
                 }
                 else if (typeBox.SelectedIndex == 2)
                 {
-                    variableList.SelectedItems[0].SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "DateTime - Type" : "ÃÃ‚ÂºÃ•â€¹Â°";
+                    variableList.SelectedItems[0].SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "DateTime - Type" : "ÃÃ‚ÂºÃ•â€¹Â°";
                 }
                 else if (typeBox.SelectedIndex == 3)
                 {
-                    variableList.SelectedItems[0].SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Serialized - Type" : "Ã’Â²Â¿â€¡Í¼";
+                    variableList.SelectedItems[0].SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Database - Type" : "Database - Type";
                 }
                 else if (typeBox.SelectedIndex == 4)
                 {
-                    variableList.SelectedItems[0].SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Database - Type" : "Database - Type";
+                    variableList.SelectedItems[0].SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Serialized - Type" : "Ã’Â²Â¿â€¡Í¼";
                 }
                 else if (typeBox.SelectedIndex == 5)
                 {
-                    variableList.SelectedItems[0].SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Keyboard - Type" : "Keyboard - Type";
+                    variableList.SelectedItems[0].SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Keyboard - Type" : "Keyboard - Type";
                 }
                 else if (typeBox.SelectedIndex == 6 || typeBox.SelectedIndex == 8)
                 {
-                    variableList.SelectedItems[0].SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Counter - Type" : "Â¼Ã†Â¿â„¢Ã†â€™";
+                    variableList.SelectedItems[0].SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Counter - Type" : "Â¼Ã†Â¿â„¢Ã†â€™";
                 }
                 else if (typeBox.SelectedIndex == 7)
                 {
-                    variableList.SelectedItems[0].SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Hex-ASCII - Type" : "ÃÃ¶â€”Â¤/jÂ©Â¿Â­";
+                    variableList.SelectedItems[0].SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Hex-ASCII - Type" : "ÃÃ¶â€”Â¤/jÂ©Â¿Â­";
                 }
 
                 MyInt5.thisVariableID = Convert.ToInt32(variableList.SelectedItems[0].Tag);
@@ -333,7 +333,7 @@ namespace LannoVel
                         offsetTitleLabel.Visible = true;
                         offsetLabel.Visible = true;
                         dayOffsetBox.Visible = true;
-                        promptLabel.Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Conflict\r\n Atempt" : "Ã„Â£  \r\nÃ›Ã¸â€°Â¿â€â€¢";
+                        promptLabel.Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Conflict\r\n Atempt" : "Ã„Â£  \r\nÃ›Ã¸â€°Â¿â€â€¢";
                         promptLabel.Visible = true;
                         chTtl3lUSl.Visible = false;
                         dateFormatBox.Visible = true;
@@ -353,7 +353,7 @@ namespace LannoVel
                     }
                     else if (typeBox.SelectedIndex == 3)
                     {
-                        promptLabel.Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Field" : "ÃÃ–Â½Ã†â€”";
+                        promptLabel.Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Field" : "ÃÃ–Â½Ã†â€”";
                         promptLabel.Visible = true;
                         chTtl3lUSl.Visible = true;
                         dateFormatBox.Visible = false;
@@ -387,14 +387,14 @@ namespace LannoVel
                         if (RFIDEncodertype == -1)
                         {
                             typeBox.SelectedIndex = 0;
-                            MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("english") ? "Selected Reader is not a RFID reader\r\nFixed will be automatically converted into type of RFID reader." : "ÃÄ¦â€¦Ã¹/Â¡Ã•Â©â„¢â€¢Â±Â±Ã¿Ã•Ã«â€º\r\nÃ›Â¿Ã…â€¢Å’Ã‰â€¢Â±Â±Â¡ÃŸÃ•Ã«Ã”ÂµÂ°.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("en") ? "Selected Reader is not a RFID reader\r\nFixed will be automatically converted into type of RFID reader." : "ÃÄ¦â€¦Ã¹/Â¡Ã•Â©â„¢â€¢Â±Â±Ã¿Ã•Ã«â€º\r\nÃ›Â¿Ã…â€¢Å’Ã‰â€¢Â±Â±Â¡ÃŸÃ•Ã«Ã”ÂµÂ°.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             mainTabs.SelectedIndex = 1;
                             return;
                         }
                         else if ((RFIDEncodertype == 0) || (RFIDEncodertype == 4))
                         {
                             typeBox.SelectedIndex = 0;
-                            MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("english") ? "The serial port of Reader is not connected or wrongly select." : "ÃÄ¦â€¦Ã¹Ã–Â¸Ã«Ã­ÂºÃœÂ£Ã–ÃÃ»â€”Â».", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("en") ? "The serial port of Reader is not connected or wrongly select." : "ÃÄ¦â€¦Ã¹Ã–Â¸Ã«Ã­ÂºÃœÂ£Ã–ÃÃ»â€”Â».", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return;
                         }
                         // The sample value replaces only the untouched default from AddVariable,
@@ -411,14 +411,14 @@ namespace LannoVel
                         if (RFIDEncodertype == -1)
                         {
                             typeBox.SelectedIndex = 0;
-                            MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("english") ? "Selected Reader is not a RFID reader\r\nFixed will be automatically converted into type of RFID reader." : "ÃÄ¦â€¦Ã¹/Â¡Ã•Â©â„¢â€¢Â±Â±Ã¿Ã•Ã«â€º\r\nÃ›Â¿Ã…â€¢Å’Ã‰â€¢Â±Â±Â¡ÃŸÃ•Ã«Ã”ÂµÂ°.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("en") ? "Selected Reader is not a RFID reader\r\nFixed will be automatically converted into type of RFID reader." : "ÃÄ¦â€¦Ã¹/Â¡Ã•Â©â„¢â€¢Â±Â±Ã¿Ã•Ã«â€º\r\nÃ›Â¿Ã…â€¢Å’Ã‰â€¢Â±Â±Â¡ÃŸÃ•Ã«Ã”ÂµÂ°.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             mainTabs.SelectedIndex = 1;
                             return;
                         }
                         else if ((RFIDEncodertype != 0) && (RFIDEncodertype != 4))
                         {
                             typeBox.SelectedIndex = 0;
-                            MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("english") ? "Selected Reader don't support change serial number, only Agile AR-RH800H serise reader RFID reader support." : "ÃÄ¦â€¦Ã¹/â–â‰¥â€¡Ã©Â¡ÂªÂµÃ–ÃÄ±Ã–Ã•Ã«â€º\r\nÂ¯â€“Ã¯â‰¥Â¡Â¥Ã·Ã§â€”AR-RH800HÃ§â€“ÃÃ¼ Ã•Ã«Ã”Ââ‰¥Ã·Ã§â€“ Ã”Ââ‰¥Ã·Ã§Ã¢â€¦.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("en") ? "Selected Reader don't support change serial number, only Agile AR-RH800H serise reader RFID reader support." : "ÃÄ¦â€¦Ã¹/â–â‰¥â€¡Ã©Â¡ÂªÂµÃ–ÃÄ±Ã–Ã•Ã«â€º\r\nÂ¯â€“Ã¯â‰¥Â¡Â¥Ã·Ã§â€”AR-RH800HÃ§â€“ÃÃ¼ Ã•Ã«Ã”Ââ‰¥Ã·Ã§â€“ Ã”Ââ‰¥Ã·Ã§Ã¢â€¦.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return;
                         }
                         if (dataTextBox.Text == "ABCDEFGH")
@@ -439,35 +439,35 @@ namespace LannoVel
                             {
                                 if (typeBox.SelectedIndex == 0)
                                 {
-                                    item.SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Fixed - Type" : "Ã› Â¿Ã…Â¸";
+                                    item.SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Fixed - Type" : "Ã› Â¿Ã…Â¸";
                                 }
                                 else if (typeBox.SelectedIndex == 1)
                                 {
-                                    item.SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Retrieved - Type" : "Ã‚Ã‰â€¹Ã Ã¿Â¿â€¡";
+                                    item.SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Retrieved - Type" : "Ã‚Ã‰â€¹Ã Ã¿Â¿â€¡";
                                 }
                                 else if (typeBox.SelectedIndex == 2)
                                 {
-                                    item.SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "DateTime - Type" : "ÃÃ‚ÂºÃ•â€¹Â°";
+                                    item.SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "DateTime - Type" : "ÃÃ‚ÂºÃ•â€¹Â°";
                                 }
                                 else if (typeBox.SelectedIndex == 3)
                                 {
-                                    item.SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Serialized - Type" : "Ã’Â²Â¿â€¡Í¼";
+                                    item.SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Database - Type" : "Database - Type";
                                 }
                                 else if (typeBox.SelectedIndex == 4)
                                 {
-                                    item.SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Database - Type" : "Database - Type";
+                                    item.SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Serialized - Type" : "Ã’Â²Â¿â€¡Í¼";
                                 }
                                 else if (typeBox.SelectedIndex == 5)
                                 {
-                                    item.SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Keyboard - Type" : "Keyboard - Type";
+                                    item.SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Keyboard - Type" : "Keyboard - Type";
                                 }
                                 else if (typeBox.SelectedIndex == 6 || typeBox.SelectedIndex == 8)
                                 {
-                                    item.SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Counter - Type" : "Â¼Ã†Â¿â„¢Ã†â€™";
+                                    item.SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Counter - Type" : "Â¼Ã†Â¿â„¢Ã†â€™";
                                 }
                                 else if (typeBox.SelectedIndex == 7)
                                 {
-                                    item.SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("english") ? "Hex-ASCII - Type" : "ÃÃ¶â€”Â¤/jÂ©Â¿Â­";
+                                    item.SubItems[0].Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Hex-ASCII - Type" : "ÃÃ¶â€”Â¤/jÂ©Â¿Â­";
                                 }
                             }
                         }
@@ -477,7 +477,7 @@ namespace LannoVel
                         // Type 8 on an unshared part only shows a notice and moves focus to
                         // ShareNameBox; the language prefix picks between english, japanese and
                         // the remaining text.
-                        if (CommonClass.LannoVelLanguage.StartsWith("english"))
+                        if (CommonClass.LannoVelLanguage.StartsWith("en"))
                         {
                             MessageBox.Show("Identifier function is not supported in RFID label.", "Info", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }

@@ -6,8 +6,8 @@ using MySql.Data.MySqlClient;
 namespace LannoVel
 {
     /// <summary>
-    /// Edits the shared Database_ODBC object in place. Its values change only when the dialog
-    /// closes with DialogResult.Yes.
+    /// Edits a copy of a Database_ODBC (a struct): the caller reads LabelDatabaseODBC back after
+    /// the dialog closes with DialogResult.Yes.
     /// </summary>
     public class SQLSettingForm : Form
     {
@@ -157,18 +157,18 @@ namespace LannoVel
             catch (Exception ex)
             {
                 // The language setting is matched by prefix; anything other than the two listed
-                // prefixes gets the Simplified Chinese text.
+                // prefixes gets the English text.
                 if (CommonClass.LannoVelLanguage.StartsWith("正體中文"))
                 {
                     MessageBox.Show("產生ODBC設定[Sql]錯誤:" + ex.Message, "SQL-設定", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
-                else if (CommonClass.LannoVelLanguage.StartsWith("English"))
+                else if (CommonClass.LannoVelLanguage.StartsWith("zh"))
                 {
-                    MessageBox.Show("Generate ODBC setting [Sql] error:" + ex.Message, "Input SQL", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show("生成ODBC設置[Sql]錯誤:" + ex.Message, "輸入SQL", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
                 else
                 {
-                    MessageBox.Show("生成ODBC設置[Sql]錯誤:" + ex.Message, "輸入SQL", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show("Generate ODBC setting [Sql] error:" + ex.Message, "Input SQL", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
                 TbAddress.Focus();
                 return false;
@@ -191,13 +191,13 @@ namespace LannoVel
                 {
                     MessageBox.Show("沒有選擇資料庫名稱", "SQL-設定", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
-                else if (CommonClass.LannoVelLanguage.StartsWith("English"))
+                else if (CommonClass.LannoVelLanguage.StartsWith("zh"))
                 {
-                    MessageBox.Show("No selected database name", "Input SQL", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show("未选择数据库名称", "输入SQL", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
                 else
                 {
-                    MessageBox.Show("未选择数据库名称", "输入SQL", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show("No selected database name", "Input SQL", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             }
             else
@@ -260,14 +260,14 @@ namespace LannoVel
                     MessageBox.Show("取得SQL資料庫清單錯誤:" + ex.Message + "\r\n請檢查IP位址、帳號、密碼或SQL服務是否運行!", "SQL-連接資料庫", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 
                 }
-                else if (CommonClass.LannoVelLanguage.StartsWith("English"))
+                else if (CommonClass.LannoVelLanguage.StartsWith("zh"))
                 {
-                    MessageBox.Show("Get SQL database list error:" + ex.Message + "\r\nPlease check IP address, account number, password or whether SQL service is running!", "SQL-Connect database", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show("取得SQL数据库清单错误:" + ex.Message + "\r\n请检查IP位址、帐号、密码或SQL服务是否运行!", "SQL-连接数据库", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 
                 }
                 else
                 {
-                    MessageBox.Show("取得SQL数据库清单错误:" + ex.Message + "\r\n请检查IP位址、帐号、密码或SQL蔽藉m否运行!", "SQL-连接数据库", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show("Get SQL database list error:" + ex.Message + "\r\nPlease check IP address, account number, password or whether SQL service is running!", "SQL-Connect database", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             }
         }

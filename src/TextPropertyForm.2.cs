@@ -57,7 +57,7 @@ namespace LannoVel
 				// The week number is computed from the day offset, not from the shifted dateTime.
 				this.dateFormatComboBox.Items.Add(CommonClass.GetWeekOfYear(num).ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45440));
 				this.dateFormatComboBox.Items.Add(CommonClass.GetWeekOfYear(num).ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(45464));
-				this.dateFormatComboBox.Items.Add(dateTime.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(7838)) + LocalizedText.StringTable.Iv5ToyC1vA(45492));
+				this.dateFormatComboBox.Items.Add(dateTime.Month.ToString("X") + LocalizedText.StringTable.Iv5ToyC1vA(45492));
 				return;
 			}
 			if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(38406)))
@@ -82,7 +82,7 @@ namespace LannoVel
 				this.dateFormatComboBox.Items.Add(dateTime.Second.ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(45418));
 				this.dateFormatComboBox.Items.Add(CommonClass.GetWeekOfYear(num).ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45558));
 				this.dateFormatComboBox.Items.Add(CommonClass.GetWeekOfYear(num).ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(45582));
-				this.dateFormatComboBox.Items.Add(dateTime.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(7838)) + LocalizedText.StringTable.Iv5ToyC1vA(45610));
+				this.dateFormatComboBox.Items.Add(dateTime.Month.ToString("X") + LocalizedText.StringTable.Iv5ToyC1vA(45610));
 				return;
 			}
 			this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)) + LocalizedText.StringTable.Iv5ToyC1vA(1514) + dateTime.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(1514) + dateTime.Day.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45636));
@@ -105,7 +105,7 @@ namespace LannoVel
 			this.dateFormatComboBox.Items.Add(dateTime.Second.ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(46080));
 			this.dateFormatComboBox.Items.Add(CommonClass.GetWeekOfYear(num).ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(46124));
 			this.dateFormatComboBox.Items.Add(CommonClass.GetWeekOfYear(num).ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(46174));
-			this.dateFormatComboBox.Items.Add(dateTime.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(7838)) + LocalizedText.StringTable.Iv5ToyC1vA(46228));
+			this.dateFormatComboBox.Items.Add(dateTime.Month.ToString("X") + LocalizedText.StringTable.Iv5ToyC1vA(46228));
 		}
 
 		/// <summary>
@@ -182,7 +182,7 @@ namespace LannoVel
 						}
 					}
 				}
-				this.Cb62LlVuOP();
+				this.UpdatePreview();
 			}
 			// The count is refreshed even when no item is selected.
 			string text2 = this.valueTextBox.Text;
@@ -193,7 +193,7 @@ namespace LannoVel
 			{
 				text2 = CommonClass.fromASCIIcontrolcharacters(text2, true);
 			}
-			this.WWuX5EMEE8.Text = text2.Length.ToString();
+			this.PosX1Combo.Text = text2.Length.ToString();
 		}
 
 		/// <summary>

@@ -284,7 +284,7 @@ namespace LannoVel
 				{
 					MessageBox.Show(null, LocalizedText.StringTable.Get(274450), "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
-				TabControl1.SelectedIndex = 0;
+				tabControl1.SelectedIndex = 0;
 				valueTextBox.Focus();
 				return;
 			}
@@ -292,7 +292,7 @@ namespace LannoVel
 			// Only emptiness is checked here. The fields are parsed further down, and a failed
 			// parse throws out of this handler. Each failed check switches to the tab holding the
 			// empty field.
-			if (txboCharSpace.TextLength == 0 || textboxlinedistance.TextLength == 0 || txboWidth.TextLength == 0 || trboCircularRadius.TextLength == 0 || trboCircularWordRadian.TextLength == 0 || trboCircularStartAngle.TextLength == 0)
+			if (charGapTextBox.TextLength == 0 || lineGapTextBox.TextLength == 0 || widthTextBox.TextLength == 0 || lengthTextBox.TextLength == 0 || startTextBox.TextLength == 0 || countTextBox.TextLength == 0)
 			{
 				if (CommonClass.LannoVelLanguage.StartsWith("E") == true)
 				{
@@ -306,11 +306,11 @@ namespace LannoVel
 				{
 					MessageBox.Show(null, LocalizedText.StringTable.Get(274450), "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
-				TabControl1.SelectedIndex = 2;
+				tabControl1.SelectedIndex = 2;
 				return;
 			}
 
-			if (trboX.TextLength == 0 || trboY.TextLength == 0)
+			if (startCharTextBox.TextLength == 0 || endCharTextBox.TextLength == 0)
 			{
 				if (CommonClass.LannoVelLanguage.StartsWith("E") == true)
 				{
@@ -324,7 +324,7 @@ namespace LannoVel
 				{
 					MessageBox.Show(null, LocalizedText.StringTable.Get(274450), "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
-				TabControl1.SelectedIndex = 3;
+				tabControl1.SelectedIndex = 3;
 				return;
 			}
 
@@ -401,61 +401,61 @@ namespace LannoVel
 
 			TextObject.Variables = variables;
 			TextObject.datachild_IDs = tempids;
-			TextObject.direction = cboDirection.SelectedIndex;
-			string tempstr = cboFontName.Text;
+			TextObject.direction = directionComboBox.SelectedIndex;
+			string tempstr = fontModeComboBox.Text;
 			// On a first font the placeholder entry is replaced by the default font chosen for the
 			// current data text.
 			if (firstfont && string.Compare(tempstr, "[System Setting font]") == 0)
 			{
-				tempstr = CommonClass.getDefaultFontname(tboData.Text);
+				tempstr = CommonClass.getDefaultFontname(valueTextBox.Text);
 			}
 			TextObject.textfont = tempstr;
-			TextObject.fontstyle = cboFontstyle.SelectedIndex;
+			TextObject.fontstyle = styleComboBox.SelectedIndex;
 			// Invariant culture makes '.' the decimal separator whatever the system locale.
-			TextObject.fontsize = float.Parse(ctrboFonsize.Text, CultureInfo.InvariantCulture.NumberFormat);
-			TextObject.blackbackground = chboBlackBackGround.Checked;
-			TextObject.textusetemplate = cbUseTemplate.Checked;
-			TextObject.texttemplate = tbTemplate.Text;
-			TextObject.chargap = float.Parse(txboCharSpace.Text, CultureInfo.InvariantCulture.NumberFormat);
+			TextObject.fontsize = float.Parse(sizeComboBox.Text, CultureInfo.InvariantCulture.NumberFormat);
+			TextObject.blackbackground = flagCheckBox.Checked;
+			TextObject.textusetemplate = enableCheckBox.Checked;
+			TextObject.texttemplate = pickTextBox.Text;
+			TextObject.chargap = float.Parse(charGapTextBox.Text, CultureInfo.InvariantCulture.NumberFormat);
 			// The decimal control value goes through an invariant string so it parses back without
 			// locale effects.
-			TextObject.charHZoom = float.Parse(textvaluehspace.Value.ToString(CultureInfo.InvariantCulture.NumberFormat), CultureInfo.InvariantCulture.NumberFormat);
-			TextObject.linegapindex = cbolinegap.SelectedIndex;
-			TextObject.linegap = float.Parse(textboxlinedistance.Text, CultureInfo.InvariantCulture.NumberFormat);
+			TextObject.charHZoom = float.Parse(lineGapNumeric.Value.ToString(CultureInfo.InvariantCulture.NumberFormat), CultureInfo.InvariantCulture.NumberFormat);
+			TextObject.linegapindex = lineGapComboBox.SelectedIndex;
+			TextObject.linegap = float.Parse(lineGapTextBox.Text, CultureInfo.InvariantCulture.NumberFormat);
 			TextObject.processasciicontrolchar = asciiControlCheckBox.Checked;
-			TextObject.transparent = cbotransparent.Checked;
-			TextObject.disallowprint = cboDisallowPrint.Checked;
-			TextObject.disallowdrag = cboDisallowDrag.Checked;
-			TextObject.texttype = cboTextType.SelectedIndex;
-			TextObject.texttextalign = cboTextHorizontalAlignment.SelectedIndex;
-			TextObject.texttextvalign = cboTextVerticalAlignment.SelectedIndex;
-			TextObject.textwidth = float.Parse(txboWidth.Text, CultureInfo.InvariantCulture.NumberFormat);
-			TextObject.textwidthbeyound = cboWidthBeyound.SelectedIndex;
-			TextObject.textmaxline = int.Parse(textbosmaxline.Value.ToString(CultureInfo.InvariantCulture.NumberFormat), CultureInfo.InvariantCulture.NumberFormat);
-			TextObject.circularradius = float.Parse(trboCircularRadius.Text, CultureInfo.InvariantCulture.NumberFormat);
+			TextObject.transparent = escapeCheckBox.Checked;
+			TextObject.disallowprint = hexCheckBox.Checked;
+			TextObject.disallowdrag = keepCheckBox.Checked;
+			TextObject.texttype = textTypeComboBox.SelectedIndex;
+			TextObject.texttextalign = alignComboBox.SelectedIndex;
+			TextObject.texttextvalign = caseComboBox.SelectedIndex;
+			TextObject.textwidth = float.Parse(widthTextBox.Text, CultureInfo.InvariantCulture.NumberFormat);
+			TextObject.textwidthbeyound = widthBeyondComboBox.SelectedIndex;
+			TextObject.textmaxline = int.Parse(limitNumeric.Value.ToString(CultureInfo.InvariantCulture.NumberFormat), CultureInfo.InvariantCulture.NumberFormat);
+			TextObject.circularradius = float.Parse(lengthTextBox.Text, CultureInfo.InvariantCulture.NumberFormat);
 			// These two parse as integers with the current culture, so a decimal value is rejected
 			// here.
-			TextObject.textradian = int.Parse(trboCircularWordRadian.Text);
-			TextObject.textstartangle = int.Parse(trboCircularStartAngle.Text);
-			TextObject.rewindingdirection = cbcircularWordArrange.SelectedIndex;
-			TextObject.literaldirection = cboWordRotation.SelectedIndex;
-			TextObject.textcolor = btnColor.BackColor;
-			TextObject.textoutline = chboTextOutline.Checked;
-			TextObject.textoutline_lineWidth = int.Parse(nudTextOutline.Value.ToString());
-			TextObject.textoutline_lineStyle = cboTextOutline.SelectedIndex;
-			TextObject.textoutline_lineColor = TextOutlineLineColor.BackColor;
-			TextObject.Xposition = float.Parse(trboX.Text, CultureInfo.InvariantCulture.NumberFormat);
-			TextObject.Yposition = float.Parse(trboY.Text, CultureInfo.InvariantCulture.NumberFormat);
+			TextObject.textradian = int.Parse(startTextBox.Text);
+			TextObject.textstartangle = int.Parse(countTextBox.Text);
+			TextObject.rewindingdirection = wrapComboBox.SelectedIndex;
+			TextObject.literaldirection = trimComboBox.SelectedIndex;
+			TextObject.textcolor = textColorComboBox.BackColor;
+			TextObject.textoutline = extraCheckBox.Checked;
+			TextObject.textoutline_lineWidth = int.Parse(repeatNumeric.Value.ToString());
+			TextObject.textoutline_lineStyle = patternComboBox.SelectedIndex;
+			TextObject.textoutline_lineColor = row2Combo.BackColor;
+			TextObject.Xposition = float.Parse(startCharTextBox.Text, CultureInfo.InvariantCulture.NumberFormat);
+			TextObject.Yposition = float.Parse(endCharTextBox.Text, CultureInfo.InvariantCulture.NumberFormat);
 
 			// A target printer is stored only in this mode. Index 0 means none and clears both
 			// fields.
 			if (CommonClass.defaultysms == 2)
 			{
-				if (cbPrinter.SelectedIndex > 0)
+				if (codeComboBox.SelectedIndex > 0)
 				{
 					try
 					{
-						string printer = cbPrinter.Items[cbPrinter.SelectedIndex].ToString();
+						string printer = codeComboBox.Items[codeComboBox.SelectedIndex].ToString();
 						// Items are "name;port" split at the last ';'. The port keeps the
 						// separator, e.g. "P1;LPT1" gives name "P1" and port ";LPT1". An item
 						// without ';' throws inside the try, and the stored values stay unchanged.
@@ -508,126 +508,126 @@ namespace LannoVel
 
 		private void ShowFontControls(object sender, System.EventArgs e)
 		{
-			ctrboFonsize.Visible = true;
-			L7.Visible = true;
-			cboFontstyle.Visible = true;
-			label2.Visible = true;
+			sizeComboBox.Visible = true;
+			sizeLabel.Visible = true;
+			styleComboBox.Visible = true;
+			styleLabel.Visible = true;
 			ckTextBold.Visible = true;
 			fontStyleOption.Visible = true;
-			txboCharSpace.Visible = true;
-			labeldistance.Visible = true;
-			textvaluehspace.Visible = true;
+			charGapTextBox.Visible = true;
+			charGapLabel.Visible = true;
+			lineGapNumeric.Visible = true;
 		}
 
 		private void UpdateLineGapVisibility(object sender, System.EventArgs e)
 		{
 			// Index 3 is the only line-gap choice that uses an explicit distance.
-			if (cbolinegap.SelectedIndex == 3)
+			if (lineGapComboBox.SelectedIndex == 3)
 			{
-				textboxlinedistance.Visible = true;
-				labellinedistance.Visible = true;
+				lineGapTextBox.Visible = true;
+				lineGapValueLabel.Visible = true;
 			}
 			else
 			{
-				textboxlinedistance.Visible = false;
-				labellinedistance.Visible = false;
+				lineGapTextBox.Visible = false;
+				lineGapValueLabel.Visible = false;
 			}
 		}
 
 		private void UpdateTextTypeVisibility(object sender, System.EventArgs e)
 		{
-			if (cboTextType.SelectedIndex == 0)
+			if (textTypeComboBox.SelectedIndex == 0)
 			{
-				labelalign.Visible = false;
-				txboWidth.Visible = false;
-				lblWidth.Visible = false;
-				labelparagraphsettings.Visible = false;
-				cboWidthBeyound.Visible = false;
-				labelSmallerCharHSpace.Visible = false;
-				textbosmaxline.Visible = false;
+				caseLabel.Visible = false;
+				widthTextBox.Visible = false;
+				widthLabel.Visible = false;
+				widthBeyondLabel.Visible = false;
+				widthBeyondComboBox.Visible = false;
+				limitLabel.Visible = false;
+				limitNumeric.Visible = false;
 
-				labelCircularRadius.Visible = false;
-				labelCircularRadiusUnit.Visible = false;
-				labelCircularWordRadian.Visible = false;
-				labelCircularWordRadianUnit.Visible = false;
-				labelCircularStartAngle.Visible = false;
-				labelCircularStartAngleUnit.Visible = false;
-				labelWordArrange.Visible = false;
-				labelliteraldirection.Visible = false;
-				trboCircularRadius.Visible = false;
-				trboCircularWordRadian.Visible = false;
-				trboCircularStartAngle.Visible = false;
-				cbcircularWordArrange.Visible = false;
-				cboWordRotation.Visible = false;
+				lengthLabel.Visible = false;
+				lengthUnitLabel.Visible = false;
+				startLabel.Visible = false;
+				startUnitLabel.Visible = false;
+				countLabel.Visible = false;
+				countUnitLabel.Visible = false;
+				wrapLabel.Visible = false;
+				trimLabel.Visible = false;
+				lengthTextBox.Visible = false;
+				startTextBox.Visible = false;
+				countTextBox.Visible = false;
+				wrapComboBox.Visible = false;
+				trimComboBox.Visible = false;
 
-				cbUseTemplate.Visible = true;
-				tbTemplate.Visible = true;
-				btnCreateTemplate.Visible = true;
+				enableCheckBox.Visible = true;
+				pickTextBox.Visible = true;
+				pickButton.Visible = true;
 
 				// Paragraph type clears AcceptButton, so Enter is not taken as OK; the other types
 				// restore it.
-				this.AcceptButton = this.OK;
+				this.AcceptButton = this.okButton;
 			}
-			else if (cboTextType.SelectedIndex == 1)
+			else if (textTypeComboBox.SelectedIndex == 1)
 			{
-				labelalign.Visible = true;
-				txboWidth.Visible = true;
-				lblWidth.Visible = true;
-				labelparagraphsettings.Visible = true;
-				cboWidthBeyound.Visible = true;
-				labelSmallerCharHSpace.Visible = true;
-				textbosmaxline.Visible = true;
+				caseLabel.Visible = true;
+				widthTextBox.Visible = true;
+				widthLabel.Visible = true;
+				widthBeyondLabel.Visible = true;
+				widthBeyondComboBox.Visible = true;
+				limitLabel.Visible = true;
+				limitNumeric.Visible = true;
 
-				labelCircularRadius.Visible = false;
-				labelCircularRadiusUnit.Visible = false;
-				labelCircularWordRadian.Visible = false;
-				labelCircularWordRadianUnit.Visible = false;
-				labelCircularStartAngle.Visible = false;
-				labelCircularStartAngleUnit.Visible = false;
-				labelWordArrange.Visible = false;
-				labelliteraldirection.Visible = false;
-				trboCircularRadius.Visible = false;
-				trboCircularWordRadian.Visible = false;
-				trboCircularStartAngle.Visible = false;
-				cbcircularWordArrange.Visible = false;
-				cboWordRotation.Visible = false;
+				lengthLabel.Visible = false;
+				lengthUnitLabel.Visible = false;
+				startLabel.Visible = false;
+				startUnitLabel.Visible = false;
+				countLabel.Visible = false;
+				countUnitLabel.Visible = false;
+				wrapLabel.Visible = false;
+				trimLabel.Visible = false;
+				lengthTextBox.Visible = false;
+				startTextBox.Visible = false;
+				countTextBox.Visible = false;
+				wrapComboBox.Visible = false;
+				trimComboBox.Visible = false;
 
-				cbUseTemplate.Visible = false;
-				tbTemplate.Visible = false;
-				btnCreateTemplate.Visible = false;
+				enableCheckBox.Visible = false;
+				pickTextBox.Visible = false;
+				pickButton.Visible = false;
 
 				this.AcceptButton = null;
 
 			}
-			else if (cboTextType.SelectedIndex == 2)
+			else if (textTypeComboBox.SelectedIndex == 2)
 			{
-				labelalign.Visible = false;
-				txboWidth.Visible = false;
-				lblWidth.Visible = false;
-				labelparagraphsettings.Visible = false;
-				cboWidthBeyound.Visible = false;
-				labelSmallerCharHSpace.Visible = false;
-				textbosmaxline.Visible = false;
+				caseLabel.Visible = false;
+				widthTextBox.Visible = false;
+				widthLabel.Visible = false;
+				widthBeyondLabel.Visible = false;
+				widthBeyondComboBox.Visible = false;
+				limitLabel.Visible = false;
+				limitNumeric.Visible = false;
 
-				labelCircularRadius.Visible = true;
-				labelCircularRadiusUnit.Visible = true;
-				labelCircularWordRadian.Visible = true;
-				labelCircularWordRadianUnit.Visible = true;
-				labelCircularStartAngle.Visible = true;
-				labelCircularStartAngleUnit.Visible = true;
-				labelWordArrange.Visible = true;
-				labelliteraldirection.Visible = true;
-				trboCircularRadius.Visible = true;
-				trboCircularWordRadian.Visible = true;
-				trboCircularStartAngle.Visible = true;
-				cbcircularWordArrange.Visible = true;
-				cboWordRotation.Visible = true;
+				lengthLabel.Visible = true;
+				lengthUnitLabel.Visible = true;
+				startLabel.Visible = true;
+				startUnitLabel.Visible = true;
+				countLabel.Visible = true;
+				countUnitLabel.Visible = true;
+				wrapLabel.Visible = true;
+				trimLabel.Visible = true;
+				lengthTextBox.Visible = true;
+				startTextBox.Visible = true;
+				countTextBox.Visible = true;
+				wrapComboBox.Visible = true;
+				trimComboBox.Visible = true;
 
-				cbUseTemplate.Visible = false;
-				tbTemplate.Visible = false;
-				btnCreateTemplate.Visible = false;
+				enableCheckBox.Visible = false;
+				pickTextBox.Visible = false;
+				pickButton.Visible = false;
 
-				this.AcceptButton = this.OK;
+				this.AcceptButton = this.okButton;
 			}
 		}
 
@@ -635,7 +635,7 @@ namespace LannoVel
 
 		private void OnTextBoxKeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			if (cboTextType.SelectedIndex == 0)
+			if (textTypeComboBox.SelectedIndex == 0)
 			{
 				// Single-line type swallows Enter so no line break can be typed.
 				if (e.KeyChar == Convert.ToChar(13))
@@ -655,33 +655,33 @@ namespace LannoVel
 		{
 			// Index 0 enables horizontal zoom. The max-line controls appear only for paragraph
 			// type.
-			if (cboWidthBeyound.SelectedIndex == 0)
+			if (widthBeyondComboBox.SelectedIndex == 0)
 			{
-				textvaluehspace.Enabled = true;
-				if (cboTextType.SelectedIndex == 1)
+				lineGapNumeric.Enabled = true;
+				if (textTypeComboBox.SelectedIndex == 1)
 				{
-					labelSmallerCharHSpace.Visible = true;
-					textbosmaxline.Visible = true;
+					limitLabel.Visible = true;
+					limitNumeric.Visible = true;
 				}
 				else
 				{
-					labelSmallerCharHSpace.Visible = false;
-					textbosmaxline.Visible = false;
+					limitLabel.Visible = false;
+					limitNumeric.Visible = false;
 				}
 			}
 			else
 			{
-				textvaluehspace.Enabled = false;
-				labelSmallerCharHSpace.Visible = false;
-				textbosmaxline.Visible = false;
+				lineGapNumeric.Enabled = false;
+				limitLabel.Visible = false;
+				limitNumeric.Visible = false;
 			}
 		}
 
 		private void PickTextColor(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			if (ColorDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+			if (colorDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 			{
-				btnColor.BackColor = ColorDialog.Color;
+				textColorComboBox.BackColor = colorDialog1.Color;
 			}
 		}
 
@@ -697,17 +697,17 @@ namespace LannoVel
 
 		private void OnDecimalKeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			// Allows digits, Backspace, '.' and '-'. A dot is refused while txboCharSpace is empty
+			// Allows digits, Backspace, '.' and '-'. A dot is refused while the box is empty
 			// or already holds one.
 			if (!char.IsDigit(e.KeyChar) && e.KeyChar != (char)Keys.Back && e.KeyChar != '.' && e.KeyChar != '-')
 			{
 				e.Handled = true;
 			}
-			if (e.KeyChar == '.' && txboCharSpace.Text.Trim() == "")
+			if (e.KeyChar == '.' && ((TextBox)sender).Text.Trim() == "")
 			{
 				e.Handled = true;
 			}
-			if (e.KeyChar == '.' && txboCharSpace.Text.Contains(".") == true)
+			if (e.KeyChar == '.' && ((TextBox)sender).Text.Contains(".") == true)
 			{
 				e.Handled = true;
 			}

@@ -211,7 +211,7 @@ namespace LannoVel
             this.fieldComboBox.FormattingEnabled = true;
             this.fieldComboBox.Name = "MeasureCombo";
             this.toolTip.SetToolTip(this.fieldComboBox, resources.GetString("MeasureCombo.ToolTip"));
-            this.fieldComboBox.SelectedIndexChanged += new System.EventHandler(this.OnFieldComboBoxSelectedIndexChanged);
+            this.fieldComboBox.SelectedIndexChanged += new System.EventHandler(this.OnDatabaseFieldChanged);
             // 
             // fieldLabel
             // 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using CommonClass;
+using static LannoVel.CommonClass;
 using StringTable;
 
 namespace LannoVel

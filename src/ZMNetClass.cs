@@ -19,10 +19,16 @@ namespace LannoVel
 
 		private byte[] readbuf = new byte[1024];
 
+		/// <summary>The printer's raw data port.</summary>
+		public int netport = 9100;
+
+		/// <summary>The printer's status port.</summary>
+		public int statusport = 59100;
+
 		/// <summary>
-		/// Queries port 59100 and returns the printer's code. Failures are negative: -201 for an
-		/// empty IP, -202 for no connection within the timeout, -203 for any exception such as an
-		/// unparsable IP, and -204 for an empty reply.
+		/// Queries the status port (59100) and returns the printer's code. Failures are negative:
+		/// -201 for an empty IP, -202 for no connection within the timeout, -203 for any exception
+		/// such as an unparsable IP, and -204 for an empty reply.
 		/// </summary>
 		public int GetPrinterStatusByNet(string printerip, int timeoutms)
 		{
@@ -33,7 +39,7 @@ namespace LannoVel
 			string reply = "";
 			try
 			{
-				IPEndPoint endPoint = new IPEndPoint(IPAddress.Parse(printerip), 59100);
+				IPEndPoint endPoint = new IPEndPoint(IPAddress.Parse(printerip), statusport);
 				Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 				socket.SendTimeout = timeoutms;
 				socket.ReceiveTimeout = timeoutms;
@@ -87,7 +93,7 @@ namespace LannoVel
 		}
 
 		/// <summary>
-		/// Sends to port 9100. True only means the connection and Send succeeded.
+		/// Sends to the raw data port (9100). True only means the connection and Send succeeded.
 		/// </summary>
 		public bool SendBytestoPrinterByNet(string printerip, byte[] data, int timeoutms)
 		{
@@ -97,7 +103,7 @@ namespace LannoVel
 			}
 			try
 			{
-				IPEndPoint endPoint = new IPEndPoint(IPAddress.Parse(printerip), 9100);
+				IPEndPoint endPoint = new IPEndPoint(IPAddress.Parse(printerip), netport);
 				Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 				socket.SendTimeout = timeoutms;
 				socket.ReceiveTimeout = timeoutms;

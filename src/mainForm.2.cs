@@ -21,7 +21,6 @@ using ZXing.Common;
 using ZXing.Rendering;
 using System.Drawing;
 
-using CaptureImageTool;
 using System.Data.Common;
 
 using static LannoVel.CommonClass;
@@ -41,9 +40,9 @@ namespace LannoVel
             CommonClass.checklannoveldll();
             CommonClass.checkzmcodedll();
 
-            // currentDirectory keeps the trailing backslash, so "C:\Tools\LannoVel\app.exe" gives
+            // currentDirectory keeps the trailing separator, so "C:\Tools\LannoVel\app.exe" gives
             // "C:\Tools\LannoVel\". Every path built below appends a bare file name to it.
-            CommonClass.currentDirectory = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf("\\") + 1);
+            CommonClass.currentDirectory = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             // Any one of these four files in the program folder turns on debug logging. The flag
             // is set before the first saveToDebugFile call, so every log call in this method sees
             // its final value.
@@ -624,29 +623,29 @@ namespace LannoVel
             CommonClass.PrinterDpiTable.Rows.Add(new object[] { LocalizedText.StringTable.Get(188678), LocalizedText.StringTable.Get(184976) });
             #endregion
             CommonClass.saveToDebugFile(LocalizedText.StringTable.Get(188696));
-            // A Graphics created for the null window handle measures the desktop, so screenDpiX is
+            // A Graphics created for the null window handle measures the desktop, so dpi is
             // the desktop's horizontal DPI.
             using (var g = Graphics.FromHwnd(IntPtr.Zero))
             {
-                screenDpiX = g.DpiX;
+                dpi = g.DpiX;
             }
             // Settings are loaded before the command line is handled, so a command-line print uses
             // the saved label layout and printer options.
-            printSpeed = Settings.Default.printspeed;
-            printDarkness = Settings.Default.printdarkness;
-            labelWidth = Settings.Default.labelwidth;
-            labelHeight = Settings.Default.labelheight;
-            labelHaveGap = Settings.Default.labelhavegap;
-            labelColumnGap = Settings.Default.labelcolumngap;
-            labelRowGap = Settings.Default.labelrowgap;
-            labelColumnNum = Settings.Default.labelcolumnnum;
-            labelRowNum = Settings.Default.labelrownum;
-            leftOffset = Settings.Default.leftoffset;
-            topOffset = Settings.Default.topoffset;
-            pageLeftEdges = Settings.Default.pageleftedges;
-            pageRightEdges = Settings.Default.pagerightedges;
-            pageStartLocation = Settings.Default.pagestartlocation;
-            pageLabelOrder = Settings.Default.pagelabelorder;
+            savedPrintSpeed = Settings.Default.printspeed;
+            savedPrintDarkness = Settings.Default.printdarkness;
+            savedLabelWidth = Settings.Default.labelwidth;
+            savedLabelHeight = Settings.Default.labelheight;
+            savedLabelHaveGap = Settings.Default.labelhavegap;
+            savedLabelColumnGap = Settings.Default.labelcolumngap;
+            savedLabelRowGap = Settings.Default.labelrowgap;
+            savedLabelColumnNum = Settings.Default.labelcolumnnum;
+            savedLabelRowNum = Settings.Default.labelrownum;
+            savedLeftOffset = Settings.Default.leftoffset;
+            savedTopOffset = Settings.Default.topoffset;
+            savedPageLeftEdges = Settings.Default.pageleftedges;
+            savedPageRightEdges = Settings.Default.pagerightedges;
+            savedPageStartLocation = Settings.Default.pagestartlocation;
+            savedPageLabelOrder = Settings.Default.pagelabelorder;
             CommonClass.UsePrinterNoDriver = Settings.Default.UsePrinterNoDriver;
             CommonClass.printSleepSeconds = Settings.Default.printSleepSeconds;
             // This first pass runs only when a file and at least one switch are given.
@@ -737,7 +736,7 @@ namespace LannoVel
             setShowProLabels(false);
             CommonClass.saveToDebugFile(LocalizedText.StringTable.Get(188740));
             // setItems holds the setup menu's items as they stand after setShowProLabels(false).
-            foreach (ToolStripItem tsitem in setupToolStripMenuItem.DropDownItems)
+            foreach (ToolStripItem tsitem in menuOption.DropDownItems)
             {
                 setItems.Add(tsitem);
             }
@@ -1100,7 +1099,7 @@ namespace LannoVel
             }
             if (titleobj == null)
             {
-                if (cultureName.StartsWith("en"))
+                if (cultureName.StartsWith("zh"))
                 {
                     if (cultureName.StartsWith("zh"))
                     {

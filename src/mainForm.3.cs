@@ -64,42 +64,42 @@ namespace LannoVel
 					try
 					{
 						// 打开一个已经存在的注册表项，如不存在，返回null
-						rootKey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE", true);
-						softWareKey = rootKey.OpenSubKey(@"Computer\LedPrint", true);
-						ledPrintKey = softWareKey.OpenSubKey("LedPrint", true);
+						rootKey = Registry.CurrentUser.OpenSubKey(CommonClass.my_LSGetEn.LSGetDeString("3ibPVrfrnCM8W"), true);
+						softWareKey = rootKey.OpenSubKey(CommonClass.my_LSGetEn.LSGetDeString("Ln6SZuKhiHi"), true);
+						ledPrintKey = softWareKey.OpenSubKey(CommonClass.my_LSGetEn.LSGetDeString("6sMdu8fwSfeS"), true);
 						// 后面写入三个自定义的信息
 						if (ledPrintKey == null)
 						{
-							ledPrintKey = softWareKey.CreateSubKey("LedPrint");
+							ledPrintKey = softWareKey.CreateSubKey(CommonClass.my_LSGetEn.LSGetDeString("6sMdu8fwSfeS"));
 						}
 						//记录总共打印的标签，二维码数量
-						valKey = ledPrintKey.OpenSubKey("options", true);
+						valKey = ledPrintKey.OpenSubKey(CommonClass.my_LSGetEn.LSGetDeString("iVBkAlAurkK"), true);
 						if (valKey == null)
 						{
-							valKey = ledPrintKey.CreateSubKey("options");
+							valKey = ledPrintKey.CreateSubKey(CommonClass.my_LSGetEn.LSGetDeString("iVBkAlAurkK"));
 						}
-						// Counters and status are written under
-						// HKCU\SOFTWARE\Computer\LedPrint\LedPrint\options.
-						valKey.SetValue("logoprintednum", CommonClass.printednum_Label);
-						valKey.SetValue("qrcodeprintednum", CommonClass.printednum_RFID);
-						valKey.SetValue("d9", this.statusMessageLabel.Text);
+						// Counters and status are written under the key and value names that
+						// SyncPrintCounts reads at the next start.
+						valKey.SetValue(CommonClass.my_LSGetEn.LSGetDeString("ZHHydnuFK0I"), CommonClass.printednum_Label);
+						valKey.SetValue(CommonClass.my_LSGetEn.LSGetDeString("QFnR3pdzEAW"), CommonClass.printednum_RFID);
+						valKey.SetValue(CommonClass.my_LSGetEn.LSGetDeString("hsVr1ceq5Ix"), this.statusLabelInformation.Text);
 					}
 					catch (Exception exxx)
 					{
 						// Any failure opening or creating the keys lands here, including a missing
-						// "SOFTWARE\Computer\LedPrint" key, where OpenSubKey returns null and the
-						// next call throws. Clearing valKey sends the recent-file list to the text
+						// first or second key, where OpenSubKey returns null and the next call
+						// throws. Clearing valKey sends the recent-file list to the text
 						// file below instead of the registry.
 						valKey = null;
 						CommonClass.saveToDebugFile("保存数据报错：" + exxx.Message);
-						string printednum_path = CommonClass.ProgramDataPath + @"\options.bak";
+						string printednum_path = CommonClass.ProgramDataPath + CommonClass.my_LSGetEn.LSGetDeString("wl7KrH7rsR");
 						try
 						{
-							// Fallback record: label count, RFID count and status text,
-							// comma-separated, UTF-8 encoded and then Base64 encoded. For example,
-							// 12, 3 and "Ready" become "12,3,Ready", which is written as
-							// "MTIsMyxSZWFkeQ==". The status text is the last field.
-							byte[] data = System.Text.Encoding.UTF8.GetBytes(CommonClass.printednum_Label.ToString() + "," + CommonClass.printednum_RFID.ToString() + "," + this.statusMessageLabel.Text);
+							// Fallback record, the file SyncPrintCounts reads: label count, RFID
+							// count and status text joined by "%split%", UTF-8 encoded and then
+							// Base64 encoded. For example, 12, 3 and "Ready" become
+							// "12%split%3%split%Ready". The status text is the last field.
+							byte[] data = System.Text.Encoding.UTF8.GetBytes(CommonClass.printednum_Label.ToString() + "%split%" + CommonClass.printednum_RFID.ToString() + "%split%" + this.statusLabelInformation.Text);
 							string code = Convert.ToBase64String(data);
 							data = System.Text.Encoding.UTF8.GetBytes(code);
 							using (FileStream fs = new FileStream(printednum_path, FileMode.Create))
@@ -115,18 +115,17 @@ namespace LannoVel
 					if (valKey != null)
 					{
 						//保存最近打开的文件列表
-						RegistryKey filehistorykey = valKey.OpenSubKey("fileshistory", true);
-						if (filehistorykey == null)
-						{
-							filehistorykey = valKey.CreateSubKey("fileshistory");
-						}
+						// The history goes where the start reads it: the history key under the
+						// program's settings key (the one that holds the language), created with
+						// its path when missing.
+						RegistryKey filehistorykey = Registry.CurrentUser.CreateSubKey(LocalizedText.StringTable.Get(180688) + "\\" + LocalizedText.StringTable.Get(180708) + "\\" + LocalizedText.StringTable.Get(180726) + "\\" + LocalizedText.StringTable.Get(180754) + "\\" + LocalizedText.StringTable.Get(188798));
 						for (int i = 0; i < CommonClass.labelfileshistorylist.Count; i++)
 						{
-							// Only the first 8 entries are kept, stored as values filepath0 to
-							// filepath7. Existing values with higher indexes are left as they are.
+							// Only the first 8 entries are kept, stored as values suffixed 0 to 7.
+							// Existing values with higher indexes are left as they are.
 							if (i < 8)
 							{
-								filehistorykey.SetValue("filepath" + i.ToString(), CommonClass.labelfileshistorylist[i]);
+								filehistorykey.SetValue(LocalizedText.StringTable.Get(188834) + i.ToString("0"), CommonClass.labelfileshistorylist[i]);
 							}
 						}
 						// Keys are closed only on the registry path. The catch path leaves any
@@ -141,7 +140,7 @@ namespace LannoVel
 					{
 						// Reached when the registry could not be used. The history is written one
 						// path per line, overwriting the previous file.
-						string printednum_path = CommonClass.ProgramDataPath + @"\historyrecentfiles.txt";
+						string printednum_path = CommonClass.ProgramDataPath + LocalizedText.StringTable.Get(188916);
 						try
 						{
 							FileStream fs = new FileStream(printednum_path, FileMode.Create, FileAccess.Write);
@@ -436,24 +435,24 @@ namespace LannoVel
 		private void ShowOpenLabelDialog()
 		{
 			//打开按钮，弹出多文件窗口
-			openLabelFileDialog.FileName = "";
+			OpenFileDialog.FileName = "";
 			if (CommonClass.LannoVelLanguage.StartsWith("zh"))
 			{
-				openLabelFileDialog.Filter = "标签文件(*.label)|*.label";
+				OpenFileDialog.Filter = "标签文件(*.label)|*.label";
 			}
 			else if (CommonClass.LannoVelLanguage.StartsWith("en"))
 			{
-				openLabelFileDialog.Filter = "label file(*.label)|*.label";
+				OpenFileDialog.Filter = "label file(*.label)|*.label";
 			}
 			else
 			{
-				openLabelFileDialog.Filter = "标签文件(*.label)|*.label";
+				OpenFileDialog.Filter = "标签文件(*.label)|*.label";
 			}
-			if (openLabelFileDialog.ShowDialog() == DialogResult.OK)
+			if (OpenFileDialog.ShowDialog() == DialogResult.OK)
 			{
 				// Each selected file goes through OpenLabelFile, so missing files are reported and
 				// already-open ones are just activated.
-				foreach (string labelFilePath in openLabelFileDialog.FileNames)
+				foreach (string labelFilePath in OpenFileDialog.FileNames)
 				{
 					this.OpenLabelFile(labelFilePath);
 				}
@@ -464,22 +463,22 @@ namespace LannoVel
 		{
 			if (CommonClass.LannoVelLanguage.StartsWith("zh"))
 			{
-				this.mousePositionLabel.Text = "光标坐标 X:" + point.X.ToString() + "毫米, Y:" + point.Y.ToString() + "毫米";
+				this.statusLabelFileName.Text = "光标坐标 X:" + point.X.ToString() + "毫米, Y:" + point.Y.ToString() + "毫米";
 			}
 			else if (CommonClass.LannoVelLanguage.StartsWith("en"))
 			{
-				this.mousePositionLabel.Text = "X:" + point.X.ToString() + "毫米, Y:" + point.Y.ToString() + "毫米";
+				this.statusLabelFileName.Text = "X:" + point.X.ToString() + "毫米, Y:" + point.Y.ToString() + "毫米";
 			}
 			else
 			{
-				this.mousePositionLabel.Text = "光标坐标 X:" + point.X.ToString() + "毫米, Y:" + point.Y.ToString() + "毫米";
+				this.statusLabelFileName.Text = "光标坐标 X:" + point.X.ToString() + "毫米, Y:" + point.Y.ToString() + "毫米";
 			}
 		}
 		
 		// 显示信息
 		private void ShowChildStatus(string showMessage)
 		{
-			this.statusMessageLabel.Text = showMessage;
+			this.statusLabelInformation.Text = showMessage;
 			// The status text is also kept in CommonClass. At exit it is stored as "d9" or as the
 			// third field of the backup file.
 			CommonClass.mainFormStatusLabel = showMessage;
@@ -488,43 +487,43 @@ namespace LannoVel
 		// 设置工具按钮
 		private void SetDatabaseButtonsEnabled(bool buttonok)
 		{
-			this.databaseToolStripButton1.Enabled = buttonok;
-			this.databaseToolStripButton2.Enabled = buttonok;
-			this.databaseToolStripButton3.Enabled = buttonok;
-			this.databaseToolStripButton4.Enabled = buttonok;
-			this.databaseToolStripButton5.Enabled = buttonok;
-			this.databaseToolStripButton6.Enabled = buttonok;
+			this.btnDataTool1.Enabled = buttonok;
+			this.btnDataTool2.Enabled = buttonok;
+			this.btnDataTool3.Enabled = buttonok;
+			this.btnDataTool4.Enabled = buttonok;
+			this.btnDataTool5.Enabled = buttonok;
+			this.btnDataTool6.Enabled = buttonok;
 		}
 		
 		// 设置撤销工具按钮
 		private void SetUndoEnabled(bool buttonok)
 		{
-			this.undoToolStripButton.Enabled = buttonok;
+			this.btnUndo.Enabled = buttonok;
 		}
 		
 		// 设置重做工具按钮
 		private void SetRedoEnabled(bool buttonok)
 		{
-			this.redoToolStripButton.Enabled = buttonok;
+			this.btnRedo.Enabled = buttonok;
 		}
 		
 		// 设置剪裁和复制工具按钮
 		private void SetCutCopyEnabled(bool buttonok)
 		{
-			this.cutToolStripButton.Enabled = buttonok;
-			this.copyToolStripButton.Enabled = buttonok;
+			this.btnCut.Enabled = buttonok;
+			this.btnCopy.Enabled = buttonok;
 		}
 		
 		// 设置粘贴工具按钮
 		private void SetPasteEnabled(bool buttonok)
 		{
-			this.pasteToolStripButton.Enabled = buttonok;
+			this.btnPaste.Enabled = buttonok;
 		}
 		
 		// 设置保存工具按钮
 		private void SetSaveEnabled(bool buttonok)
 		{
-			this.saveToolStripButton.Enabled = buttonok;
+			this.btnSave.Enabled = buttonok;
 		}
 		#endregion
 		
@@ -601,7 +600,8 @@ namespace LannoVel
 				}
 				Bitmap cursorImage = Resources.ChooseCursorImage();
 				activeMdiChild.SetCursor(cursorImage);
-				activeMdiChild.LabelObjectModel = 11;
+				// 0 places nothing, so the next click on the label selects.
+				activeMdiChild.LabelObjectModel = 0;
 			}
 			else if (CommonClass.LannoVelLanguage.StartsWith("zh")) {
 				System.Windows.Forms.MessageBox.Show("打开现存标签或创建新标签后再进行操作。", "提醒", MessageBoxButtons.OK, MessageBoxIcon.Hand);

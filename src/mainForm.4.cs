@@ -12,13 +12,17 @@ namespace LannoVel
     {
         /// <summary>
         /// Re-reads ActiveMdiChild after each Close because closing one child activates the next.
-        /// The loop ends once no child is active.
+        /// The loop ends once no child is active, or at a child whose close was cancelled.
         /// </summary>
         private void CloseAllChildren(object sender, EventArgs e)
         {
             for (Form child = ActiveMdiChild; child != null; child = ActiveMdiChild)
             {
                 child.Close();
+                if (!child.IsDisposed)
+                {
+                    break;
+                }
             }
         }
 
@@ -263,6 +267,11 @@ namespace LannoVel
                     {
                         CommonClass.labelfileslist.Add(labelForm.savefilepathname);
                     }
+                    // A label whose close was cancelled stays open; the loop stops there.
+                    if (!labelForm.IsDisposed)
+                    {
+                        break;
+                    }
                 }
                 // Each path is reopened in the order its window was closed, so the new windows
                 // pick up the language set above.
@@ -318,6 +327,11 @@ namespace LannoVel
                     {
                         CommonClass.labelfileslist.Add(labelForm.savefilepathname);
                     }
+                    // A label whose close was cancelled stays open; the loop stops there.
+                    if (!labelForm.IsDisposed)
+                    {
+                        break;
+                    }
                 }
                 foreach (string path in CommonClass.labelfileslist)
                 {
@@ -370,6 +384,11 @@ namespace LannoVel
                     if (!string.IsNullOrEmpty(labelForm.savefilepathname) && !CommonClass.labelfileslist.Contains(labelForm.savefilepathname))
                     {
                         CommonClass.labelfileslist.Add(labelForm.savefilepathname);
+                    }
+                    // A label whose close was cancelled stays open; the loop stops there.
+                    if (!labelForm.IsDisposed)
+                    {
+                        break;
                     }
                 }
                 foreach (string path in CommonClass.labelfileslist)
@@ -523,7 +542,7 @@ namespace LannoVel
                 // when the mode takes effect.
                 Bitmap cursorImage = LannoVel.Properties.Resources.TextIcon();
                 labelForm.SetCursor(cursorImage);
-                labelForm.LabelObjectModel = 11;
+                labelForm.LabelObjectModel = 31;
             }
         }
 
@@ -538,7 +557,7 @@ namespace LannoVel
                 }
                 Bitmap cursorImage = LannoVel.Properties.Resources.BarcodeIcon();
                 labelForm.SetCursor(cursorImage);
-                labelForm.LabelObjectModel = 21;
+                labelForm.LabelObjectModel = 11;
             }
         }
 
@@ -553,7 +572,7 @@ namespace LannoVel
                 }
                 Bitmap cursorImage = LannoVel.Properties.Resources.QrCodeIcon();
                 labelForm.SetCursor(cursorImage);
-                labelForm.LabelObjectModel = 31;
+                labelForm.LabelObjectModel = 21;
             }
         }
 
@@ -663,7 +682,12 @@ namespace LannoVel
         /// </summary>
         private void MergeChildToolStrip(object sender, EventArgs e)
         {
-            ToolStripManager.RevertMerge(sharedToolStrip);
+            // The strip holds items only while a child's strip is merged into it (Mono refuses to
+            // revert a strip that holds no merge).
+            if (sharedToolStrip.Items.Count > 0)
+            {
+                ToolStripManager.RevertMerge(sharedToolStrip);
+            }
             // With no child, or a child with no MergeToolStrip, the strip stays reverted and its
             // Visible flag is left unchanged.
             if (ActiveMdiChild == null)

@@ -124,6 +124,10 @@ namespace LannoVel
 			this.toolStripSeparator14 = new System.Windows.Forms.ToolStripSeparator();
 			this.OpenFileDialog = new System.Windows.Forms.OpenFileDialog();
 			this.sharedToolStrip = new System.Windows.Forms.ToolStrip();
+			this.rcentFilesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.toolStripSeparator15 = new System.Windows.Forms.ToolStripSeparator();
+			this.cloudLoginMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.cloudUserMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.menuStrip.SuspendLayout();
 			this.statusStrip.SuspendLayout();
 			this.toolStrip.SuspendLayout();
@@ -161,7 +165,8 @@ namespace LannoVel
             this.menuPdfPrint,
             this.toolStripSeparator2,
             this.menuDisableToolbar,
-            this.toolStripSeparator3});
+            this.toolStripSeparator3,
+            this.rcentFilesToolStripMenuItem});
 			this.MenuFile.Name = "MenuFile";
 			this.MenuFile.DropDownOpening += new System.EventHandler(this.MenuFile_DropDownOpening);
 			// 
@@ -169,7 +174,7 @@ namespace LannoVel
 			// 
 			resources.ApplyResources(this.MenuNew, "MenuNew");
 			this.MenuNew.Name = "MenuNew";
-			this.MenuNew.Click += new System.EventHandler(this.MenuNew_Click);
+			this.MenuNew.Click += new System.EventHandler(this.NewLabelClick);
 			// 
 			// menuRefreshLayout
 			// 
@@ -181,19 +186,19 @@ namespace LannoVel
 			// 
 			resources.ApplyResources(this.MenuSave, "MenuSave");
 			this.MenuSave.Name = "MenuSave";
-			this.MenuSave.Click += new System.EventHandler(this.MenuSave_Click);
+			this.MenuSave.Click += new System.EventHandler(this.SaveClick);
 			// 
 			// MenuSaveAs
 			// 
 			resources.ApplyResources(this.MenuSaveAs, "MenuSaveAs");
 			this.MenuSaveAs.Name = "MenuSaveAs";
-			this.MenuSaveAs.Click += new System.EventHandler(this.MenuSaveAs_Click);
+			this.MenuSaveAs.Click += new System.EventHandler(this.SaveAsClick);
 			// 
 			// MenuClose
 			// 
 			resources.ApplyResources(this.MenuClose, "MenuClose");
 			this.MenuClose.Name = "MenuClose";
-			this.MenuClose.Click += new System.EventHandler(this.MenuClose_Click);
+			this.MenuClose.Click += new System.EventHandler(this.ExitMenuClick);
 			// 
 			// menuCloseAll
 			// 
@@ -239,6 +244,11 @@ namespace LannoVel
 			// 
 			resources.ApplyResources(this.toolStripSeparator3, "toolStripSeparator3");
 			this.toolStripSeparator3.Name = "toolStripSeparator3";
+			// 
+			// rcentFilesToolStripMenuItem
+			// 
+			resources.ApplyResources(this.rcentFilesToolStripMenuItem, "rcentFilesToolStripMenuItem");
+			this.rcentFilesToolStripMenuItem.Name = "rcentFilesToolStripMenuItem";
 			// 
 			// MenuEdit
 			// 
@@ -421,7 +431,7 @@ namespace LannoVel
 			// 
 			resources.ApplyResources(this.menuAddRfidCode, "menuAddRfidCode");
 			this.menuAddRfidCode.Name = "menuAddRfidCode";
-			this.menuAddRfidCode.Click += new System.EventHandler(this.MenuAddRfidCode_Click);
+			this.menuAddRfidCode.Click += new System.EventHandler(this.AddRfidAction);
 			// 
 			// menuDatabase
 			// 
@@ -451,7 +461,10 @@ namespace LannoVel
             this.menuShowRulers,
             this.menuFileSecurity,
             this.menuPrinterSettings,
-            this.menuRfidCalibration});
+            this.menuRfidCalibration,
+            this.toolStripSeparator15,
+            this.cloudLoginMenuItem,
+            this.cloudUserMenuItem});
 			this.menuOption.Name = "menuOption";
 			// 
 			// menuLanguage
@@ -504,6 +517,23 @@ namespace LannoVel
 			resources.ApplyResources(this.menuRfidCalibration, "menuRfidCalibration");
 			this.menuRfidCalibration.Name = "menuRfidCalibration";
 			this.menuRfidCalibration.Click += new System.EventHandler(this.RunRfidCalibration);
+			// 
+			// toolStripSeparator15
+			// 
+			resources.ApplyResources(this.toolStripSeparator15, "toolStripSeparator15");
+			this.toolStripSeparator15.Name = "toolStripSeparator15";
+			// 
+			// cloudLoginMenuItem
+			// 
+			resources.ApplyResources(this.cloudLoginMenuItem, "cloudLoginMenuItem");
+			this.cloudLoginMenuItem.Name = "cloudLoginMenuItem";
+			this.cloudLoginMenuItem.Click += new System.EventHandler(this.cloudLoginMenuItem_Click);
+			// 
+			// cloudUserMenuItem
+			// 
+			resources.ApplyResources(this.cloudUserMenuItem, "cloudUserMenuItem");
+			this.cloudUserMenuItem.Name = "cloudUserMenuItem";
+			this.cloudUserMenuItem.Click += new System.EventHandler(this.cloudUserMenuItem_Click);
 			// 
 			// menuWindows
 			// 
@@ -675,7 +705,7 @@ namespace LannoVel
 			this.btnCut.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnCut.Image = global::LannoVel.Properties.Resources.cut;
 			this.btnCut.Name = "btnCut";
-			this.btnCut.Click += new System.EventHandler(this.btnCut_Click);
+			this.btnCut.Click += new System.EventHandler(this.CutAction);
 			// 
 			// btnCopy
 			// 
@@ -683,7 +713,7 @@ namespace LannoVel
 			this.btnCopy.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnCopy.Image = global::LannoVel.Properties.Resources.copy;
 			this.btnCopy.Name = "btnCopy";
-			this.btnCopy.Click += new System.EventHandler(this.btnCopy_Click);
+			this.btnCopy.Click += new System.EventHandler(this.CopyAction);
 			// 
 			// btnPaste
 			// 
@@ -691,7 +721,7 @@ namespace LannoVel
 			this.btnPaste.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnPaste.Image = global::LannoVel.Properties.Resources.paste;
 			this.btnPaste.Name = "btnPaste";
-			this.btnPaste.Click += new System.EventHandler(this.btnPaste_Click);
+			this.btnPaste.Click += new System.EventHandler(this.PasteAction);
 			// 
 			// toolStripSeparator8
 			// 
@@ -704,7 +734,7 @@ namespace LannoVel
 			this.btnUndo.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnUndo.Image = global::LannoVel.Properties.Resources.undo;
 			this.btnUndo.Name = "btnUndo";
-			this.btnUndo.Click += new System.EventHandler(this.btnUndo_Click);
+			this.btnUndo.Click += new System.EventHandler(this.UndoAction);
 			// 
 			// btnRedo
 			// 
@@ -712,7 +742,7 @@ namespace LannoVel
 			this.btnRedo.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnRedo.Image = global::LannoVel.Properties.Resources.redo;
 			this.btnRedo.Name = "btnRedo";
-			this.btnRedo.Click += new System.EventHandler(this.btnRedo_Click);
+			this.btnRedo.Click += new System.EventHandler(this.RedoAction);
 			// 
 			// toolStripSeparator9
 			// 
@@ -762,7 +792,7 @@ namespace LannoVel
 			this.btnText.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnText.Image = global::LannoVel.Properties.Resources.text;
 			this.btnText.Name = "btnText";
-			this.btnText.Click += new System.EventHandler(this.btnText_Click);
+			this.btnText.Click += new System.EventHandler(this.SetTextTool);
 			// 
 			// btnBarcode
 			// 
@@ -770,7 +800,7 @@ namespace LannoVel
 			this.btnBarcode.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnBarcode.Image = global::LannoVel.Properties.Resources.barcode;
 			this.btnBarcode.Name = "btnBarcode";
-			this.btnBarcode.Click += new System.EventHandler(this.btnBarcode_Click);
+			this.btnBarcode.Click += new System.EventHandler(this.SetBarcodeTool);
 			// 
 			// btnLine
 			// 
@@ -778,7 +808,7 @@ namespace LannoVel
 			this.btnLine.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnLine.Image = global::LannoVel.Properties.Resources.line;
 			this.btnLine.Name = "btnLine";
-			this.btnLine.Click += new System.EventHandler(this.btnLine_Click);
+			this.btnLine.Click += new System.EventHandler(this.SetLineTool);
 			// 
 			// btnBox
 			// 
@@ -786,7 +816,7 @@ namespace LannoVel
 			this.btnBox.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnBox.Image = global::LannoVel.Properties.Resources.box;
 			this.btnBox.Name = "btnBox";
-			this.btnBox.Click += new System.EventHandler(this.btnBox_Click);
+			this.btnBox.Click += new System.EventHandler(this.SetBoxTool);
 			// 
 			// btnRectangle
 			// 
@@ -794,7 +824,7 @@ namespace LannoVel
 			this.btnRectangle.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnRectangle.Image = global::LannoVel.Properties.Resources.rectangle;
 			this.btnRectangle.Name = "btnRectangle";
-			this.btnRectangle.Click += new System.EventHandler(this.btnRectangle_Click);
+			this.btnRectangle.Click += new System.EventHandler(this.SetRectangleTool);
 			// 
 			// btnShape
 			// 
@@ -802,7 +832,7 @@ namespace LannoVel
 			this.btnShape.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnShape.Image = global::LannoVel.Properties.Resources.shape;
 			this.btnShape.Name = "btnShape";
-			this.btnShape.Click += new System.EventHandler(this.btnShape_Click);
+			this.btnShape.Click += new System.EventHandler(this.SetShapeTool);
 			// 
 			// btnImage
 			// 
@@ -810,7 +840,7 @@ namespace LannoVel
 			this.btnImage.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnImage.Image = global::LannoVel.Properties.Resources.image;
 			this.btnImage.Name = "btnImage";
-			this.btnImage.Click += new System.EventHandler(this.btnImage_Click);
+			this.btnImage.Click += new System.EventHandler(this.SetImageTool);
 			// 
 			// btnRfid
 			// 
@@ -818,7 +848,7 @@ namespace LannoVel
 			this.btnRfid.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnRfid.Image = global::LannoVel.Properties.Resources.rfid;
 			this.btnRfid.Name = "btnRfid";
-			this.btnRfid.Click += new System.EventHandler(this.btnRfid_Click);
+			this.btnRfid.Click += new System.EventHandler(this.AddRfidAction);
 			// 
 			// btnQrCode
 			// 
@@ -826,7 +856,7 @@ namespace LannoVel
 			this.btnQrCode.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnQrCode.Image = global::LannoVel.Properties.Resources.qrCode;
 			this.btnQrCode.Name = "btnQrCode";
-			this.btnQrCode.Click += new System.EventHandler(this.btnQrCode_Click);
+			this.btnQrCode.Click += new System.EventHandler(this.SetQrCodeTool);
 			// 
 			// toolStripSeparator11
 			// 
@@ -839,7 +869,7 @@ namespace LannoVel
 			this.btnDatabase.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnDatabase.Image = global::LannoVel.Properties.Resources.database;
 			this.btnDatabase.Name = "btnDatabase";
-			this.btnDatabase.Click += new System.EventHandler(this.btnDatabase_Click);
+			this.btnDatabase.Click += new System.EventHandler(this.SetDatabaseClick);
 			// 
 			// btnDataTool1
 			// 
@@ -879,7 +909,7 @@ namespace LannoVel
 			this.btnDataTool5.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnDataTool5.Image = global::LannoVel.Properties.Resources.dataTool5;
 			this.btnDataTool5.Name = "btnDataTool5";
-			this.btnDataTool5.Click += new System.EventHandler(this.btnDataTool5_Click);
+			this.btnDataTool5.Click += new System.EventHandler(this.SelectRecordAction);
 			// 
 			// btnDataTool6
 			// 
@@ -887,7 +917,7 @@ namespace LannoVel
 			this.btnDataTool6.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnDataTool6.Image = global::LannoVel.Properties.Resources.dataTool6;
 			this.btnDataTool6.Name = "btnDataTool6";
-			this.btnDataTool6.Click += new System.EventHandler(this.btnDataTool6_Click);
+			this.btnDataTool6.Click += new System.EventHandler(this.SetDatabaseClick);
 			// 
 			// toolStripSeparator12
 			// 
@@ -900,7 +930,7 @@ namespace LannoVel
 			this.btnArrange1.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnArrange1.Image = global::LannoVel.Properties.Resources.arrange1;
 			this.btnArrange1.Name = "btnArrange1";
-			this.btnArrange1.Click += new System.EventHandler(this.btnArrange1_Click);
+			this.btnArrange1.Click += new System.EventHandler(this.MenuCascade_Click);
 			// 
 			// btnArrange2
 			// 
@@ -908,7 +938,7 @@ namespace LannoVel
 			this.btnArrange2.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnArrange2.Image = global::LannoVel.Properties.Resources.arrange2;
 			this.btnArrange2.Name = "btnArrange2";
-			this.btnArrange2.Click += new System.EventHandler(this.btnArrange2_Click);
+			this.btnArrange2.Click += new System.EventHandler(this.MenuTileHorizontal_Click);
 			// 
 			// btnArrange3
 			// 
@@ -916,7 +946,7 @@ namespace LannoVel
 			this.btnArrange3.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnArrange3.Image = global::LannoVel.Properties.Resources.arrange3;
 			this.btnArrange3.Name = "btnArrange3";
-			this.btnArrange3.Click += new System.EventHandler(this.btnArrange3_Click);
+			this.btnArrange3.Click += new System.EventHandler(this.MenuTileVertical_Click);
 			// 
 			// toolStripSeparator13
 			// 
@@ -929,7 +959,7 @@ namespace LannoVel
 			this.btnExtra1.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnExtra1.Image = global::LannoVel.Properties.Resources.extra1;
 			this.btnExtra1.Name = "btnExtra1";
-			this.btnExtra1.Click += new System.EventHandler(this.btnExtra1_Click);
+			this.btnExtra1.Click += new System.EventHandler(this.ApplyLabelSizeOne);
 			// 
 			// btnExtra2
 			// 
@@ -937,7 +967,7 @@ namespace LannoVel
 			this.btnExtra2.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.btnExtra2.Image = global::LannoVel.Properties.Resources.extra2;
 			this.btnExtra2.Name = "btnExtra2";
-			this.btnExtra2.Click += new System.EventHandler(this.btnExtra2_Click);
+			this.btnExtra2.Click += new System.EventHandler(this.ApplyLabelSizeMinusOne);
 			// 
 			// toolStripSeparator14
 			// 

@@ -25,13 +25,13 @@ namespace PcxImaging
             position = 128;
             header = new RecordFormat.RecordHeader(fileBytes);
 
-            if (header.GetManufacturer() != 0x0A)
+            if (header.GetSignature() != 0x0A)
                 return null;
 
             PixelFormat bmPixFormat = PixelFormat.Format24bppRgb;
             Bitmap bitmap = new Bitmap(header.GetIndexRange(), header.GetOffsetRange(), bmPixFormat);
 
-            if ((header.GetTrailerKind() == 0x03) && (header.GetBitsPerPixel() == 0x08))
+            if ((header.GetTrailerKind() == 0x03) && (header.GetFlags() == 0x08))
             {
                 BitmapData bmData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadWrite, bmPixFormat);
 
@@ -50,12 +50,12 @@ namespace PcxImaging
 
                 bitmap.UnlockBits(bmData);
             }
-            else if ((header.GetTrailerKind() == 0x01) && (header.GetBitsPerPixel() == 0x08))     //8-bit palette
+            else if ((header.GetTrailerKind() == 0x01) && (header.GetFlags() == 0x08))     //8-bit palette
             {
                 bitmap = DecodePaletted(fileBytes);
 
             }
-            else if ((header.GetTrailerKind() == 0x01) && (header.GetBitsPerPixel() == 0x01))
+            else if ((header.GetTrailerKind() == 0x01) && (header.GetFlags() == 0x01))
             {
                 bitmap = DecodeSinglePlane(fileBytes);
             }

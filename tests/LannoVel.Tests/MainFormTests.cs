@@ -1,0 +1,261 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using LannoVel;
+using Microsoft.Win32;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+namespace LannoVel.Tests
+{
+    /// <summary>
+    /// The main window as Program starts it: created with the command line, shown, and its Load
+    /// run (Application.Run is left out; closing it would end the process, so it is only hidden).
+    /// </summary>
+    public class MainFormTests : IDisposable
+    {
+        private readonly List<mainForm> started = new List<mainForm>();
+
+        /// <summary>Confirms each label setup the code opens, with the given label width.</summary>
+        private sealed class SetupAnswerer : IDisposable
+        {
+            private readonly Timer timer = new Timer { Interval = 100 };
+            public readonly List<float> WidthsShown = new List<float>();
+
+            public SetupAnswerer(float width)
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms)
+                    {
+                        LabelSetupForm setup = f as LabelSetupForm;
+                        if (setup != null && setup.Visible && setup.DialogResult == DialogResult.None)
+                        {
+                            WidthsShown.Add(setup.LabelWidth);
+                            setup.LabelWidth = width;
+                            ((Button)setup.AcceptButton).PerformClick();
+                            return;
+                        }
+                    }
+                };
+                timer.Start();
+            }
+
+            public void Dispose()
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+        }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        private static void Click(mainForm form, string itemName)
+        {
+            Field<ToolStripItem>(form, itemName).PerformClick();
+            Application.DoEvents();
+        }
+
+        private mainForm Start(params string[] args)
+        {
+            CommonClass.isExitSoft = false; Application.ThreadException += (s, e) => File.AppendAllText("/tmp/E_fce.txt", e.Exception.ToString() + "\n----\n");
+            mainForm form = new mainForm(args);
+            started.Add(form);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        private static string SaveLabelFile(LabelForm label)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "mainform-" + Guid.NewGuid().ToString("N") + ".label");
+            File.WriteAllBytes(path, label.getSaveFileData());
+            return path;
+        }
+
+        public void Dispose()
+        {
+            // Ends the background thread; the windows are hidden, since closing the main window ends the process.
+            CommonClass.isExitSoft = true;
+            foreach (mainForm form in started)
+            {
+                foreach (Form child in form.MdiChildren)
+                {
+                    child.Hide();
+                }
+                form.Hide();
+            }
+        }
+
+        [Fact]
+        public void StartOpensNewLabelThroughLabelSetup()
+        {
+            using (SetupAnswerer answerer = new SetupAnswerer(62.5f))
+            {
+                mainForm form = Start();
+                Assert.Single(answerer.WidthsShown);
+                LabelForm label = Assert.IsType<LabelForm>(Assert.Single(form.MdiChildren));
+                Assert.Equal(62.5f, label.LabelWidth);
+                Assert.EndsWith("-%1", label.Text);
+
+                // File > New asks again, starting from the confirmed width.
+                Click(form, "MenuNew");
+                Assert.Equal(new[] { 62.5f }, answerer.WidthsShown.GetRange(1, 1).ToArray());
+                Assert.Equal(2, form.MdiChildren.Length);
+                Assert.EndsWith("-%2", form.ActiveMdiChild.Text);
+            }
+        }
+
+        [Fact]
+        public void CommandLineFileOpensWithoutLabelSetup()
+        {
+            string path;
+            using (new SetupAnswerer(40f))
+            {
+                path = SaveLabelFile((LabelForm)Start().ActiveMdiChild);
+            }
+            mainForm form = Start(path);
+            LabelForm label = Assert.IsType<LabelForm>(Assert.Single(form.MdiChildren));
+            Assert.Equal(path, label.savefilepathname);
+            Assert.Equal(Path.GetFileNameWithoutExtension(path), label.Text);
+        }
+
+        [Fact]
+        public void ToolButtonsSendTheCodesTheLabelPlaces()
+        {
+            using (new SetupAnswerer(50f))
+            {
+                mainForm form = Start();
+                LabelForm label = (LabelForm)form.ActiveMdiChild;
+                Click(form, "btnText");
+                Assert.Equal(31, label.LabelObjectModel);
+                Click(form, "btnBarcode");
+                Assert.Equal(11, label.LabelObjectModel);
+                Click(form, "btnQrCode");
+                Assert.Equal(21, label.LabelObjectModel);
+                Click(form, "btnCursor");
+                Assert.Equal(0, label.LabelObjectModel);
+            }
+        }
+
+        [Fact]
+        public void WindowMenuLaysOutTheLabels()
+        {
+            using (new SetupAnswerer(50f))
+            {
+                mainForm form = Start();
+                Click(form, "MenuNew");
+                Form[] children = form.MdiChildren;
+                foreach (Form child in children)
+                {
+                    child.WindowState = FormWindowState.Normal;
+                }
+                Click(form, "menuTileVertical");
+                Assert.NotEqual(children[0].Left, children[1].Left);
+                Assert.Equal(children[0].Top, children[1].Top);
+                Click(form, "MenuTileHorizontal");
+                Assert.NotEqual(children[0].Top, children[1].Top);
+                Assert.Equal(children[0].Left, children[1].Left);
+            }
+        }
+
+        [Fact]
+        public void ActiveLabelToolbarIsMergedIntoTheMainWindow()
+        {
+            using (new SetupAnswerer(50f))
+            {
+                mainForm form = Start();
+                ToolStrip shared = Field<ToolStrip>(form, "sharedToolStrip");
+                Assert.IsType<LabelForm>(form.ActiveMdiChild);
+                Assert.True(shared.Items.Count > 0);
+                Assert.True(shared.Visible);
+            }
+        }
+
+        [Fact]
+        public void LanguageSwitchStoresTheChoiceAndReopensSavedLabels()
+        {
+            string settingsPath = string.Join("\\", LocalizedText.StringTable.Get(180688), LocalizedText.StringTable.Get(180708), LocalizedText.StringTable.Get(180726), LocalizedText.StringTable.Get(180754));
+            Registry.CurrentUser.CreateSubKey(settingsPath).Close();
+            try
+            {
+                using (new SetupAnswerer(50f))
+                {
+                    mainForm form = Start();
+                    LabelForm label = (LabelForm)form.ActiveMdiChild;
+                    string path = SaveLabelFile(label);
+                    label.Close();
+                    Application.DoEvents();
+                    form.GetType().GetMethod("OpenLabelFile", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { path });
+
+                    Click(form, "menuLanguageAlternate");
+
+                    Assert.Equal(LocalizedText.StringTable.Get(190424), CommonClass.LannoVelLanguage);
+                    using (RegistryKey key = Registry.CurrentUser.OpenSubKey(settingsPath))
+                    {
+                        Assert.Equal(LocalizedText.StringTable.Get(190424), key.GetValue(LocalizedText.StringTable.Get(190382)));
+                    }
+                    LabelForm reopened = Assert.IsType<LabelForm>(Assert.Single(form.MdiChildren));
+                    Assert.NotSame(label, reopened);
+                    Assert.Equal(path, reopened.savefilepathname);
+                }
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(LocalizedText.StringTable.Get(180688), false);
+                CommonClass.LannoVelLanguage = "en-US";
+            }
+        }
+
+        [Fact]
+        public void StartOnAChineseSystemChoosesChinese()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            CultureInfo uiCulture = Thread.CurrentThread.CurrentUICulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("zh-CN");
+            try
+            {
+                using (new SetupAnswerer(50f))
+                {
+                    Start();
+                }
+                Assert.Equal("zh-CN", CommonClass.LannoVelLanguage);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+                Thread.CurrentThread.CurrentUICulture = uiCulture;
+                CommonClass.LannoVelLanguage = "en-US";
+            }
+        }
+
+        [Fact]
+        public void RecentFilesMenuListsTheHistoryAndOpensAnEntry()
+        {
+            using (new SetupAnswerer(50f))
+            {
+                mainForm form = Start();
+                string path = SaveLabelFile((LabelForm)form.ActiveMdiChild);
+                CommonClass.labelfileshistorylist.Insert(0, path);
+                ToolStripMenuItem file = Field<ToolStripMenuItem>(form, "MenuFile");
+                file.ShowDropDown();
+                Application.DoEvents();
+                ToolStripMenuItem recent = Field<ToolStripMenuItem>(form, "rcentFilesToolStripMenuItem");
+                file.HideDropDown();
+                ToolStripItem entry = recent.DropDownItems[0];
+                Assert.Equal(path, entry.Tag);
+                entry.PerformClick();
+                Application.DoEvents();
+                Assert.Equal(path, ((LabelForm)form.ActiveMdiChild).savefilepathname);
+                Assert.Equal(2, form.MdiChildren.Length);
+            }
+        }
+    }
+}

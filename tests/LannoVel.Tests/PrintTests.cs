@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using LannoVel;
+using Xunit;
+
+namespace LannoVel.Tests
+{
+    /// <summary>Printing a label: preview, the printer driver (CUPS), the raw network path, and the counters.</summary>
+    public class PrintTests
+    {
+        private static LabelObject FilledBox()
+        {
+            LabelObject box = new LabelObject();
+            box.id = 1;
+            box.ObjectName = "Rectangle-1";
+            box.enable = true;
+            box.groupidlist = new List<int>();
+            box.startXposition = 10f;
+            box.startYposition = 10f;
+            box.endXposition = 30f;
+            box.endYposition = 20f;
+            box.lineWidth = 0.5f;
+            box.lineColor = Color.Black;
+            box.fillRectangle = true;
+            return box;
+        }
+
+        /// <summary>A label window with one object, printing count labels of copies copies each.</summary>
+        private static LabelForm Label(LabelObject o, int count, int copies)
+        {
+            LabelForm form = LabelHelpers.NewLabel();
+            LabelHelpers.Objects(form).Add(o);
+            LabelHelpers.Set(form, "printCount", count);
+            LabelHelpers.Set(form, "copyCount", copies);
+            return form;
+        }
+
+        private static PrintDocument Document(LabelForm form)
+        {
+            return (PrintDocument)LabelHelpers.Get(form, "printDocument");
+        }
+
+        [Fact]
+        public void Preview_shows_one_page_per_label_and_gives_the_objects_back()
+        {
+            if (LabelHelpers.Printer() == null) return;
+            LabelObject text = LabelHelpers.TextObject(LabelHelpers.Variable(1, "N001", 0));
+            LabelForm form = Label(text, 3, 1);
+            try
+            {
+                int pages = 0;
+                bool done = false;
+                Document(form).PrintPage += (s, e) => pages++;
+                Document(form).EndPrint += (s, e) => done = true;
+                DateTime until = DateTime.Now.AddSeconds(30);
+                Timer closer = new Timer { Interval = 200 };
+                closer.Tick += (s, e) =>
+                {
+                    if (!done && DateTime.Now < until) return;
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                        if (f is PrintPreviewDialog) f.Close();
+                };
+                closer.Start();
+                form.PreviewLabel();
+                closer.Stop();
+                Assert.Equal(3, pages);
+                Assert.Equal("N001", LabelHelpers.Objects(form)[0].Variables[0].data);
+            }
+            finally
+            {
+                LabelHelpers.Set(form, "isModified", false);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void A_page_draws_the_label_objects_at_their_place()
+        {
+            LabelForm form = Label(FilledBox(), 1, 1);
+            try
+            {
+                PrintDocument document = Document(form);
+                // 60 x 40 mm, as PreviewLabel sizes the paper.
+                document.DefaultPageSettings.PaperSize = new PaperSize("label", 236, 157);
+                PreviewPrintController preview = new PreviewPrintController();
+                document.PrintController = preview;
+                document.Print();
+                PreviewPageInfo[] pages = preview.GetPreviewPageInfo();
+                Assert.Single(pages);
+                Bitmap page = (Bitmap)pages[0].Image;
+                // The box spans 10-30 mm across and 10-20 mm down; the page is at 96 dpi.
+                Assert.Equal(0, page.GetPixel(75, 56).R);
+                Assert.Equal(255, page.GetPixel(150, 56).R);
+                Assert.Equal(255, page.GetPixel(75, 100).R);
+            }
+            finally
+            {
+                LabelHelpers.Set(form, "isModified", false);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void Printing_to_the_cups_pdf_queue_ends_in_a_pdf_file()
+        {
+            if (!PrinterSettings.InstalledPrinters.Cast<string>().Contains("PDF")) return;
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            int before = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf").Length : 0;
+            LabelForm form = Label(FilledBox(), 2, 1);
+            try
+            {
+                form.ThisPrinterInfo.printername = "PDF";
+                form.PrintLabel(true, true);
+                DateTime until = DateTime.Now.AddSeconds(30);
+                while (DateTime.Now < until && (!Directory.Exists(folder) || Directory.GetFiles(folder, "*.pdf").Length == before))
+                {
+                    System.Threading.Thread.Sleep(200);
+                }
+                Assert.True(Directory.GetFiles(folder, "*.pdf").Length > before);
+                Assert.False((bool)LabelHelpers.Get(form, "isLocked"));
+            }
+            finally
+            {
+                LabelHelpers.Set(form, "isModified", false);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void A_network_printer_without_driver_gets_the_label_bytes()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, PrinterClass.NetPort);
+            try
+            {
+                listener.Start();
+            }
+            catch (SocketException)
+            {
+                return;
+            }
+            LabelForm form = Label(FilledBox(), 1, 1);
+            try
+            {
+                Task<byte[]> received = Task.Run(() =>
+                {
+                    using (TcpClient client = listener.AcceptTcpClient())
+                    using (MemoryStream ms = new MemoryStream())
+                    {
+                        client.GetStream().CopyTo(ms);
+                        return ms.ToArray();
+                    }
+                });
+                form.ThisPrinterInfo.printerport = "LPort127.0.0.1";
+                form.PrintLabel(true, false);
+                Assert.True(received.Wait(10000));
+                byte[] data = received.Result;
+                string text = Encoding.GetEncoding("iso-8859-1").GetString(data);
+                // The sheet header, then the sheet as a 1-bit PCX image (version 5, RLE, 1 bit).
+                Assert.StartsWith(LocalizedText.StringTable.GetString(165404), text);
+                Assert.Contains("\x0A\x05\x01\x01", text);
+            }
+            finally
+            {
+                listener.Stop();
+                LabelHelpers.Set(form, "isModified", false);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void Serials_advance_once_per_copy_group_and_dates_are_filled()
+        {
+            if (LabelHelpers.Printer() == null) return;
+            LabelObject text = LabelHelpers.TextObject(LabelHelpers.Variable(1, "A0099-7", 0));
+            CommonClass.Variable serial = text.Variables[0];
+            serial.serialstep = 1;
+            text.Variables[0] = serial;
+            CommonClass.Variable date = LabelHelpers.Variable(2, "", 0);
+            date.id = 2;
+            date.datetimetype = 3;
+            date.datetimeoffset = 1;
+            text.Variables.Add(date);
+            LabelForm form = Label(text, 3, 2);
+            try
+            {
+                LabelHelpers.Set(form, "keepObjectsCache", true);
+                PrintDocument document = Document(form);
+                document.PrintController = new PreviewPrintController();
+                List<string> serials = new List<string>();
+                document.PrintPage += (s, e) => serials.Add(LabelHelpers.Objects(form)[0].Variables[0].data);
+                int printed = CommonClass.printednum_Label;
+                form.PrintLabel(true, false);
+                Assert.Equal(new[] { "A0099-7", "A0100-7", "A0100-7", "A0101-7", "A0101-7", "A0102-7" }, serials);
+                Assert.Equal(DateTime.Now.AddDays(1).ToString("yyyy-MM-dd"), LabelHelpers.Objects(form)[0].Variables[1].data);
+                Assert.Equal(printed + 6, CommonClass.printednum_Label);
+            }
+            finally
+            {
+                LabelHelpers.Set(form, "isModified", false);
+                form.Close();
+            }
+        }
+    }
+}

@@ -1,0 +1,438 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
+using LannoVel;
+using Xunit;
+
+namespace LannoVel.Tests
+{
+    /// <summary>
+    /// The printer forms against a printer on 127.0.0.1 (the address the user types): the raw
+    /// port 9100 and status port 59100 that ZMNetClass uses, and the RFID reverse channel.
+    /// </summary>
+    public class PrinterFormsTests
+    {
+        /// <summary>
+        /// A printer in the test: keeps each raw-port job, answers the status port with "0" and,
+        /// after a "{START port|ip END}" job, connects back with the answer for the next job.
+        /// </summary>
+        private sealed class TestPrinter : IDisposable
+        {
+            private readonly TcpListener raw = Listen(9100);
+            private readonly TcpListener status = Listen(59100);
+            private readonly Func<string, string> answer;
+            private IPEndPoint replyTo;
+            public readonly List<byte[]> Jobs = new List<byte[]>();
+
+            public TestPrinter(Func<string, string> answer)
+            {
+                this.answer = answer;
+                new Thread(RawLoop) { IsBackground = true }.Start();
+                new Thread(StatusLoop) { IsBackground = true }.Start();
+            }
+
+            private static TcpListener Listen(int port)
+            {
+                for (int i = 0; ; i++)
+                {
+                    try
+                    {
+                        TcpListener l = new TcpListener(IPAddress.Loopback, port);
+                        l.Start();
+                        return l;
+                    }
+                    catch (SocketException) when (i < 50)
+                    {
+                        Thread.Sleep(200);
+                    }
+                }
+            }
+
+            private void RawLoop()
+            {
+                try
+                {
+                    while (true)
+                    {
+                        using (TcpClient c = raw.AcceptTcpClient())
+                        {
+                            MemoryStream ms = new MemoryStream();
+                            c.GetStream().CopyTo(ms);
+                            byte[] job = ms.ToArray();
+                            string text = Encoding.UTF8.GetString(job);
+                            Match m = Regex.Match(text, @"\{START (\d+)\|([0-9.]+) END\}");
+                            if (m.Success)
+                            {
+                                replyTo = new IPEndPoint(IPAddress.Parse(m.Groups[2].Value), int.Parse(m.Groups[1].Value));
+                            }
+                            else if (replyTo != null)
+                            {
+                                using (TcpClient back = new TcpClient())
+                                {
+                                    back.Connect(replyTo);
+                                    byte[] reply = Encoding.UTF8.GetBytes(answer(text.Trim()));
+                                    back.GetStream().Write(reply, 0, reply.Length);
+                                }
+                                replyTo = null;
+                            }
+                            lock (Jobs) Jobs.Add(job);
+                        }
+                    }
+                }
+                catch (Exception) { }
+            }
+
+            private void StatusLoop()
+            {
+                try
+                {
+                    while (true)
+                    {
+                        using (TcpClient c = status.AcceptTcpClient())
+                        {
+                            c.GetStream().Read(new byte[64], 0, 64);
+                            c.GetStream().Write(Encoding.ASCII.GetBytes("0"), 0, 1);
+                        }
+                    }
+                }
+                catch (Exception) { }
+            }
+
+            /// <summary>The text of job i, waiting up to 5 s for it.</summary>
+            public string Job(int i)
+            {
+                for (int t = 0; t < 100; t++)
+                {
+                    lock (Jobs) if (Jobs.Count > i) return Encoding.GetEncoding("iso-8859-1").GetString(Jobs[i]);
+                    Application.DoEvents();
+                    Thread.Sleep(50);
+                }
+                throw new TimeoutException("the printer got no job " + i);
+            }
+
+            public void Dispose()
+            {
+                raw.Stop();
+                status.Stop();
+            }
+        }
+
+        /// <summary>Answers each dialog the code opens: presses its accept, Yes or OK button.</summary>
+        private sealed class DialogAnswerer : IDisposable
+        {
+            private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            private readonly HashSet<Form> known = new HashSet<Form>();
+            public readonly List<string> Seen = new List<string>();
+
+            public DialogAnswerer()
+            {
+                foreach (Form f in Application.OpenForms) known.Add(f);
+                timer.Tick += (s, e) =>
+                {
+                    List<Form> open = new List<Form>();
+                    foreach (Form f in Application.OpenForms) open.Add(f);
+                    foreach (Form f in open)
+                    {
+                        if (known.Contains(f) || !f.Visible || !f.Modal) continue;
+                        known.Add(f);
+                        Seen.Add(f.GetType().Name);
+                        Button b = f.AcceptButton as Button ?? FindButton(f, DialogResult.Yes) ?? FindButton(f, DialogResult.OK);
+                        if (b != null) b.PerformClick(); else f.Close();
+                        return;
+                    }
+                };
+                timer.Start();
+            }
+
+            private static Button FindButton(Control c, DialogResult result)
+            {
+                foreach (Control child in c.Controls)
+                {
+                    if (child is Button b && b.DialogResult == result) return b;
+                    Button inner = FindButton(child, result);
+                    if (inner != null) return inner;
+                }
+                return null;
+            }
+
+            public void Dispose()
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+        }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        private static void SetField(object o, string name, object value)
+        {
+            o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(o, value);
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
+        }
+
+        private static string Net(string ip)
+        {
+            return LocalizedText.StringTable.GetString(117516) + ip;
+        }
+
+        private static NetPrinterSettingForm ShowNetPrinterForm(bool add)
+        {
+            NetPrinterSettingForm form = new NetPrinterSettingForm
+            {
+                addprinter = add,
+                PrinterName = "LannoVel_Port01",
+                PrinterPort = "TCP://127.0.0.1",
+                PrinterDPI = "203",
+                PrintSpeed = 4,
+                PrintDarkness = 10,
+                LabelHaveGap = true,
+                PageDirection = 1
+            };
+            form.Show();
+            return form;
+        }
+
+        [Fact]
+        public void NetPrinterSendUGoesToTheStoredPort()
+        {
+            using (TestPrinter printer = new TestPrinter(c => ""))
+            {
+                NetPrinterSettingForm form = ShowNetPrinterForm(false);
+                Field<TabControl>(form, "tabControl").SelectedIndex = 1;
+                Field<Button>(form, "btnSendU").PerformClick();
+                Assert.Equal("U\r\n", printer.Job(0));
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void NetPrinterInitialPositionAsksThenSends()
+        {
+            using (TestPrinter printer = new TestPrinter(c => ""))
+            using (DialogAnswerer answerer = new DialogAnswerer())
+            {
+                NetPrinterSettingForm form = ShowNetPrinterForm(false);
+                Field<TabControl>(form, "tabControl").SelectedIndex = 1;
+                Field<Button>(form, "btnInitialPosition").PerformClick();
+                Assert.Equal("^@\r\n", printer.Job(0));
+                Assert.Single(answerer.Seen);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void NetPrinterAddProposesDefaultsAndOkReturnsYes()
+        {
+            NetPrinterSettingForm form = ShowNetPrinterForm(true);
+            Field<TextBox>(form, "txtPort").Text = "127.0.0.1";
+            Field<Button>(form, "btnOK").PerformClick();
+            Assert.Equal(DialogResult.Yes, form.DialogResult);
+            Assert.Equal("LannoVel_Port01", form.PrinterName);
+            Assert.Equal("127.0.0.1", form.PrinterPort);
+            Assert.Equal("203", form.PrinterDPI);
+            Assert.Equal(2, form.PrintSpeed);
+            Assert.Equal(12, form.PrintDarkness);
+        }
+
+        [Fact]
+        public void RfidQueryIsAnsweredOverTheReverseChannel()
+        {
+            using (TestPrinter printer = new TestPrinter(c => c == "IsExistRFID" ? "[1,PRODUCT V2.37,1,EPC start addr 32]\n" : ""))
+            {
+                RFIDCalibrationForm form = new RFIDCalibrationForm { ThisPrinterInfo = new PrinterInfo() };
+                string reply = (string)Call(form, "ExchangeCommandWithTimeout", "127.0.0.1", "IsExistRFID\r\n", 3000);
+                Assert.Equal("[1,PRODUCT V2.37,1,EPC start addr 32]\n", reply);
+                int port = Field<int>(form, "listenPort");
+                Assert.StartsWith("{START " + port + "|127.0.0.1 END}", printer.Job(0));
+                Assert.Equal("IsExistRFID\r\n", printer.Job(1));
+                // the listener is stopped again: the port can be listened on
+                TcpListener again = new TcpListener(IPAddress.Loopback, port);
+                again.Start();
+                again.Stop();
+            }
+        }
+
+        [Fact]
+        public void RfidQueryWithoutPrinterStopsItsListener()
+        {
+            // no printer: nothing listens on the raw port
+            new TestPrinter(c => "").Dispose();
+            RFIDCalibrationForm form = new RFIDCalibrationForm { ThisPrinterInfo = new PrinterInfo() };
+            Assert.Equal("", (string)Call(form, "ExchangeCommandWithTimeout", "127.0.0.1", "IsExistRFID\r\n", 1000));
+            // a second query listens on the same port again instead of failing with "address in use"
+            Assert.Equal("", (string)Call(form, "ExchangeCommandWithTimeout", "127.0.0.1", "IsExistRFID\r\n", 1000));
+        }
+
+        [Fact]
+        public void RfidSetPositionSendsPositionAndMode()
+        {
+            using (TestPrinter printer = new TestPrinter(c => ""))
+            using (DialogAnswerer answerer = new DialogAnswerer())
+            {
+                RFIDCalibrationForm form = new RFIDCalibrationForm { ThisPrinterInfo = new PrinterInfo() };
+                SetField(form, "networkAddress", "127.0.0.1");
+                form.PositionXUpDown.Value = 10;
+                form.PositionYUpDown.Value = 20;
+                form.ModeUpDown.Value = 1;
+                Call(form, "CalibrateClick", null, EventArgs.Empty);
+                Assert.Equal("\u001BX10,20\r\n\u001BW1\r\n", printer.Job(0));
+                Assert.Equal(2, answerer.Seen.Count);
+            }
+        }
+
+        [Fact]
+        public void RfidTypedTextIsSentWithOneCrPerLine()
+        {
+            using (TestPrinter printer = new TestPrinter(c => ""))
+            {
+                RFIDCalibrationForm form = new RFIDCalibrationForm { ThisPrinterInfo = new PrinterInfo() };
+                SetField(form, "networkAddress", "127.0.0.1");
+                Field<TextBox>(form, "labelTextBox").Text = "A\r\nB";
+                Call(form, "PrintTextLabel", null, EventArgs.Empty);
+                Assert.Equal("A\rB\r", printer.Job(0));
+            }
+        }
+
+        [Fact]
+        public void RfidScanKeepsTheCalibrationResultToSave()
+        {
+            string graph = LocalizedText.StringTable.GetString(234124);
+            using (TestPrinter printer = new TestPrinter(c => c == graph ? "levels 1 2 3\n" : ""))
+            using (DialogAnswerer answerer = new DialogAnswerer())
+            {
+                RFIDCalibrationForm form = new RFIDCalibrationForm { ThisPrinterInfo = new PrinterInfo() };
+                SetField(form, "networkAddress", "127.0.0.1");
+                Call(form, "ReadRfidAndPrint");
+                Assert.Equal("levels 1 2 3\n", Field<string>(form, "xmlcalibrationresult"));
+            }
+        }
+
+        [Fact]
+        public void AdvancedSettingsResetButtonRestoresDefaults()
+        {
+            PrinterSettingAdvancedForm form = new PrinterSettingAdvancedForm { ThisPrinterInfo = new PrinterInfo() };
+            using (DialogAnswerer answerer = new DialogAnswerer())
+            {
+                form.Show();
+            }
+            Field<TextBox>(form, "generalTextBox2").Text = "9.9";
+            Field<Button>(form, "aboutButton4").PerformClick();
+            Assert.Equal("3.0", Field<TextBox>(form, "generalTextBox2").Text);
+            form.Close();
+        }
+
+        [Fact]
+        public void AdvancedSettingsChosenPrinterTakesTheUsbSerial()
+        {
+            PrinterInfo info = new PrinterInfo();
+            PrinterSettingAdvancedForm form = new PrinterSettingAdvancedForm { ThisPrinterInfo = info };
+            CommonClass.PrinterDriverINFO driver = new CommonClass.PrinterDriverINFO { printername = "P1", printerport = Net("127.0.0.1"), printerstatus = "Ready", printerdpi = 300, printerdevpath = "/dev/usb/lp1" };
+            SetField(form, "driverPrinters", new List<CommonClass.PrinterDriverINFO> { driver });
+            SetField(form, "usbPrinters", new List<CommonClass.PrinterUSBINFO>
+            {
+                new CommonClass.PrinterUSBINFO { printerdevpath = "/dev/usb/lp0", printermbsn = "SN0" },
+                new CommonClass.PrinterUSBINFO { printerdevpath = "/dev/usb/lp1", printermbsn = "SN1" }
+            });
+            ComboBox combo = Field<ComboBox>(form, "printerComboBox");
+            combo.Items.Add("P1");
+            combo.SelectedIndex = 0;
+            Assert.Equal("P1", info.printername);
+            Assert.Equal(300, info.printerdpi);
+            Assert.Equal("SN1", info.printermbsn);
+            Assert.Equal("/dev/usb/lp1", info.printerdevpath);
+        }
+
+        [Fact]
+        public void ImageIsStoredInTheNetworkPrinter()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "lv-img-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir);
+            MemoryStream png = new MemoryStream();
+            using (Bitmap bmp = new Bitmap(16, 8))
+            {
+                bmp.Save(png, ImageFormat.Png);
+            }
+            using (TestPrinter printer = new TestPrinter(c => ""))
+            {
+                SaveImageToPrinterForm form = new SaveImageToPrinterForm
+                {
+                    ImageObject = new LabelObject { imagedata = png.ToArray(), imagename = "LOGO" },
+                    ThisPrinterInfo = new PrinterInfo { printerport = Net("127.0.0.1") },
+                    WorkPath = dir
+                };
+                form.Show();
+                form.AcceptButton.PerformClick();
+                Assert.Equal(DialogResult.Yes, form.DialogResult);
+                byte[] pcx = File.ReadAllBytes(dir + "LOGO.pcx");
+                string head = LocalizedText.StringTable.Iv5ToyC1vA(165644) + "LOGO" + LocalizedText.StringTable.Iv5ToyC1vA(162422)
+                    + LocalizedText.StringTable.Iv5ToyC1vA(165654) + "LOGO" + LocalizedText.StringTable.Iv5ToyC1vA(5718) + pcx.Length + LocalizedText.StringTable.Iv5ToyC1vA(108408);
+                Assert.StartsWith(head, printer.Job(0));
+                Assert.Equal(head.Length + pcx.Length + LocalizedText.StringTable.Iv5ToyC1vA(108408).Length, printer.Job(0).Length);
+            }
+        }
+
+        // LABELFORM-BEGIN
+        [Fact]
+        public void LabelPrinterSettingEditsTheNetworkPrinter()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "lv-net-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir);
+            string saved = CommonClass.ProgramDataPath;
+            CommonClass.ProgramDataPath = dir;
+            try
+            {
+                LabelForm label = new LabelForm();
+                label.ThisPrinterInfo = new PrinterInfo { printername = "LannoVel_Port01", printerport = Net("127.0.0.1"), printerdpi = 300, printSpeed = 3 };
+                using (DialogAnswerer answerer = new DialogAnswerer())
+                {
+                    label.PrinterSetting();
+                    Assert.Equal(new[] { "NetPrinterSettingForm" }, answerer.Seen);
+                }
+                Assert.Equal(Net("127.0.0.1"), label.ThisPrinterInfo.printerport);
+                Assert.Equal(300, label.ThisPrinterInfo.printerdpi);
+                string sep = LocalizedText.StringTable.Get(39882);
+                Assert.Equal(new[] { string.Join(sep, "LannoVel_Port01", "300", "127.0.0.1", "3", "10", "1", "True") },
+                    File.ReadAllLines(dir + LocalizedText.StringTable.Get(117422)));
+            }
+            finally
+            {
+                CommonClass.ProgramDataPath = saved;
+            }
+        }
+
+        [Fact]
+        public void LabelRfidCalibrationOpensForTheLabelsPrinter()
+        {
+            LabelForm label = new LabelForm();
+            using (DialogAnswerer answerer = new DialogAnswerer())
+            {
+                label.RFIDCalibration();
+                RFIDCalibrationForm form = null;
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f is RFIDCalibrationForm r) form = r;
+                }
+                Assert.NotNull(form);
+                Assert.Same(label.ThisPrinterInfo, form.ThisPrinterInfo);
+                form.Close();
+            }
+        }
+        // LABELFORM-END
+    }
+}
