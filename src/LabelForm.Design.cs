@@ -353,7 +353,12 @@ namespace LannoVel
                     maxObjectId++;
                     newIds[labelObject.id] = maxObjectId;
                     labelObject.id = maxObjectId;
-                    labelObject.ObjectName = labelObject.ObjectName.Substring(0, labelObject.ObjectName.LastIndexOf('-') + 1) + maxObjectId.ToString();
+                    // "Text-3" becomes "Text-<new id>"; a name without the id suffix is kept.
+                    int dash = labelObject.ObjectName.LastIndexOf('-');
+                    if (dash >= 0)
+                    {
+                        labelObject.ObjectName = labelObject.ObjectName.Substring(0, dash + 1) + maxObjectId.ToString();
+                    }
                     ShiftObject(labelObject, 2f, 2f);
                     labelObjects.Add(labelObject);
                     selectedObjects.Add(labelObject);

@@ -43,7 +43,8 @@ namespace LannoVel
             catch
             {
             }
-            return Environment.OSVersion.Version;
+            // A system that is not Windows has no Windows version.
+            return Environment.OSVersion.Platform == PlatformID.Win32NT ? Environment.OSVersion.Version : new Version(0, 0);
         }
     }
 

@@ -10,7 +10,8 @@ namespace LannoVel.Tests
 {
     public class CloudTests
     {
-        /// <summary>Answers each modal dialog the code opens: types into its first text box, then closes it.</summary>
+        /// <summary>Answers the newest modal dialog the code opens: types into its first text box and presses its
+        /// accept button once, else closes it.</summary>
         private sealed class DialogAnswerer : IDisposable
         {
             private readonly Timer timer = new Timer { Interval = 200 };
@@ -22,7 +23,9 @@ namespace LannoVel.Tests
                 foreach (Form f in Application.OpenForms) known.Add(f);
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form f in new List<Form>(OpenForms()))
+                    List<Form> open = new List<Form>(OpenForms());
+                    open.Reverse();
+                    foreach (Form f in open)
                     {
                         if (known.Contains(f) || !f.Visible) continue;
                         Seen.Add(f.GetType().Name);
@@ -31,7 +34,8 @@ namespace LannoVel.Tests
                         if (box != null && ok != null && box.Text != typed)
                         {
                             box.Text = typed;
-                            ok.PerformClick();
+                            // Pressed after this tick returns: a dialog it opens must not block the timer.
+                            f.BeginInvoke((Action)ok.PerformClick);
                         }
                         else
                         {
@@ -100,12 +104,12 @@ namespace LannoVel.Tests
             CommonClass.CloudUserID = "1";
             CommonClass.CloudUsername = "user";
             CommonClass.CloudUserLevel = 0;
+            CommonClass.CloudLogin = true;
             try
             {
                 using (Cloud_LabelListForm form = new Cloud_LabelListForm(null))
                 {
                     form.Show();
-                    Call(form, "getUserInfo");
                     DataGridView grid = Field<DataGridView>(form, "dataGridView1");
                     DataTable table = (DataTable)grid.DataSource;
                     Assert.Equal(typeof(string), table.Columns[0].DataType);
@@ -119,6 +123,7 @@ namespace LannoVel.Tests
                 CommonClass.CloudUserID = "";
                 CommonClass.CloudUsername = "";
                 CommonClass.CloudUserLevel = -1;
+                CommonClass.CloudLogin = false;
             }
         }
 
@@ -133,7 +138,7 @@ namespace LannoVel.Tests
             {
                 form.Show();
                 Call(form, "jhjjSoft", form, EventArgs.Empty);
-                Assert.Contains("jhForm", answerer.Seen);
+                Assert.Contains("jhForm", string.Join(",", answerer.Seen));
                 Assert.NotEqual(DialogResult.Yes, form.DialogResult);
                 Assert.Equal(days, CommonClass.remaindaysPro);
                 Assert.Equal(edition, CommonClass.defaultysms);

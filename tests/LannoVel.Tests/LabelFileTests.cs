@@ -24,6 +24,7 @@ namespace LannoVel.Tests
         public LabelDialogs(Func<Form, bool> handler = null)
         {
             Application.ThreadException += OnThreadException;
+            File.AppendAllText("/tmp/d2/dbg.txt", "LabelDialogs " + new System.Diagnostics.StackTrace().GetFrame(1).GetMethod().Name + "\n");
             foreach (Form f in Application.OpenForms) known.Add(f);
             timer.Tick += (s, e) =>
             {
@@ -34,6 +35,7 @@ namespace LannoVel.Tests
                     if (known.Contains(f) || !f.Visible || !f.Modal) continue;
                     known.Add(f);
                     Seen.Add(f.GetType().Name);
+                    File.AppendAllText("/tmp/d2/dbg.txt", "tick " + f.GetType().Name + " " + f.Text + "\n");
                     if (handler == null || !handler(f))
                     {
                         Unexpected.Add(f.GetType().Name + ": " + f.Text + " " + Texts(f));
@@ -66,6 +68,7 @@ namespace LannoVel.Tests
         private void OnThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
         {
             PaintErrors.Add(e.Exception);
+            if (PaintErrors.Count < 3) File.AppendAllText("/tmp/d2/dbg.txt", "threadex " + e.Exception.Message + "\n");
         }
 
         public void Dispose()

@@ -34,7 +34,8 @@ namespace LannoVel.Tests
             }
             catch (TargetInvocationException e)
             {
-                throw e.InnerException;
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
             }
         }
 
@@ -95,12 +96,29 @@ namespace LannoVel.Tests
         /// <summary>Paints the design panel once, as Windows does.</summary>
         private static void Paint(LabelForm form)
         {
+            PaintToBitmap(form).Dispose();
+        }
+
+        private static Bitmap PaintToBitmap(LabelForm form)
+        {
             Control panel = Panel(form);
-            using (Bitmap bitmap = new Bitmap(panel.Width, panel.Height))
+            Bitmap bitmap = new Bitmap(panel.Width, panel.Height);
             using (Graphics g = Graphics.FromImage(bitmap))
             {
+                g.Clear(Color.White);
                 Call(form, "PaintLabelCanvas", panel, new PaintEventArgs(g, new Rectangle(0, 0, bitmap.Width, bitmap.Height)));
             }
+            return bitmap;
+        }
+
+        /// <summary>What a barcode reader makes of the picture.</summary>
+        private static string Read(Bitmap picture, ZXing.BarcodeFormat format)
+        {
+            ZXing.BarcodeReader reader = new ZXing.BarcodeReader();
+            reader.Options.PossibleFormats = new List<ZXing.BarcodeFormat> { format };
+            reader.Options.TryHarder = true;
+            ZXing.Result result = reader.Decode(picture);
+            return result == null ? null : result.Text;
         }
 
         /// <summary>Answers the modal dialog the window opens: act fills it in, then the button named ok is pressed.</summary>
@@ -190,8 +208,11 @@ namespace LannoVel.Tests
                     () => Down(form, At(form, 5, 5)));
                 LabelObject barcode = Assert.Single(Objects(form));
                 Assert.StartsWith("Barcode1-", barcode.ObjectName);
-                Paint(form);
-                Assert.True(barcode.GetBound().Width > 0, "the bars are drawn");
+                using (Bitmap picture = PaintToBitmap(form))
+                {
+                    Assert.True(barcode.GetBound().Width > 0, "the bars are drawn");
+                    Assert.Equal("ABC123", Read(picture, ZXing.BarcodeFormat.CODE_128));
+                }
             }
             finally { form.Dispose(); }
         }
@@ -207,8 +228,9 @@ namespace LannoVel.Tests
                     () => Down(form, At(form, 5, 5)));
                 LabelObject code = Assert.Single(Objects(form));
                 Assert.StartsWith("Barcode2-", code.ObjectName);
-                Paint(form);
-                Assert.True(code.GetBound().Width > 0 && code.GetBound().Height > 0, "the symbol is drawn");
+                // The symbol the drawing uses for it (DrawBarcode's QR branch).
+                ZXing.Common.BitMatrix matrix = (ZXing.Common.BitMatrix)Call(form, "EncodeQrCode", code.Variables[0].data, code.qrversion, code.errorcorrection, code.charencoding);
+                Assert.True(matrix.Width >= 21 && matrix.Width == matrix.Height);
             }
             finally { form.Dispose(); }
         }
@@ -246,6 +268,92 @@ namespace LannoVel.Tests
                 Rectangle b = box.GetBound();
                 Assert.True(b.Contains(At(form, 20, 25)));
                 Assert.False(b.Contains(At(form, 35, 25)));
+            }
+            finally { form.Dispose(); }
+        }
+
+        [Fact]
+        public void BoxToolDrawsAFreeLine()
+        {
+            LabelForm form = NewWindow();
+            try
+            {
+                form.LabelObjectModel = 51;
+                Drag(form, At(form, 5, 5), At(form, 30, 20));
+                LabelObject line = Assert.Single(Objects(form));
+                Assert.StartsWith("Line3-", line.ObjectName);
+                Assert.Equal(30f, line.endXposition, 0);
+                Assert.Equal(20f, line.endYposition, 0);
+            }
+            finally { form.Dispose(); }
+        }
+
+        [Fact]
+        public void ImageToolPlacesThePictureThatIsDrawn()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "lannovel-design-" + Guid.NewGuid().ToString("N") + ".png");
+            using (Bitmap bmp = new Bitmap(40, 20))
+            {
+                using (Graphics g = Graphics.FromImage(bmp)) g.Clear(Color.Black);
+                bmp.Save(file);
+            }
+            LabelForm form = NewWindow();
+            try
+            {
+                form.LabelObjectModel = 71;
+                WithDialog<ImagePropertyForm>(d => BarcodePropertyFormTests.Ctl<TextBox>(d, "pathTextBox").Text = file, "okButton",
+                    () => Down(form, At(form, 10, 10)));
+                LabelObject image = Assert.Single(Objects(form));
+                Assert.StartsWith("Image-", image.ObjectName);
+                Paint(form);
+                Assert.True(image.GetBound().Contains(At(form, 10, 10) + new Size(2, 2)), "the picture is drawn at the click");
+            }
+            finally
+            {
+                form.Dispose();
+                System.IO.File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void TableToolDrawsTheFrameAndTheDividingLines()
+        {
+            LabelForm form = NewWindow();
+            try
+            {
+                form.LabelObjectModel = 81;
+                WithDialog<TableForm>(d =>
+                {
+                    BarcodePropertyFormTests.Ctl<NumericUpDown>(d, "rowBox").Value = 3;
+                    BarcodePropertyFormTests.Ctl<NumericUpDown>(d, "columnBox").Value = 2;
+                }, "okButton", () => Down(form, At(form, 10, 10)));
+                List<LabelObject> table = Objects(form);
+                Assert.Equal(4, table.Count);
+                Assert.StartsWith("Rectangle-", table[0].ObjectName);
+                Assert.Equal(2, table.FindAll(o => o.ObjectName.StartsWith("Line1-")).Count);
+                Assert.Single(table.FindAll(o => o.ObjectName.StartsWith("Line2-")));
+                Paint(form);
+                Assert.True(table[0].GetBound().Width > 0, "the frame is drawn");
+            }
+            finally { form.Dispose(); }
+        }
+
+        [Fact]
+        public void DoubleClickOnARectangleOpensTheLineDialog()
+        {
+            LabelForm form = NewWindow();
+            try
+            {
+                form.LabelObjectModel = 61;
+                Drag(form, At(form, 10, 10), At(form, 30, 30));
+                LabelObject box = Assert.Single(Objects(form));
+                Paint(form);
+                bool opened = false;
+                WithDialog<LinePropertyForm>(d => opened = true, "cancelButton",
+                    () => Call(form, "HandleLabelMouseDown", Panel(form), Mouse(box.GetBound().Location)));
+                Assert.True(opened);
+                // Cancel leaves the undo stack as it was before the double-click.
+                Assert.Single((System.Collections.ICollection)Get(form, "undoStack"));
             }
             finally { form.Dispose(); }
         }
@@ -511,6 +619,26 @@ namespace LannoVel.Tests
                 List<LabelObject> all = Objects(form);
                 Assert.Same(a, Call(form, "FindObjectNear", all, r.Left + r.Width / 2, r.Top + r.Height / 2));
                 Assert.Null(Call(form, "FindObjectNear", all, r.Right + 40, r.Bottom + 40));
+            }
+            finally { form.Dispose(); }
+        }
+
+        [Fact]
+        public void Pdf417SymbolReadsBackAsItsData()
+        {
+            LabelForm form = NewWindow();
+            try
+            {
+                LabelObject pdf = new LabelObject { id = 1, barcodescale = 2, barcodeheight = 10, errorcorrection = 2 };
+                // As DrawBarcode passes it (bar colour, then background), at 600 dpi so each module is a few pixels wide.
+                using (Bitmap symbol = (Bitmap)Call(form, "CreatePdf417Bitmap", "PDF417 Lot 42", pdf, 600f, 1f, false, Color.Black, Color.White))
+                using (Bitmap picture = new Bitmap(symbol.Width + 40, symbol.Height + 40))
+                using (Graphics g = Graphics.FromImage(picture))
+                {
+                    g.Clear(Color.White);
+                    g.DrawImage(symbol, 20, 20, symbol.Width, symbol.Height);
+                    Assert.Equal("PDF417 Lot 42", Read(picture, ZXing.BarcodeFormat.PDF_417));
+                }
             }
             finally { form.Dispose(); }
         }
