@@ -583,7 +583,7 @@ namespace LannoVel
                 savefilepathname = "";
                 // The title is the part after the last backslash with ".Lab" removed, matched
                 // case-sensitively. For example, "C:\a\Box.Lab" becomes "Box".
-                this.Text = file.Substring(file.LastIndexOf('\\') + 1).Replace(".Lab","");
+                this.Text = file.Substring(file.LastIndexOfAny(new char[] { '\\', '/' }) + 1).Replace(".Lab","");
                 if (CommonClass.LannoVelLanguage.StartsWith("简体中文"))
                 {
                     MessageBox.Show("标签格式打开成功!", "提示",

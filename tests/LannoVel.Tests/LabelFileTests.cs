@@ -24,7 +24,6 @@ namespace LannoVel.Tests
         public LabelDialogs(Func<Form, bool> handler = null)
         {
             Application.ThreadException += OnThreadException;
-            File.AppendAllText("/tmp/d2/dbg.txt", "LabelDialogs " + new System.Diagnostics.StackTrace().GetFrame(1).GetMethod().Name + "\n");
             foreach (Form f in Application.OpenForms) known.Add(f);
             timer.Tick += (s, e) =>
             {
@@ -35,7 +34,6 @@ namespace LannoVel.Tests
                     if (known.Contains(f) || !f.Visible || !f.Modal) continue;
                     known.Add(f);
                     Seen.Add(f.GetType().Name);
-                    File.AppendAllText("/tmp/d2/dbg.txt", "tick " + f.GetType().Name + " " + f.Text + "\n");
                     if (handler == null || !handler(f))
                     {
                         Unexpected.Add(f.GetType().Name + ": " + f.Text + " " + Texts(f));
@@ -68,7 +66,6 @@ namespace LannoVel.Tests
         private void OnThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
         {
             PaintErrors.Add(e.Exception);
-            if (PaintErrors.Count < 3) File.AppendAllText("/tmp/d2/dbg.txt", "threadex " + e.Exception.Message + "\n");
         }
 
         public void Dispose()
@@ -385,6 +382,7 @@ namespace LannoVel.Tests
                     opened.FileSecurity();
                     Assert.Empty(dialogs.Unexpected);
                     Assert.Equal(0, opened.filepermissions);
+                    opened.SaveLabel();
                 }
                 opened.Close();
             }
@@ -392,6 +390,55 @@ namespace LannoVel.Tests
             {
                 File.Delete(path);
             }
+        }
+        [Fact]
+        public void ForeignXmlLabelIsImportedThroughOpen()
+        {
+            string path = LabelHelpers.TempFile(".Lab");
+            string data = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("ABC123"));
+            File.WriteAllText(path,
+                "<Xzptml>" +
+                "<PaperDefine top=\"5000\" left=\"3000\" rows=\"1\" columns=\"1\" width=\"0\" height=\"0\" />" +
+                "<LabelDefine hplabelwidth=\"0\" orientation=\"0\" />" +
+                "<RibbonDefine width=\"0\" height=\"0\" hplabelwidth=\"5000\" />" +
+                "<XlsDefine dataBaseLocation=\"$CDRUB\" />" +
+                "<PrintSetting><machine active=\"" + LabelHelpers.Printer() + "\" dpi=\"300\" /></PrintSetting>" +
+                "<UserVariables><uservariable type=\"Normal\" key=\"7\" shareName=\"\" data=\"" + data + "\" serialType=\"0\" serialStep=\"1\" serialChars=\"\" databaseField=\"\" datetimeType=\"0\" dateTimeOffset=\"0\" /></UserVariables>" +
+                "<Canvas fileLocation=\"1&lt;#f#&gt;7&lt;#f#&gt;\"><print_frame>" +
+                "<label type=\"barcode\" id=\"1\" rotate=\"0\" direction=\"right\" pX=\"1000\" pY=\"500\">" +
+                "<b type=\"1\" height=\"1000\" wr=\"300\" to=\"0\" tp=\"3\" ta=\"0\" tt=\"0\" txt=\"\" tg=\"0\" sc=\"1000\" />" +
+                "<fs name=\"DejaVu Sans\" st=\"0\" ht=\"1000\" tc=\"10000\" />" +
+                "<RfidPCParameters Chcode=\"0\" />" +
+                "</label></print_frame></Canvas></Xzptml>");
+            try
+            {
+                using (LabelDialogs dialogs = new LabelDialogs(f => f is Form && f.GetType().Name == "MessageBoxForm" && f.Text == "Prompt" && CloseForm(f)))
+                {
+                    LabelForm imported = LabelHelpers.NewLabel();
+                    imported.OpenLabel(path);
+                    Assert.Empty(dialogs.Unexpected);
+                    List<LabelObject> objects = LabelHelpers.Objects(imported);
+                    Assert.Single(objects);
+                    Assert.Equal("Barcode_1_1", objects[0].ObjectName);
+                    Assert.Equal("Code128", objects[0].barcodekind);
+                    Assert.Equal("ABC123", objects[0].Variables[0].data);
+                    // Chcode 0 in the RFID/PC parameters selects encoding 1.
+                    Assert.Equal(1, objects[0].charencoding);
+                    Assert.Equal(50f, imported.LabelWidth);
+                    Assert.Equal("", imported.savefilepathname);
+                    imported.Close();
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        private static bool CloseForm(Form f)
+        {
+            f.Close();
+            return true;
         }
     }
 }
