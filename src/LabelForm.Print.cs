@@ -134,6 +134,12 @@ namespace LannoVel
                 SetPageRotate_right();
                 SetPageRotate_right();
             }
+            // Under Mono a preview leaves its controller on the document; printing must not go
+            // to it.
+            if (this.printDocument.PrintController.IsPreview)
+            {
+                this.printDocument.PrintController = new StandardPrintController();
+            }
             try
             {
                 this.printDocument.PrinterSettings.PrinterName = this.printerInfo.printername;

@@ -20,10 +20,10 @@ namespace LannoVel
 		private byte[] readbuf = new byte[1024];
 
 		/// <summary>The printer's raw data port.</summary>
-		public int netport = 9100;
+		public int netport = PrinterClass.NetPort;
 
 		/// <summary>The printer's status port.</summary>
-		public int statusport = 59100;
+		public int statusport = PrinterClass.NetStatusPort;
 
 		/// <summary>
 		/// Queries the status port (59100) and returns the printer's code. Failures are negative:

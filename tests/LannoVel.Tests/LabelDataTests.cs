@@ -215,5 +215,73 @@ namespace LannoVel.Tests
 
             Assert.Equal(new[] { "apple", "plum" }, RecordsShown(new CommonClass.Database_INFO { databasetype = 3, databasefilename = "" }, odbc));
         }
+        [Fact]
+        public void ReadIdsArePostedToTheUrl()
+        {
+            List<string> received = new List<string>();
+            TcpListener listener = new TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            System.Threading.Thread server = new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        using (Socket socket = listener.AcceptSocket())
+                        using (NetworkStream stream = new NetworkStream(socket))
+                        {
+                            string requestLine = new StreamReader(stream).ReadLine();
+                            lock (received) received.Add(requestLine.Split(' ')[1]);
+                            byte[] reply = System.Text.Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: 10\r\nConnection: close\r\n\r\nResult: OK");
+                            stream.Write(reply, 0, reply.Length);
+                        }
+                    }
+                }
+                catch (Exception) { }
+            });
+            server.IsBackground = true;
+            server.Start();
+            string oldUrl = CommonClass.ReadIDPost2URL_URL;
+            CommonClass.ReadIDPost2URL_URL = "http://127.0.0.1:" + port + "/post?id=" + CommonClass.ReadIDPost2URL_Data;
+            ExtinputListForm list = new ExtinputListForm(1);
+            try
+            {
+                list.Show();
+                list.ShowListData("E2001234");
+                DataGridView grid = (DataGridView)typeof(ExtinputListForm).GetField("dataGridView1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
+                DateTime until = DateTime.Now.AddSeconds(15);
+                while (DateTime.Now < until && (grid.Rows.Count == 0 || (string)grid.Rows[0].Cells[1].Value != CommonClass.ReadIDPost2URL_Result))
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                lock (received) Assert.Equal(new List<string> { "/post?id=E2001234" }, received);
+                // The reply's marker is found whatever its case.
+                Assert.Equal(CommonClass.ReadIDPost2URL_Result, (string)grid.Rows[0].Cells[1].Value);
+            }
+            finally
+            {
+                using (LabelDialogs dialogs = new LabelDialogs(f => AnswerYes(f)))
+                {
+                    list.Close();
+                }
+                CommonClass.ReadIDPost2URL_URL = oldUrl;
+                listener.Stop();
+            }
+        }
+
+        private static bool AnswerYes(Form f)
+        {
+            foreach (Control c in f.Controls)
+            {
+                if (c is Button b && b.Text.Replace("&", "") == "Yes")
+                {
+                    b.PerformClick();
+                    return true;
+                }
+            }
+            return false;
+        }
     }
 }

@@ -94,7 +94,10 @@ namespace LannoVel.Tests
             return null;
         }
 
-        /// <summary>A shown label window on the installed printer, as mainForm makes one.</summary>
+        /// <summary>
+        /// A label window on the installed printer, loaded as mainForm shows one, then hidden so
+        /// that no painting (barcodes need zint, which the test host doesn't map) runs meanwhile.
+        /// </summary>
         public static LabelForm NewLabel()
         {
             LabelForm form = new LabelForm();
@@ -103,6 +106,7 @@ namespace LannoVel.Tests
             Set(form, "currentPrinterDpi", 300);
             form.Show();
             Application.DoEvents();
+            form.Hide();
             return form;
         }
 

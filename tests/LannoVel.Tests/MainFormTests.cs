@@ -20,11 +20,12 @@ namespace LannoVel.Tests
     {
         private readonly List<mainForm> started = new List<mainForm>();
 
-        /// <summary>Confirms each label setup the code opens, with the given label width.</summary>
+        /// <summary>Confirms each label setup the code opens, with the given label width, and closes other modal messages.</summary>
         private sealed class SetupAnswerer : IDisposable
         {
             private readonly Timer timer = new Timer { Interval = 100 };
             public readonly List<float> WidthsShown = new List<float>();
+            public readonly List<string> Messages = new List<string>();
 
             public SetupAnswerer(float width)
             {
@@ -32,6 +33,13 @@ namespace LannoVel.Tests
                 {
                     foreach (Form f in Application.OpenForms)
                     {
+                        if (f.Visible && f.Modal && !(f is LabelSetupForm))
+                        {
+                            // A message the code shows on the way (e.g. the printer substitution when a file opens).
+                            Messages.Add(f.Text);
+                            f.Close();
+                            return;
+                        }
                         LabelSetupForm setup = f as LabelSetupForm;
                         if (setup != null && setup.Visible && setup.DialogResult == DialogResult.None)
                         {
@@ -65,7 +73,7 @@ namespace LannoVel.Tests
 
         private mainForm Start(params string[] args)
         {
-            CommonClass.isExitSoft = false; Application.ThreadException += (s, e) => File.AppendAllText("/tmp/E_fce.txt", e.Exception.ToString() + "\n----\n");
+            CommonClass.isExitSoft = false;
             mainForm form = new mainForm(args);
             started.Add(form);
             form.Show();
@@ -73,10 +81,13 @@ namespace LannoVel.Tests
             return form;
         }
 
-        private static string SaveLabelFile(LabelForm label)
+        private readonly List<string> files = new List<string>();
+
+        private string SaveLabelFile(LabelForm label)
         {
             string path = Path.Combine(Path.GetTempPath(), "mainform-" + Guid.NewGuid().ToString("N") + ".label");
             File.WriteAllBytes(path, label.getSaveFileData());
+            files.Add(path);
             return path;
         }
 
@@ -92,6 +103,7 @@ namespace LannoVel.Tests
                 }
                 form.Hide();
             }
+            files.ForEach(File.Delete);
         }
 
         [Fact]
@@ -121,10 +133,14 @@ namespace LannoVel.Tests
             {
                 path = SaveLabelFile((LabelForm)Start().ActiveMdiChild);
             }
-            mainForm form = Start(path);
-            LabelForm label = Assert.IsType<LabelForm>(Assert.Single(form.MdiChildren));
-            Assert.Equal(path, label.savefilepathname);
-            Assert.Equal(Path.GetFileNameWithoutExtension(path), label.Text);
+            using (SetupAnswerer answerer = new SetupAnswerer(40f))
+            {
+                mainForm form = Start(path);
+                Assert.Empty(answerer.WidthsShown);
+                LabelForm label = Assert.IsType<LabelForm>(Assert.Single(form.MdiChildren));
+                Assert.Equal(path, label.savefilepathname);
+                Assert.Equal(Path.GetFileNameWithoutExtension(path), label.Text);
+            }
         }
 
         [Fact]

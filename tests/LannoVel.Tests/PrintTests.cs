@@ -38,6 +38,10 @@ namespace LannoVel.Tests
         /// <summary>A label window with one object, printing count labels of copies copies each.</summary>
         private static LabelForm Label(LabelObject o, int count, int copies)
         {
+            // The print path chosen depends on these program-wide settings; other tests may change them.
+            CommonClass.CMDpreview = false;
+            CommonClass.UsePrinterNoDriver = false;
+            CommonClass.printSleepSeconds = 0;
             LabelForm form = LabelHelpers.NewLabel();
             LabelHelpers.Objects(form).Add(o);
             LabelHelpers.Set(form, "printCount", count);
@@ -50,6 +54,32 @@ namespace LannoVel.Tests
             return (PrintDocument)LabelHelpers.Get(form, "printDocument");
         }
 
+        /// <summary>Opens the preview as the menu does and closes it once its pages are made; the page count.</summary>
+        private static int Preview(LabelForm form)
+        {
+            int pages = 0;
+            bool done = false;
+            PrintPageEventHandler count = (s, e) => pages++;
+            PrintEventHandler end = (s, e) => done = true;
+            Document(form).PrintPage += count;
+            Document(form).EndPrint += end;
+            DateTime until = DateTime.Now.AddSeconds(30);
+            Timer closer = new Timer { Interval = 200 };
+            closer.Tick += (s, e) =>
+            {
+                if (!done && DateTime.Now < until) return;
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f is PrintPreviewDialog) f.Close();
+            };
+            closer.Start();
+            form.PreviewLabel();
+            closer.Stop();
+            closer.Dispose();
+            Document(form).PrintPage -= count;
+            Document(form).EndPrint -= end;
+            return pages;
+        }
+
         [Fact]
         public void Preview_shows_one_page_per_label_and_gives_the_objects_back()
         {
@@ -58,22 +88,7 @@ namespace LannoVel.Tests
             LabelForm form = Label(text, 3, 1);
             try
             {
-                int pages = 0;
-                bool done = false;
-                Document(form).PrintPage += (s, e) => pages++;
-                Document(form).EndPrint += (s, e) => done = true;
-                DateTime until = DateTime.Now.AddSeconds(30);
-                Timer closer = new Timer { Interval = 200 };
-                closer.Tick += (s, e) =>
-                {
-                    if (!done && DateTime.Now < until) return;
-                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                        if (f is PrintPreviewDialog) f.Close();
-                };
-                closer.Start();
-                form.PreviewLabel();
-                closer.Stop();
-                Assert.Equal(3, pages);
+                Assert.Equal(3, Preview(form));
                 Assert.Equal("N001", LabelHelpers.Objects(form)[0].Variables[0].data);
             }
             finally
@@ -86,6 +101,7 @@ namespace LannoVel.Tests
         [Fact]
         public void A_page_draws_the_label_objects_at_their_place()
         {
+            if (LabelHelpers.Printer() == null) return;
             LabelForm form = Label(FilledBox(), 1, 1);
             try
             {
@@ -111,7 +127,7 @@ namespace LannoVel.Tests
         }
 
         [Fact]
-        public void Printing_to_the_cups_pdf_queue_ends_in_a_pdf_file()
+        public void Printing_after_a_preview_to_the_cups_pdf_queue_ends_in_a_pdf_file()
         {
             if (!PrinterSettings.InstalledPrinters.Cast<string>().Contains("PDF")) return;
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
@@ -120,6 +136,7 @@ namespace LannoVel.Tests
             try
             {
                 form.ThisPrinterInfo.printername = "PDF";
+                Preview(form);
                 form.PrintLabel(true, true);
                 DateTime until = DateTime.Now.AddSeconds(30);
                 while (DateTime.Now < until && (!Directory.Exists(folder) || Directory.GetFiles(folder, "*.pdf").Length == before))
@@ -180,7 +197,7 @@ namespace LannoVel.Tests
         [Fact]
         public void Serials_advance_once_per_copy_group_and_dates_are_filled()
         {
-            if (LabelHelpers.Printer() == null) return;
+            if (!PrinterSettings.InstalledPrinters.Cast<string>().Contains("PDF")) return;
             LabelObject text = LabelHelpers.TextObject(LabelHelpers.Variable(1, "A0099-7", 0));
             CommonClass.Variable serial = text.Variables[0];
             serial.serialstep = 1;
@@ -194,15 +211,37 @@ namespace LannoVel.Tests
             try
             {
                 LabelHelpers.Set(form, "keepObjectsCache", true);
-                PrintDocument document = Document(form);
-                document.PrintController = new PreviewPrintController();
+                form.ThisPrinterInfo.printername = "PDF";
                 List<string> serials = new List<string>();
-                document.PrintPage += (s, e) => serials.Add(LabelHelpers.Objects(form)[0].Variables[0].data);
+                Document(form).PrintPage += (s, e) => serials.Add(LabelHelpers.Objects(form)[0].Variables[0].data);
                 int printed = CommonClass.printednum_Label;
                 form.PrintLabel(true, false);
                 Assert.Equal(new[] { "A0099-7", "A0100-7", "A0100-7", "A0101-7", "A0101-7", "A0102-7" }, serials);
                 Assert.Equal(DateTime.Now.AddDays(1).ToString("yyyy-MM-dd"), LabelHelpers.Objects(form)[0].Variables[1].data);
                 Assert.Equal(printed + 6, CommonClass.printednum_Label);
+            }
+            finally
+            {
+                LabelHelpers.Set(form, "isModified", false);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void The_right_click_menu_follows_the_selection()
+        {
+            LabelForm form = Label(FilledBox(), 1, 1);
+            try
+            {
+                MethodInfo opening = typeof(LabelForm).GetMethod("OnContextMenuOpening", BindingFlags.Instance | BindingFlags.NonPublic);
+                opening.Invoke(form, new object[] { null, new System.ComponentModel.CancelEventArgs() });
+                Assert.False(((ToolStripMenuItem)LabelHelpers.Get(form, "CopyButtonMenu")).Enabled);
+                Assert.True(((ToolStripMenuItem)LabelHelpers.Get(form, "DeleteButtonMenu")).Enabled);
+                ((List<LabelObject>)LabelHelpers.Get(form, "selectedObjects")).Add(LabelHelpers.Objects(form)[0]);
+                opening.Invoke(form, new object[] { null, new System.ComponentModel.CancelEventArgs() });
+                Assert.True(((ToolStripMenuItem)LabelHelpers.Get(form, "CopyButtonMenu")).Enabled);
+                Assert.True(((ToolStripMenuItem)LabelHelpers.Get(form, "SaveImageToPrinterButtonMenu")).Enabled);
+                Assert.False(((ToolStripMenuItem)LabelHelpers.Get(form, "GroupButtonMenu")).Enabled);
             }
             finally
             {
