@@ -273,5 +273,23 @@ namespace LannoVel.Tests
                 Assert.Equal(2, form.MdiChildren.Length);
             }
         }
+
+        [Fact]
+        public void DroppedLabelFileOpens()
+        {
+            using (new SetupAnswerer(50f))
+            {
+                mainForm form = Start();
+                string path = SaveLabelFile((LabelForm)form.ActiveMdiChild);
+                DataObject data = new DataObject(DataFormats.FileDrop, new[] { path });
+                DragEventArgs enter = new DragEventArgs(data, 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
+                form.GetType().GetMethod("HandleFileDragEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, enter });
+                Assert.Equal(DragDropEffects.All, enter.Effect);
+                form.GetType().GetMethod("HandleFileDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, enter });
+                Application.DoEvents();
+                Assert.Equal(2, form.MdiChildren.Length);
+                Assert.Equal(path, ((LabelForm)form.ActiveMdiChild).savefilepathname);
+            }
+        }
     }
 }
