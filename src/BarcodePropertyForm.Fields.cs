@@ -304,7 +304,7 @@ namespace LannoVel
             string kind = BarcodeObject.barcodekind;
             if (string.IsNullOrEmpty(kind))
                 kind = LocalizedText.StringTable.GetString(barcodekind == 2 ? 46682 : 43970);
-            int kindIndex = barcodeTypeCombo.Items.IndexOf(kind);
+            int kindIndex = barcodeTypeCombo.FindString(kind);
             barcodeTypeCombo.SelectedIndex = kindIndex > -1 ? kindIndex : 0;
 
             if (BarcodeNewSet)

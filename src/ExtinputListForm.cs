@@ -197,12 +197,9 @@ namespace LannoVel
                             data.PostStatus = "wait";
                         }
                         findnum++;
-                        lock (lockobj)
-                        {
-                            // Assigning the slot again raises the BindingList change notification,
-                            // which makes the bound grid show the new status.
-                            QueueDataList[i] = data;
-                        }                        
+                        // Assigning the slot again raises the BindingList change notification,
+                        // which makes the bound grid show the new status.
+                        SetQueueData(i, data);
                     }
                     // Failed entries are retried only in a pass that found no new entries, so new
                     // entries are always sent first.
@@ -242,10 +239,7 @@ namespace LannoVel
                                 {
                                     data.PostStatus = "wait" + waitindex.ToString();
                                 }
-                                lock (lockobj)
-                                {
-                                    QueueDataList[i] = data;
-                                }
+                                SetQueueData(i, data);
                             }
                         }
                     }
@@ -255,6 +249,25 @@ namespace LannoVel
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Writes an entry back into the bound list on the form's thread, which owns the grid.
+        /// </summary>
+        private void SetQueueData(int index, Post2UrlData data)
+        {
+            if (this.InvokeRequired)
+            {
+                if (!FormisClosed)
+                {
+                    this.Invoke(new Action<int, Post2UrlData>(SetQueueData), index, data);
+                }
+                return;
+            }
+            lock (lockobj)
+            {
+                QueueDataList[index] = data;
             }
         }
 

@@ -912,6 +912,7 @@ namespace LannoVel
             return result;
         }
     }
+    // Stands in for Pdf417Class (a pdf417lib-style PDF417 encoder the program used), handing the encoding on to ZXing.Net.
     /// <summary>
     /// The PDF417 maker CreatePdf417Bitmap uses (a pdf417lib-style class: set the text and the
     /// options, paintCode, read the packed bit rows), handing the encoding on to ZXing.Net.

@@ -123,7 +123,7 @@ namespace LannoVel.Tests
                 Ctl<TextBox>(form, "valueTextBox").Text = "https://127.0.0.1/x";
                 Ok(form);
                 Assert.Equal(DialogResult.Yes, form.DialogResult);
-                Assert.Equal(Kind(46682), o.barcodekind);
+                Assert.Equal(Kind(46682) + " " + Kind(46274), o.barcodekind);
                 Assert.Equal("https://127.0.0.1/x", o.Variables[0].data);
             }
             finally { form.Dispose(); }
@@ -140,7 +140,7 @@ namespace LannoVel.Tests
             {
                 Ok(form);
                 Assert.Equal(DialogResult.Yes, form.DialogResult);
-                Assert.Equal(Kind(kind), o.barcodekind);
+                Assert.Equal(Kind(kind) + " " + Kind(46274), o.barcodekind);
             }
             finally { form.Dispose(); }
         }

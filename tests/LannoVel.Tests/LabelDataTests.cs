@@ -262,10 +262,9 @@ namespace LannoVel.Tests
             }
             finally
             {
-                using (LabelDialogs dialogs = new LabelDialogs(f => AnswerYes(f)))
-                {
-                    list.Close();
-                }
+                ((System.ComponentModel.BindingList<Post2UrlData>)typeof(ExtinputListForm).GetField("QueueDataList", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+                list.Close();
+                File.AppendAllText("/tmp/d2/dbg.txt", "closed A\n");
                 CommonClass.ReadIDPost2URL_URL = oldUrl;
                 listener.Stop();
             }
