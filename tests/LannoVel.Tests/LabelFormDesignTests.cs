@@ -228,9 +228,10 @@ namespace LannoVel.Tests
                     () => Down(form, At(form, 5, 5)));
                 LabelObject code = Assert.Single(Objects(form));
                 Assert.StartsWith("Barcode2-", code.ObjectName);
-                // The symbol the drawing uses for it (DrawBarcode's QR branch).
-                ZXing.Common.BitMatrix matrix = (ZXing.Common.BitMatrix)Call(form, "EncodeQrCode", code.Variables[0].data, code.qrversion, code.errorcorrection, code.charencoding);
-                Assert.True(matrix.Width >= 21 && matrix.Width == matrix.Height);
+                using (Bitmap picture = PaintToBitmap(form))
+                {
+                    Assert.Equal("https://example.org", Read(picture, ZXing.BarcodeFormat.QR_CODE));
+                }
             }
             finally { form.Dispose(); }
         }
