@@ -426,7 +426,7 @@ namespace LannoVel
             MarkModified();
             foreach (LabelObject labelObject in selectedObjects)
             {
-                labelObject.groupidlist = null;
+                labelObject.groupidlist = new List<int>();
             }
             designPanel.Invalidate();
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -166,6 +167,16 @@ namespace LannoVel
 			set
 			{
 				this.printerInfo = value;
+				// A new label has no printer yet: it takes the one MatchNewPrinterIndex picks.
+				List<CommonClass.PrinterDriverINFO> drivers = (value != null && string.IsNullOrEmpty(value.printername)) ? CommonClass.GetPrinterDrivers(1) : new List<CommonClass.PrinterDriverINFO>();
+				if (drivers.Count > 0)
+				{
+					CommonClass.PrinterDriverINFO driver = drivers[CommonClass.MatchNewPrinterIndex(drivers)];
+					value.printername = driver.printername;
+					value.printerdpi = driver.printerdpi;
+					value.printerport = driver.printerport;
+					value.printerstatus = driver.printerstatus;
+				}
 				this.printerLabel.Text = (value == null || string.IsNullOrEmpty(value.printername)) ? "" : value.printername + ", " + value.printerdpi.ToString() + " dpi";
 			}
 		}

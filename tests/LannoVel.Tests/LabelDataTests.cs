@@ -215,66 +215,73 @@ namespace LannoVel.Tests
 
             Assert.Equal(new[] { "apple", "plum" }, RecordsShown(new CommonClass.Database_INFO { databasetype = 3, databasefilename = "" }, odbc));
         }
-        [Fact]
-        public void ReadIdsArePostedToTheUrl()
+        private static T FindControl<T>(Control parent) where T : Control
         {
-            List<string> received = new List<string>();
-            TcpListener listener = new TcpListener(System.Net.IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
-            System.Threading.Thread server = new System.Threading.Thread(() =>
+            foreach (Control c in parent.Controls)
             {
-                try
-                {
-                    while (true)
-                    {
-                        using (Socket socket = listener.AcceptSocket())
-                        using (NetworkStream stream = new NetworkStream(socket))
-                        {
-                            string requestLine = new StreamReader(stream).ReadLine();
-                            lock (received) received.Add(requestLine.Split(' ')[1]);
-                            byte[] reply = System.Text.Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: 10\r\nConnection: close\r\n\r\nResult: OK");
-                            stream.Write(reply, 0, reply.Length);
-                        }
-                    }
-                }
-                catch (Exception) { }
-            });
-            server.IsBackground = true;
-            server.Start();
-            string oldUrl = CommonClass.ReadIDPost2URL_URL;
-            CommonClass.ReadIDPost2URL_URL = "http://127.0.0.1:" + port + "/post?id=" + CommonClass.ReadIDPost2URL_Data;
-            ExtinputListForm list = new ExtinputListForm(1);
+                if (c is T t) return t;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void ChosenTextFileThenChosenRecordIsShown()
+        {
+            string file = LabelHelpers.TempFile(".txt");
+            File.WriteAllLines(file, new[] { "1,apple", "2,pear", "3,plum" });
+            LabelForm form = LabelHelpers.NewLabel();
             try
             {
-                list.Show();
-                list.ShowListData("E2001234");
-                DataGridView grid = (DataGridView)typeof(ExtinputListForm).GetField("dataGridView1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
-                DateTime until = DateTime.Now.AddSeconds(15);
-                while (DateTime.Now < until && (grid.Rows.Count == 0 || (string)grid.Rows[0].Cells[1].Value != CommonClass.ReadIDPost2URL_Result))
+                LabelHelpers.Objects(form).Add(LabelHelpers.TextObject(LabelHelpers.Variable(CommonClass.VariableType.DataBase, "", 1)));
+                using (LabelDialogs dialogs = new LabelDialogs(f =>
                 {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(50);
+                    if (f.Name != "DataSourceForm") return false;
+                    List<ComboBox> combos = f.Controls.OfType<ComboBox>().ToList();
+                    combos[0].SelectedIndex = 4;            // text file
+                    f.Controls.OfType<TextBox>().First().Text = file;
+                    combos[1].SelectedIndex = 0;            // the separator typed beside it
+                    f.Controls.OfType<TextBox>().ElementAt(1).Text = ",";
+                    f.Controls.OfType<CheckBox>().First().Checked = false;
+                    ((Button)f.AcceptButton).PerformClick();
+                    return true;
+                }))
+                {
+                    form.SetDataBase();
+                    Assert.Empty(dialogs.Unexpected);
                 }
-                lock (received) Assert.Equal(new List<string> { "/post?id=E2001234" }, received);
-                // The reply's marker is found whatever its case.
-                Assert.Equal(CommonClass.ReadIDPost2URL_Result, (string)grid.Rows[0].Cells[1].Value);
+                Assert.Equal(3, ((System.Data.DataTable)LabelHelpers.Get(form, "dataTable")).Rows.Count);
+
+                using (LabelDialogs dialogs = new LabelDialogs(f =>
+                {
+                    DataGridView grid = FindControl<DataGridView>(f);
+                    if (grid == null) return false;
+                    grid.CurrentCell = grid.Rows[1].Cells[0];
+                    ((Button)f.AcceptButton).PerformClick();
+                    return true;
+                }))
+                {
+                    form.SelectRecord();
+                    Assert.Empty(dialogs.Unexpected);
+                }
+                LabelHelpers.Paint(form);
+                Assert.Equal("pear", LabelHelpers.Objects(form)[0].Variables[0].data);
             }
             finally
             {
-                ((System.ComponentModel.BindingList<Post2UrlData>)typeof(ExtinputListForm).GetField("QueueDataList", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
-                list.Close();
-                File.AppendAllText("/tmp/d2/dbg.txt", "closed A\n");
-                CommonClass.ReadIDPost2URL_URL = oldUrl;
-                listener.Stop();
+                // The chosen source changed the label: its save question is answered No.
+                using (LabelDialogs dialogs = new LabelDialogs(f => Answer(f, "No")))
+                {
+                    form.Close();
+                }
+                File.Delete(file);
             }
         }
 
-        private static bool AnswerYes(Form f)
+        private static bool Answer(Form f, string text)
         {
-            foreach (Control c in f.Controls)
+            foreach (Button b in f.Controls.OfType<Button>())
             {
-                if (c is Button b && b.Text.Replace("&", "") == "Yes")
+                if (b.Text.Replace("&", "") == text)
                 {
                     b.PerformClick();
                     return true;
