@@ -141,16 +141,4 @@ namespace LannoVel
             this.Close();
         }
     }
-
-    /// <summary>
-    /// Stands in for the Baidu AI text recognition service (a cloud HTTP service with the maker's
-    /// key, not reachable here): it recognises no text lines.
-    /// </summary>
-    public static class BaiduAIHelper
-    {
-        public static string Ocr(Image image)
-        {
-            return "{\"words_result_num\":0,\"words_result\":[]}";
-        }
-    }
 }
