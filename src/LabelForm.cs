@@ -144,9 +144,7 @@ namespace LannoVel
                     }
                 }
             }
-            // The save prompt is skipped when CommonClass.CMDprint is set. Print and copy counts
-            // are written back only inside this block, so they are saved only for a modified
-            // design.
+            // The save prompt is skipped when CommonClass.CMDprint is set.
             if (!CommonClass.CMDprint && this.isModified)
             {
                 DialogResult dr;
@@ -176,6 +174,10 @@ namespace LannoVel
                     e.Cancel = true;
                     return;
                 }
+            }
+            // Print and copy counts are kept for the next label, unless they came from the command line.
+            if (!CommonClass.CMDprint)
+            {
                 try
                 {
                     LannoVel.Properties.Settings.Default.printnum = printCount;

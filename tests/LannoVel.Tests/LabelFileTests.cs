@@ -256,6 +256,18 @@ namespace LannoVel.Tests
         }
 
         [Fact]
+        public void ClosingAnUnchangedLabelKeepsItsPrintAndCopyCounts()
+        {
+            LabelForm form = LabelHelpers.NewLabel();
+            LabelHelpers.Set(form, "isModified", false);
+            LabelHelpers.Set(form, "printCount", 5);
+            LabelHelpers.Set(form, "copyCount", 2);
+            form.Close();
+            Assert.Equal(5, LannoVel.Properties.Settings.Default.printnum);
+            Assert.Equal(2, LannoVel.Properties.Settings.Default.copynum);
+        }
+
+        [Fact]
         public void SavedBytesOpenAsCloudLabel()
         {
             using (LabelDialogs dialogs = new LabelDialogs())
