@@ -17,6 +17,7 @@ namespace LannoVel.Tests
         private const BindingFlags All = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private readonly Timer timer = new Timer { Interval = 100 };
         private readonly List<string> seen = new List<string>();
+        private readonly HashSet<Form> pressed = new HashSet<Form>();
         private readonly mainForm main;
 
         /// <summary>Starts the main window; the timer confirms label setups and answers the dialogs a job opens.</summary>
@@ -36,7 +37,7 @@ namespace LannoVel.Tests
                         value.Text = "Edited";
                     }
                     Button ok = f is LabelSetupForm ? (Button)f.AcceptButton : f.GetType().GetField("okButton", All)?.GetValue(f) as Button;
-                    if (ok != null && f.DialogResult == DialogResult.None)
+                    if (ok != null && pressed.Add(f))
                     {
                         f.BeginInvoke((Action)ok.PerformClick);
                     }
@@ -106,8 +107,12 @@ namespace LannoVel.Tests
                 typeof(LabelForm).GetMethod("PaintLabelCanvas", All).Invoke(Label, new object[] { panel, new PaintEventArgs(g, new Rectangle(Point.Empty, bitmap.Size)) });
             }
             Rectangle bound = Objects[0].GetBound();
+            System.Collections.ICollection undo = (System.Collections.ICollection)typeof(LabelForm).GetField("undoStack", All).GetValue(Label);
+            int undoBefore = undo.Count;
             typeof(LabelForm).GetMethod("HandleLabelMouseDown", All).Invoke(Label, new object[] { panel, new MouseEventArgs(MouseButtons.Left, 2, bound.X + bound.Width / 2, bound.Y + bound.Height / 2, 0) });
             Application.DoEvents();
+            // OK closed the dialog with Yes, so the edit stays on the undo stack.
+            Assert.Equal(undoBefore + 1, undo.Count);
             Assert.Equal("Edited", Objects[0].Variables[0].data);
         }
     }
