@@ -242,6 +242,11 @@ namespace LannoVel.Tests
                 Assert.True(((ToolStripMenuItem)LabelHelpers.Get(form, "CopyButtonMenu")).Enabled);
                 Assert.True(((ToolStripMenuItem)LabelHelpers.Get(form, "SaveImageToPrinterButtonMenu")).Enabled);
                 Assert.False(((ToolStripMenuItem)LabelHelpers.Get(form, "GroupButtonMenu")).Enabled);
+                LabelObject second = LabelHelpers.Objects(form)[0].Clone();
+                LabelHelpers.Objects(form).Add(second);
+                ((List<LabelObject>)LabelHelpers.Get(form, "selectedObjects")).Add(second);
+                opening.Invoke(form, new object[] { null, new System.ComponentModel.CancelEventArgs() });
+                Assert.True(((ToolStripMenuItem)LabelHelpers.Get(form, "GroupButtonMenu")).Enabled);
             }
             finally
             {
