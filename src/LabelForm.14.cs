@@ -274,11 +274,11 @@ namespace LannoVel
                         {
                             PrinterClass.SendBytestoPrinterNoDriver(printerInfo.printerdevpath, commandBytes, false);
                         }
-                        else if (printerInfo.printerport.IndexOf("LPort") != -1)
+                        else if (printerInfo.printerport.IndexOf(LocalizedText.StringTable.GetString(117516)) != -1)
                         {
-                            // A port containing "LPort" is sent over the network to the text left
+                            // A port carrying the network-port marker is sent over the network to the text left
                             // after removing that marker and trimming.
-                            new ZMNetClass().SendBytestoPrinterByNet(printerInfo.printerport.Replace("LPort", "").Trim(), commandBytes, 5000);
+                            new ZMNetClass().SendBytestoPrinterByNet(printerInfo.printerport.Replace(LocalizedText.StringTable.GetString(117516), "").Trim(), commandBytes, 5000);
                         }
                         else
                         {
@@ -347,9 +347,9 @@ namespace LannoVel
                         listener = new TcpListener(IPAddress.Parse(hostIpAddress), listenPort);
                         listener.Start();
                         string readCommand = "!READ_VARIABLE." + listenPort + "," + hostIpAddress + ",FID10,!NONEND";
-                        if (printerInfo.printerport.IndexOf("LPort") != -1)
+                        if (printerInfo.printerport.IndexOf(LocalizedText.StringTable.GetString(117516)) != -1)
                         {
-                            new ZMNetClass().SendBytestoPrinterByNet(printerInfo.printerport.Replace("LPort", "").Trim(), CommonClass.softwareencoding.GetBytes(readCommand), 5000);
+                            new ZMNetClass().SendBytestoPrinterByNet(printerInfo.printerport.Replace(LocalizedText.StringTable.GetString(117516), "").Trim(), CommonClass.softwareencoding.GetBytes(readCommand), 5000);
                         }
                         else
                         {
@@ -357,9 +357,9 @@ namespace LannoVel
                         }
                     }
                     bool status = false;
-                    if (printerInfo.printerport.IndexOf("LPort") != -1)
+                    if (printerInfo.printerport.IndexOf(LocalizedText.StringTable.GetString(117516)) != -1)
                     {
-                        status = new ZMNetClass().SendBytestoPrinterByNet(printerInfo.printerport.Replace("LPort", "").Trim(), data, 5000);
+                        status = new ZMNetClass().SendBytestoPrinterByNet(printerInfo.printerport.Replace(LocalizedText.StringTable.GetString(117516), "").Trim(), data, 5000);
                     }
                     else
                     {

@@ -17,7 +17,7 @@ namespace LannoVel
         /// Prints the label: printCount labels, copyCount copies of each. checkStatus asks the
         /// printer for its state first; showProgress shows the progress window while the job runs.
         /// Labels go out as raw printer data when the printer is used without a driver, is a
-        /// network printer ("LPort" port), is a serial printer, the label holds RFID objects or a
+        /// network printer (its port carries the network-port marker), is a serial printer, the label holds RFID objects or a
         /// pause between labels is set; through a second printer when objects name one; otherwise
         /// through the printer driver (PrintDocument).
         /// </summary>
@@ -35,8 +35,8 @@ namespace LannoVel
             }
             // A network printer is reached at the address in its port; a USB printer without a
             // driver through its device path.
-            this.CutOnly = this.printerInfo.printerport.IndexOf("LPort") != -1;
-            this.hostName = this.CutOnly ? this.printerInfo.printerport.Replace("LPort", "").Trim() : "";
+            this.CutOnly = this.printerInfo.printerport.IndexOf(LocalizedText.StringTable.GetString(117516)) != -1;
+            this.hostName = this.CutOnly ? this.printerInfo.printerport.Replace(LocalizedText.StringTable.GetString(117516), "").Trim() : "";
             this.PeelOnly = CommonClass.UsePrinterNoDriver && !this.CutOnly;
             this.isDirectPrint = this.CutOnly;
             if (checkStatus && !CheckPrinterStatus())
@@ -150,6 +150,9 @@ namespace LannoVel
                 this.printDocument.DefaultPageSettings.PaperSize = this.printerInfo.pageDirection == 2
                     ? new PaperSize("lsUserdefinePapersize", (int)(100 * paperHeight / 25.4f + 0.5), (int)(100 * paperWidth / 25.4f + 0.5))
                     : new PaperSize("lsUserdefinePapersize", (int)(100 * paperWidth / 25.4f + 0.5), (int)(100 * paperHeight / 25.4f + 0.5));
+                // The page is drawn at the printer's resolution, in which the label render counts
+                // its dots.
+                this.printDocument.DefaultPageSettings.PrinterResolution = new PrinterResolution { Kind = PrinterResolutionKind.Custom, X = this.printerInfo.printerdpi, Y = this.printerInfo.printerdpi };
                 this.printDocument.Print();
             }
             catch (Exception ex)

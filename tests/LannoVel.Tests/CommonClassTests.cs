@@ -28,6 +28,13 @@ namespace LannoVel.Tests
         }
 
         [Fact]
+        public void An_unknown_printer_gets_no_name_for_its_callers_to_check()
+        {
+            bool isColorPrinter;
+            Assert.Null(CommonClass.GetPrinterDriverInfo("NoSuchPrinter", out isColorPrinter).printername);
+        }
+
+        [Fact]
         public void ConvertBMPTo1bpp_computes_threshold_between_the_tones_and_binarises()
         {
             using (Bitmap src = TwoToneImage(PixelFormat.Format24bppRgb))

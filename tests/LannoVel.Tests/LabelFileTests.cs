@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using LannoVel;
@@ -108,6 +109,34 @@ namespace LannoVel.Tests
             Application.DoEvents();
             form.Hide();
             return form;
+        }
+
+        /// <summary>
+        /// Chooses the label's printer as a user does: in the printer settings' list, the entry
+        /// of this name. False when the list has none.
+        /// </summary>
+        public static bool ChoosePrinter(LabelForm label, string name)
+        {
+            PrinterSettingAdvancedForm form = new PrinterSettingAdvancedForm { ThisPrinterInfo = label.ThisPrinterInfo };
+            using (new LabelDialogs())
+            {
+                form.Show();
+            }
+            ComboBox combo = (ComboBox)typeof(PrinterSettingAdvancedForm).GetField("printerComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            int index = combo.Items.Cast<string>().ToList().FindIndex(item => item.StartsWith(name + "\t"));
+            if (index != -1) combo.SelectedIndex = index;
+            form.Close();
+            return index != -1;
+        }
+
+        /// <summary>The program's network-printer file in a fresh data folder, with one printer at 127.0.0.1.</summary>
+        public static string NetPrinterFile(string name)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "lv-data-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir);
+            CommonClass.ProgramDataPath = dir;
+            File.WriteAllText(dir + LocalizedText.StringTable.Get(117422), string.Join(LocalizedText.StringTable.Get(39882), name, "203", "127.0.0.1", "4", "10", "1", "True") + "\n");
+            return dir;
         }
 
         public static List<LabelObject> Objects(LabelForm form)

@@ -18,7 +18,7 @@ namespace LannoVel.Tests
     /// <summary>Printing a label: preview, the printer driver (CUPS), the raw network path, and the counters.</summary>
     public class PrintTests
     {
-        private static LabelObject FilledBox()
+        internal static LabelObject FilledBox()
         {
             LabelObject box = new LabelObject();
             box.id = 1;
@@ -36,7 +36,7 @@ namespace LannoVel.Tests
         }
 
         /// <summary>A label window with one object, printing count labels of copies copies each.</summary>
-        private static LabelForm Label(LabelObject o, int count, int copies)
+        internal static LabelForm Label(LabelObject o, int count, int copies)
         {
             // The print path chosen depends on these program-wide settings; other tests may change them.
             CommonClass.CMDpreview = false;
@@ -135,9 +135,14 @@ namespace LannoVel.Tests
             LabelForm form = Label(FilledBox(), 2, 1);
             try
             {
-                form.ThisPrinterInfo.printername = "PDF";
+                Assert.True(LabelHelpers.ChoosePrinter(form, "PDF"));
+                Assert.Equal(300, form.ThisPrinterInfo.printerdpi);
                 Preview(form);
+                // The page is drawn at the resolution the label render counts its dots in.
+                float dpi = 0;
+                Document(form).PrintPage += (s, e) => dpi = e.Graphics.DpiX;
                 form.PrintLabel(true, true);
+                Assert.Equal(300f, dpi);
                 DateTime until = DateTime.Now.AddSeconds(30);
                 while (DateTime.Now < until && (!Directory.Exists(folder) || Directory.GetFiles(folder, "*.pdf").Length == before))
                 {
@@ -148,47 +153,6 @@ namespace LannoVel.Tests
             }
             finally
             {
-                LabelHelpers.Set(form, "isModified", false);
-                form.Close();
-            }
-        }
-
-        [Fact]
-        public void A_network_printer_without_driver_gets_the_label_bytes()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, PrinterClass.NetPort);
-            try
-            {
-                listener.Start();
-            }
-            catch (SocketException)
-            {
-                return;
-            }
-            LabelForm form = Label(FilledBox(), 1, 1);
-            try
-            {
-                Task<byte[]> received = Task.Run(() =>
-                {
-                    using (TcpClient client = listener.AcceptTcpClient())
-                    using (MemoryStream ms = new MemoryStream())
-                    {
-                        client.GetStream().CopyTo(ms);
-                        return ms.ToArray();
-                    }
-                });
-                form.ThisPrinterInfo.printerport = "LPort127.0.0.1";
-                form.PrintLabel(true, false);
-                Assert.True(received.Wait(10000));
-                byte[] data = received.Result;
-                string text = Encoding.GetEncoding("iso-8859-1").GetString(data);
-                // The sheet header, then the sheet as a 1-bit PCX image (version 5, RLE, 1 bit).
-                Assert.StartsWith(LocalizedText.StringTable.GetString(165404), text);
-                Assert.Contains("\x0A\x05\x01\x01", text);
-            }
-            finally
-            {
-                listener.Stop();
                 LabelHelpers.Set(form, "isModified", false);
                 form.Close();
             }

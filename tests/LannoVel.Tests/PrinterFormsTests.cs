@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -21,6 +22,9 @@ namespace LannoVel.Tests
     /// </summary>
     public class PrinterFormsTests
     {
+        /// <summary>The CUPS queue .ci/run makes for the printer at 127.0.0.1 (device socket://127.0.0.1:9100).</summary>
+        private const string CupsNetworkQueue = "LabelNet";
+
         /// <summary>
         /// A printer in the test: keeps each raw-port job, answers the status port with "0" and,
         /// after a "{START port|ip END}" job, connects back with the answer for the next job.
@@ -30,8 +34,15 @@ namespace LannoVel.Tests
             private readonly TcpListener raw = Listen(9100);
             private readonly TcpListener status = Listen(59100);
             private readonly Func<string, string> answer;
+            private readonly PrinterStandIn.RfidReverseChannel rfid;
             private IPEndPoint replyTo;
             public readonly List<byte[]> Jobs = new List<byte[]>();
+
+            /// <summary>A printer whose RFID queries the printer stand-in's reverse channel answers.</summary>
+            public TestPrinter(PrinterStandIn.RfidReverseChannel rfid) : this(c => "")
+            {
+                this.rfid = rfid;
+            }
 
             public TestPrinter(Func<string, string> answer)
             {
@@ -69,6 +80,7 @@ namespace LannoVel.Tests
                             c.GetStream().CopyTo(ms);
                             byte[] job = ms.ToArray();
                             string text = Encoding.UTF8.GetString(job);
+                            if (rfid != null && rfid.Receive(job)) continue;
                             Match m = Regex.Match(text, @"\{START (\d+)\|([0-9.]+) END\}");
                             if (m.Success)
                             {
@@ -388,27 +400,50 @@ namespace LannoVel.Tests
         }
 
         // LABELFORM-BEGIN
-        [Fact]
-        public void LabelPrinterSettingEditsTheNetworkPrinter()
+        /// <summary>A label window whose printer the user chose in the program's list.</summary>
+        private static LabelForm LabelOn(string printer)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "lv-net-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(dir);
+            LabelForm label = PrintTests.Label(PrintTests.FilledBox(), 1, 1);
+            Assert.True(LabelHelpers.ChoosePrinter(label, printer));
+            return label;
+        }
+
+        [Fact]
+        public void FilePrinterFromTheListTakesSettingsAndTheLabelSheet()
+        {
             string saved = CommonClass.ProgramDataPath;
-            CommonClass.ProgramDataPath = dir;
+            string dir = LabelHelpers.NetPrinterFile("LannoVel_Port01");
             try
             {
-                LabelForm label = new LabelForm();
-                label.ThisPrinterInfo = new PrinterInfo { printername = "LannoVel_Port01", printerport = Net("127.0.0.1"), printerdpi = 300, printSpeed = 3 };
-                using (DialogAnswerer answerer = new DialogAnswerer())
+                using (TestPrinter printer = new TestPrinter(c => ""))
                 {
-                    label.PrinterSetting();
-                    Assert.Equal(new[] { "NetPrinterSettingForm" }, answerer.Seen);
+                    LabelForm label = LabelOn("LannoVel_Port01");
+                    Assert.Equal(Net("127.0.0.1"), label.ThisPrinterInfo.printerport);
+                    using (LabelDialogs dialogs = new LabelDialogs(f =>
+                    {
+                        if (!(f is NetPrinterSettingForm)) return false;
+                        Field<TabControl>(f, "tabControl").SelectedIndex = 1;
+                        Field<Button>(f, "btnSendU").PerformClick();
+                        Field<ComboBox>(f, "cmbSpeed").Text = "3";
+                        Field<Button>(f, "btnOK").PerformClick();
+                        return true;
+                    }))
+                    {
+                        label.PrinterSetting();
+                        Assert.Equal(new[] { "NetPrinterSettingForm" }, dialogs.Seen);
+                        Assert.Equal("U\r\n", printer.Job(0));
+                        string sep = LocalizedText.StringTable.Get(39882);
+                        Assert.Equal(new[] { string.Join(sep, "LannoVel_Port01", "203", "127.0.0.1", "3", "10", "1", "True") },
+                            File.ReadAllLines(dir + LocalizedText.StringTable.Get(117422)));
+                        // File > Print asks the printer's status, then sends the sheet as printer commands.
+                        label.PrintLabel(true, false);
+                        Assert.StartsWith(LocalizedText.StringTable.GetString(165404), printer.Job(1));
+                        Assert.Contains("\x0A\x05\x01\x01", printer.Job(1));
+                        Assert.Single(dialogs.Seen);
+                    }
+                    LabelHelpers.Set(label, "isModified", false);
+                    label.Close();
                 }
-                Assert.Equal(Net("127.0.0.1"), label.ThisPrinterInfo.printerport);
-                Assert.Equal(300, label.ThisPrinterInfo.printerdpi);
-                string sep = LocalizedText.StringTable.Get(39882);
-                Assert.Equal(new[] { string.Join(sep, "LannoVel_Port01", "300", "127.0.0.1", "3", "10", "1", "True") },
-                    File.ReadAllLines(dir + LocalizedText.StringTable.Get(117422)));
             }
             finally
             {
@@ -416,6 +451,62 @@ namespace LannoVel.Tests
             }
         }
 
+        [Fact]
+        public void CupsNetworkQueueTakesSettingsCalibrationAndImages()
+        {
+            if (!System.Drawing.Printing.PrinterSettings.InstalledPrinters.Cast<string>().Contains(CupsNetworkQueue)) return;
+            PrinterStandIn.RfidReverseChannel rfid = new PrinterStandIn.RfidReverseChannel();
+            using (TestPrinter printer = new TestPrinter(rfid))
+            {
+                LabelForm label = LabelOn(CupsNetworkQueue);
+                Assert.Equal("TCP127.0.0.1", label.ThisPrinterInfo.printerport);
+                Assert.Equal(203, label.ThisPrinterInfo.printerdpi);
+                // Option > Printer settings: the advanced settings send a command through the queue.
+                using (LabelDialogs dialogs = new LabelDialogs(f =>
+                {
+                    if (!(f is PrinterSettingAdvancedForm)) return false;
+                    Field<TextBox>(f, "advancedTextBox1").Text = "~T";
+                    Call(f, "SendRawCommand", null, EventArgs.Empty);
+                    f.Close();
+                    return true;
+                }))
+                {
+                    label.PrinterSetting();
+                    Assert.Empty(dialogs.Unexpected);
+                }
+                Assert.Equal("~T\r\n", printer.Job(0));
+                DialogAnswerer answerer = new DialogAnswerer();
+                // Option > RFID calibration finds the queue's network printer, sets the position and reads it back.
+                label.RFIDCalibration();
+                RFIDCalibrationForm form = Application.OpenForms.OfType<RFIDCalibrationForm>().Single();
+                Assert.Equal("127.0.0.1", Field<string>(form, "networkAddress"));
+                form.PositionXUpDown.Value = 10;
+                form.PositionYUpDown.Value = 20;
+                Call(form, "CalibrateClick", null, EventArgs.Empty);
+                Assert.Equal("\u001BX10,20\r\n\u001BW0\r\n", printer.Job(1));
+                form.PositionXUpDown.Value = 0;
+                Assert.True((bool)Call(form, "LoadPrinterAndRfidState"));
+                Assert.Equal(10, form.PositionXUpDown.Value);
+                answerer.Dispose();
+                form.Close();
+                // Right-click > save image to printer stores the image through the queue.
+                MemoryStream png = new MemoryStream();
+                new Bitmap(16, 8).Save(png, ImageFormat.Png);
+                ((List<LabelObject>)LabelHelpers.Get(label, "selectedObjects")).Add(new LabelObject { imagedata = png.ToArray(), imagename = "LOGO" });
+                label.savefilepathname = Path.GetTempPath() + "lv-image.label";
+                using (new LabelDialogs(f =>
+                {
+                    if (f is SaveImageToPrinterForm) f.AcceptButton.PerformClick();
+                    return f is SaveImageToPrinterForm;
+                }))
+                {
+                    Call(label, "OnSaveImageToPrinterClick", null, EventArgs.Empty);
+                }
+                Assert.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(165644) + "LOGO", printer.Job(2));
+                LabelHelpers.Set(label, "isModified", false);
+                label.Close();
+            }
+        }
         [Fact]
         public void LabelRfidCalibrationOpensForTheLabelsPrinter()
         {
