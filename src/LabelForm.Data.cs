@@ -186,7 +186,8 @@ namespace LannoVel
                     case 0:
                         return LabelForm.ReadExcelSheet(this.databaseInfo.databasefilename, this.databaseInfo.sheetselectedindex, this.databaseInfo.isFirstRowColumn);
                     case 1:
-                        using (OleDbConnection connection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + this.databaseInfo.databasefilename))
+                        // Where OleDb is missing (Mono) the builder throws first, before a connection is made whose finalizer would throw again.
+                        using (OleDbConnection connection = new OleDbConnection(new OleDbConnectionStringBuilder("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + this.databaseInfo.databasefilename).ConnectionString))
                         {
                             connection.Open();
                             string tablename = this.odbcInfo.selectedtablename;

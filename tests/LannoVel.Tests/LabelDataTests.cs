@@ -122,7 +122,7 @@ namespace LannoVel.Tests
             {
                 LabelHelpers.Set(form, "databaseInfo", new CommonClass.Database_INFO { databasetype = 1, databasefilename = file });
                 form.SetDataBase();
-                Assert.Single(dialogs.Unexpected);
+                Assert.Contains("Access database", Assert.Single(dialogs.Unexpected));
                 Assert.Null(LabelHelpers.Get(form, "dataTable"));
             }
             form.Close();
