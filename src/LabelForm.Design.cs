@@ -16,8 +16,9 @@ namespace LannoVel
     {
         // Room around the label on the design panel (pixels); RFID markers are drawn left of it.
         private const int ViewMargin = 120;
-        // Width of the ruler band (DrawRulers).
-        private const int RulerBand = 20;
+        // Whether the rulers show (mainForm's Show rulers item) in every label window, and the width of their band (DrawRulers).
+        internal static bool ShowRulers = true;
+        private static int RulerBand { get { return ShowRulers ? 20 : 0; } }
 
         #region View, zoom and scrolling
         /// <summary>

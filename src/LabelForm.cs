@@ -199,7 +199,7 @@ namespace LannoVel
             }
         }
 
-        private void OnZoomChanged(object sender, EventArgs e)
+        internal void OnZoomChanged(object sender, EventArgs e)
         {
             // designPanel2 is created in OnFormLoad; before that there is nothing to lay out.
             if (designPanel2 != null)
@@ -218,11 +218,15 @@ namespace LannoVel
         }
 
         /// <summary>
-        /// Draws millimetre rulers in a 20-pixel band along the top and left edges. Any drawing
-        /// error is swallowed so painting never throws.
+        /// Draws millimetre rulers, while they show, in a 20-pixel band along the top and left edges.
+        /// Any drawing error is swallowed so painting never throws.
         /// </summary>
         private void DrawRulers(object sender, PaintEventArgs e)
         {
+            if (!ShowRulers)
+            {
+                return;
+            }
             try
             {
                 int 背景值 = 20;

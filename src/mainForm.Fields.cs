@@ -185,6 +185,7 @@ namespace LannoVel
 				startupArgs = args;
 			}
 			InitializeComponent();
+			UpdateRulers(false);
 		}
 
 		#region 方法
@@ -286,14 +287,16 @@ namespace LannoVel
 		}
 
 		/// <summary>
-		/// Marks the rulers as shown and repaints every label, whose rulers are drawn on paint.
+		/// true (the Show rulers item) turns the rulers off or on; the check mark follows them and
+		/// every label window is laid out again with or without them.
 		/// </summary>
-		private void UpdateRulers(bool show)
+		private void UpdateRulers(bool toggle)
 		{
-			menuShowRulers.Checked = show;
+			LabelForm.ShowRulers ^= toggle;
+			menuShowRulers.Checked = LabelForm.ShowRulers;
 			foreach (Form child in MdiChildren)
 			{
-				child.Invalidate(true);
+				(child as LabelForm)?.OnZoomChanged(this, EventArgs.Empty);
 			}
 		}
 

@@ -183,6 +183,28 @@ namespace LannoVel.Tests
         }
 
         [Fact]
+        public void ShowRulersItemHidesAndShowsTheRulersOfEveryLabel()
+        {
+            using (new SetupAnswerer(50f))
+            {
+                mainForm form = Start();
+                Click(form, "MenuNew");
+                ToolStripMenuItem item = Field<ToolStripMenuItem>(form, "menuShowRulers");
+                Assert.True(item.Checked);
+                foreach (bool shown in new[] { false, true })
+                {
+                    Click(form, "menuShowRulers");
+                    Assert.Equal(shown, item.Checked);
+                    foreach (Form label in form.MdiChildren)
+                    {
+                        // The design area starts past the ruler band, or at the edge without rulers.
+                        Assert.Equal(shown ? 20 : 0, Field<Control>(label, "designPanel2").Left);
+                    }
+                }
+            }
+        }
+
+        [Fact]
         public void ActiveLabelToolbarIsMergedIntoTheMainWindow()
         {
             using (new SetupAnswerer(50f))
