@@ -159,21 +159,21 @@ namespace LannoVel.Tests
 
         /// <summary>
         /// Needs MariaDB/MySQL on 127.0.0.1:3306 with database "lannovel" and user "lannovel"
-        /// (password "lannovel") allowed all on it; returns at once when no server answers.
+        /// (password "lannovel") allowed all on it; false when no server answers. Fills the
+        /// table labeldata with the names apple, pear and plum.
         /// </summary>
-        [Fact]
-        public void MySqlTableChosenThroughSqlSettingShowsCurrentRecord()
+        private static bool MakeLabelDataTable()
         {
             try
             {
                 using (TcpClient client = new TcpClient())
                 {
-                    if (!client.ConnectAsync("127.0.0.1", 3306).Wait(1000)) return;
+                    if (!client.ConnectAsync("127.0.0.1", 3306).Wait(1000)) return false;
                 }
             }
             catch (Exception)
             {
-                return;
+                return false;
             }
             using (MySqlConnection connection = new MySqlConnection("SERVER=127.0.0.1;DATABASE=lannovel;UID=lannovel;PASSWORD=lannovel"))
             {
@@ -193,7 +193,13 @@ namespace LannoVel.Tests
                     insert.ExecuteNonQuery();
                 }
             }
+            return true;
+        }
 
+        [Fact]
+        public void MySqlTableChosenThroughSqlSettingShowsCurrentRecord()
+        {
+            if (!MakeLabelDataTable()) return;
             SQLSettingForm setting = new SQLSettingForm();
             setting.LabelDatabaseODBC = new CommonClass.Database_ODBC { datasourcename = "127.0.0.1@lannovel", loginname = "lannovel@lannovel", loginpass = "lannovel" };
             CommonClass.Database_ODBC odbc;
@@ -214,6 +220,44 @@ namespace LannoVel.Tests
             odbc.selectedtablename = "labeldata";
 
             Assert.Equal(new[] { "apple", "plum" }, RecordsShown(new CommonClass.Database_INFO { databasetype = 3, databasefilename = "" }, odbc));
+        }
+
+        /// <summary>
+        /// Needs the ODBC data source "lannovel" (unixODBC, MariaDB driver; .ci/run registers it)
+        /// on the MySQL test database; returns at once where either is absent.
+        /// </summary>
+        [Fact]
+        public void OdbcTableChosenThroughDsnShowsEachRecord()
+        {
+            if (!MakeLabelDataTable() || !File.Exists("/etc/odbc.ini") || !File.ReadAllText("/etc/odbc.ini").Contains("[lannovel]")) return;
+            LabelForm form = LabelHelpers.NewLabel();
+            LabelHelpers.Objects(form).Add(LabelHelpers.TextObject(LabelHelpers.Variable(CommonClass.VariableType.DataBase, "", 1)));
+            using (LabelDialogs dialogs = new LabelDialogs(f =>
+            {
+                if (f.Name != "DataSourceForm") return false;
+                f.Controls.OfType<ComboBox>().First().SelectedIndex = 2;
+                string[] typed = { "lannovel", "lannovel", "lannovel", "labeldata" };    // DSN, user, password, table
+                List<TextBox> boxes = f.Controls.OfType<TextBox>().ToList();
+                for (int i = 0; i < typed.Length; i++) boxes[2 + i].Text = typed[i];
+                ((Button)f.AcceptButton).PerformClick();
+                return true;
+            }))
+            {
+                form.SetDataBase();
+                Assert.Empty(dialogs.Unexpected);
+            }
+            List<string> shown = new List<string>();
+            for (int record = 1; record <= 3; record++)
+            {
+                form.GotoRecord(record);
+                LabelHelpers.Paint(form);
+                shown.Add(LabelHelpers.Objects(form)[0].Variables[0].data);
+            }
+            Assert.Equal(new[] { "apple", "pear", "plum" }, shown);
+            using (new LabelDialogs(f => Answer(f, "No")))
+            {
+                form.Close();
+            }
         }
         private static T FindControl<T>(Control parent) where T : Control
         {
