@@ -617,9 +617,9 @@ namespace LannoVel
             // The decimal is formatted and parsed back with the same invariant culture to give a
             // float.
             BarcodeObject.charHZoom = Single.Parse(scaleUpDown.Value.ToString(System.Globalization.CultureInfo.InvariantCulture.NumberFormat), System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
-            BarcodeObject.transparent = controlCheckBox1.Checked;
-            BarcodeObject.disallowprint = controlCheckBox2.Checked;
-            BarcodeObject.disallowdrag = controlCheckBox3.Checked;
+            BarcodeObject.transparent = controlCheckBox3.Checked;
+            BarcodeObject.disallowprint = controlCheckBox1.Checked;
+            BarcodeObject.disallowdrag = controlCheckBox2.Checked;
             BarcodeObject.Xposition = Single.Parse(marginXTextBox.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
             BarcodeObject.Yposition = Single.Parse(marginYTextBox.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
             BarcodeObject.barcodealign = alignCombo.SelectedIndex;

@@ -355,9 +355,9 @@ namespace LannoVel
                     fontCombo.SelectedIndex = fontCombo.Items.IndexOf(BarcodeObject.textfont);
                 boldCheckBox.Checked = BarcodeObject.fontstyle == (int)FontStyle.Bold;
                 blackbackground.Checked = BarcodeObject.blackbackground;
-                controlCheckBox1.Checked = BarcodeObject.transparent;
-                controlCheckBox2.Checked = BarcodeObject.disallowprint;
-                controlCheckBox3.Checked = BarcodeObject.disallowdrag;
+                controlCheckBox3.Checked = BarcodeObject.transparent;
+                controlCheckBox1.Checked = BarcodeObject.disallowprint;
+                controlCheckBox2.Checked = BarcodeObject.disallowdrag;
                 asciiControlCheckBox.Checked = BarcodeObject.processasciicontrolchar;
                 barwidthadjustnum = BarcodeObject.baradjustvalue;
                 if (!string.IsNullOrEmpty(BarcodeObject.Specifiedprintername))

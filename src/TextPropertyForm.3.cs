@@ -423,9 +423,9 @@ namespace LannoVel
 			TextObject.linegapindex = lineGapComboBox.SelectedIndex;
 			TextObject.linegap = float.Parse(lineGapTextBox.Text, CultureInfo.InvariantCulture.NumberFormat);
 			TextObject.processasciicontrolchar = asciiControlCheckBox.Checked;
-			TextObject.transparent = escapeCheckBox.Checked;
-			TextObject.disallowprint = hexCheckBox.Checked;
-			TextObject.disallowdrag = keepCheckBox.Checked;
+			TextObject.transparent = keepCheckBox.Checked;
+			TextObject.disallowprint = escapeCheckBox.Checked;
+			TextObject.disallowdrag = hexCheckBox.Checked;
 			TextObject.texttype = textTypeComboBox.SelectedIndex;
 			TextObject.texttextalign = alignComboBox.SelectedIndex;
 			TextObject.texttextvalign = caseComboBox.SelectedIndex;

@@ -321,9 +321,9 @@ namespace LannoVel
 				enableCheckBox.Checked = TextObject.textusetemplate;
 				pickTextBox.Text = TextObject.texttemplate;
 				asciiControlCheckBox.Checked = TextObject.processasciicontrolchar;
-				escapeCheckBox.Checked = TextObject.transparent;
-				hexCheckBox.Checked = TextObject.disallowprint;
-				keepCheckBox.Checked = TextObject.disallowdrag;
+				keepCheckBox.Checked = TextObject.transparent;
+				escapeCheckBox.Checked = TextObject.disallowprint;
+				hexCheckBox.Checked = TextObject.disallowdrag;
 				extraCheckBox.Checked = TextObject.textoutline;
 				textColorComboBox.BackColor = TextObject.textcolor;
 				row2Combo.BackColor = TextObject.textoutline_lineColor;

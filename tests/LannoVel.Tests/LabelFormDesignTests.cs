@@ -193,6 +193,9 @@ namespace LannoVel.Tests
                 Paint(form);
                 Assert.True(text.GetBound().Width > 0, "the text is drawn");
                 Assert.True(text.GetBound().Contains(At(form, 16, 11)));
+                Drag(form, At(form, 16, 11), At(form, 26, 16));
+                Assert.Equal(25f, text.Xposition, 0);
+                Assert.Equal(15f, text.Yposition, 0);
             }
             finally { form.Dispose(); }
         }
@@ -213,6 +216,9 @@ namespace LannoVel.Tests
                     Assert.True(barcode.GetBound().Width > 0, "the bars are drawn");
                     Assert.Equal("ABC123", Read(picture, ZXing.BarcodeFormat.CODE_128));
                 }
+                Rectangle r = barcode.GetBound();
+                Drag(form, new Point(r.Left + r.Width / 2, r.Top + r.Height / 2), new Point(r.Left + r.Width / 2 + At(form, 10, 0).X - At(form, 0, 0).X, r.Top + r.Height / 2));
+                Assert.Equal(15f, barcode.Xposition, 0);
             }
             finally { form.Dispose(); }
         }
