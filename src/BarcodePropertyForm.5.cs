@@ -317,6 +317,7 @@ namespace LannoVel
                     // copy is marshalled into this separate buffer, and the buffer is what gets
                     // encoded.
                     IntPtr symbolBuffer = Marshal.AllocHGlobal(Marshal.SizeOf(symbol));
+                    Marshal.Copy(new byte[Marshal.SizeOf(symbol)], 0, symbolBuffer, Marshal.SizeOf(symbol));
                     try
                     {
                         try

@@ -913,6 +913,7 @@ namespace LannoVel
             symbol.output_options |= 0x00000400;
 
             var pSymbol = Marshal.AllocHGlobal(Marshal.SizeOf(symbol));
+            Marshal.Copy(new byte[Marshal.SizeOf(symbol)], 0, pSymbol, Marshal.SizeOf(symbol));
 
             try
             {

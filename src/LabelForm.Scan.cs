@@ -107,6 +107,7 @@ namespace LannoVel
             symbol.scale = 1;
             symbol.option_1 = errorcorrection;
             IntPtr pSymbol = Marshal.AllocHGlobal(Marshal.SizeOf(symbol));
+            Marshal.Copy(new byte[Marshal.SizeOf(symbol)], 0, pSymbol, Marshal.SizeOf(symbol));
             try
             {
                 Marshal.StructureToPtr(symbol, pSymbol, false);
