@@ -134,6 +134,7 @@ namespace LannoVel.Tests
                         timer.Stop();
                         act(dialog);
                         BarcodePropertyFormTests.CloseMessageBoxes(() => BarcodePropertyFormTests.Ctl<Button>(dialog, ok).PerformClick());
+                        if (dialog.DialogResult == DialogResult.None) dialog.Close();   // a refused OK leaves it open
                         return;
                     }
                 }
@@ -237,6 +238,31 @@ namespace LannoVel.Tests
                 using (Bitmap picture = PaintToBitmap(form))
                 {
                     Assert.Equal("https://example.org", Read(picture, ZXing.BarcodeFormat.QR_CODE));
+                }
+            }
+            finally { form.Dispose(); }
+        }
+
+        [Theory]
+        [InlineData(46712)] // Han Xin
+        [InlineData(46722)] // Grid Matrix
+        public void HanXinAndGridMatrixArePlacedAndDrawnEveryTime(int kind)
+        {
+            LabelForm form = NewWindow();
+            try
+            {
+                for (int i = 0; i < 5; i++)
+                {
+                    form.LabelObjectModel = 21;
+                    WithDialog<BarcodePropertyForm>(d =>
+                    {
+                        ComboBox types = BarcodePropertyFormTests.Ctl<ComboBox>(d, "barcodeTypeCombo");
+                        types.SelectedIndex = types.FindString(LocalizedText.StringTable.GetString(kind));
+                        BarcodePropertyFormTests.Ctl<TextBox>(d, "valueTextBox").Text = "LannoVel " + i;
+                    }, "OKButton", () => Down(form, At(form, 2 + 11 * i, 5)));
+                    Assert.Equal(i + 1, Objects(form).Count);
+                    Paint(form);
+                    Assert.All(Objects(form), o => Assert.True(o.GetBound().Width > 10, "the symbol is drawn"));
                 }
             }
             finally { form.Dispose(); }
