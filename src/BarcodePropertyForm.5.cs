@@ -610,7 +610,8 @@ namespace LannoVel
             BarcodeObject.datamatrixShape = pitchCombo.SelectedIndex;
             BarcodeObject.baradjustvalue = barwidthadjustnum;
             BarcodeObject.barcodecolor = colorCombo.BackColor;
-            BarcodeObject.textfont = fontCombo.Text;
+            // The first entry stands for the default font, chosen for the data as a new text's is.
+            BarcodeObject.textfont = fontCombo.SelectedIndex == 0 ? CommonClass.getDefaultFontname(previewTextBox.Text) : fontCombo.Text;
             BarcodeObject.fontstyle = (boldCheckBox.Checked ? (int)FontStyle.Bold : 0);
             BarcodeObject.fontsize = Single.Parse(fontSizeCombo.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
             BarcodeObject.blackbackground = blackbackground.Checked;

@@ -232,6 +232,7 @@ namespace LannoVel
             currentRowIndex = CurrentDatabaseRecordIndex;
             ChangeWidthHeight = BarcodeNewSet;
 
+            fontCombo.Items.Add("[System Setting font]");
             foreach (FontFamily family in FontFamily.Families)
             {
                 fontCombo.Items.Add(family.Name);

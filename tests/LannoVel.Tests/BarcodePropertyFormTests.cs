@@ -109,6 +109,7 @@ namespace LannoVel.Tests
                 Assert.True(o.enable);
                 Assert.Equal(10f, o.barcodeheight);
                 Assert.Equal(2f, o.barcodescale);
+                Assert.Equal(CommonClass.getDefaultFontname("ABC123"), o.textfont);
             }
             finally { form.Dispose(); }
         }
