@@ -317,6 +317,7 @@ namespace LannoVel
                     // copy is marshalled into this separate buffer, and the buffer is what gets
                     // encoded.
                     IntPtr symbolBuffer = Marshal.AllocHGlobal(Marshal.SizeOf(symbol));
+                    Marshal.Copy(new byte[Marshal.SizeOf(symbol)], 0, symbolBuffer, Marshal.SizeOf(symbol));
                     try
                     {
                         try
@@ -609,7 +610,8 @@ namespace LannoVel
             BarcodeObject.datamatrixShape = pitchCombo.SelectedIndex;
             BarcodeObject.baradjustvalue = barwidthadjustnum;
             BarcodeObject.barcodecolor = colorCombo.BackColor;
-            BarcodeObject.textfont = fontCombo.Text;
+            // The first entry stands for the default font, chosen for the data as a new text's is.
+            BarcodeObject.textfont = fontCombo.SelectedIndex == 0 ? CommonClass.getDefaultFontname(previewTextBox.Text) : fontCombo.Text;
             BarcodeObject.fontstyle = (boldCheckBox.Checked ? (int)FontStyle.Bold : 0);
             BarcodeObject.fontsize = Single.Parse(fontSizeCombo.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
             BarcodeObject.blackbackground = blackbackground.Checked;
@@ -617,9 +619,9 @@ namespace LannoVel
             // The decimal is formatted and parsed back with the same invariant culture to give a
             // float.
             BarcodeObject.charHZoom = Single.Parse(scaleUpDown.Value.ToString(System.Globalization.CultureInfo.InvariantCulture.NumberFormat), System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
-            BarcodeObject.transparent = controlCheckBox1.Checked;
-            BarcodeObject.disallowprint = controlCheckBox2.Checked;
-            BarcodeObject.disallowdrag = controlCheckBox3.Checked;
+            BarcodeObject.transparent = controlCheckBox3.Checked;
+            BarcodeObject.disallowprint = controlCheckBox1.Checked;
+            BarcodeObject.disallowdrag = controlCheckBox2.Checked;
             BarcodeObject.Xposition = Single.Parse(marginXTextBox.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
             BarcodeObject.Yposition = Single.Parse(marginYTextBox.Text, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
             BarcodeObject.barcodealign = alignCombo.SelectedIndex;

@@ -232,6 +232,7 @@ namespace LannoVel
             currentRowIndex = CurrentDatabaseRecordIndex;
             ChangeWidthHeight = BarcodeNewSet;
 
+            fontCombo.Items.Add("[System Setting font]");
             foreach (FontFamily family in FontFamily.Families)
             {
                 fontCombo.Items.Add(family.Name);
@@ -355,9 +356,9 @@ namespace LannoVel
                     fontCombo.SelectedIndex = fontCombo.Items.IndexOf(BarcodeObject.textfont);
                 boldCheckBox.Checked = BarcodeObject.fontstyle == (int)FontStyle.Bold;
                 blackbackground.Checked = BarcodeObject.blackbackground;
-                controlCheckBox1.Checked = BarcodeObject.transparent;
-                controlCheckBox2.Checked = BarcodeObject.disallowprint;
-                controlCheckBox3.Checked = BarcodeObject.disallowdrag;
+                controlCheckBox3.Checked = BarcodeObject.transparent;
+                controlCheckBox1.Checked = BarcodeObject.disallowprint;
+                controlCheckBox2.Checked = BarcodeObject.disallowdrag;
                 asciiControlCheckBox.Checked = BarcodeObject.processasciicontrolchar;
                 barwidthadjustnum = BarcodeObject.baradjustvalue;
                 if (!string.IsNullOrEmpty(BarcodeObject.Specifiedprintername))

@@ -134,6 +134,7 @@ namespace LannoVel.Tests
                         timer.Stop();
                         act(dialog);
                         BarcodePropertyFormTests.CloseMessageBoxes(() => BarcodePropertyFormTests.Ctl<Button>(dialog, ok).PerformClick());
+                        if (dialog.DialogResult == DialogResult.None) dialog.Close();   // a refused OK leaves it open
                         return;
                     }
                 }
@@ -193,6 +194,9 @@ namespace LannoVel.Tests
                 Paint(form);
                 Assert.True(text.GetBound().Width > 0, "the text is drawn");
                 Assert.True(text.GetBound().Contains(At(form, 16, 11)));
+                Drag(form, At(form, 16, 11), At(form, 26, 16));
+                Assert.Equal(25f, text.Xposition, 0);
+                Assert.Equal(15f, text.Yposition, 0);
             }
             finally { form.Dispose(); }
         }
@@ -213,6 +217,9 @@ namespace LannoVel.Tests
                     Assert.True(barcode.GetBound().Width > 0, "the bars are drawn");
                     Assert.Equal("ABC123", Read(picture, ZXing.BarcodeFormat.CODE_128));
                 }
+                Rectangle r = barcode.GetBound();
+                Drag(form, new Point(r.Left + r.Width / 2, r.Top + r.Height / 2), new Point(r.Left + r.Width / 2 + At(form, 10, 0).X - At(form, 0, 0).X, r.Top + r.Height / 2));
+                Assert.Equal(15f, barcode.Xposition, 0);
             }
             finally { form.Dispose(); }
         }
@@ -231,6 +238,31 @@ namespace LannoVel.Tests
                 using (Bitmap picture = PaintToBitmap(form))
                 {
                     Assert.Equal("https://example.org", Read(picture, ZXing.BarcodeFormat.QR_CODE));
+                }
+            }
+            finally { form.Dispose(); }
+        }
+
+        [Theory]
+        [InlineData(46712)] // Han Xin
+        [InlineData(46722)] // Grid Matrix
+        public void HanXinAndGridMatrixArePlacedAndDrawnEveryTime(int kind)
+        {
+            LabelForm form = NewWindow();
+            try
+            {
+                for (int i = 0; i < 5; i++)
+                {
+                    form.LabelObjectModel = 21;
+                    WithDialog<BarcodePropertyForm>(d =>
+                    {
+                        ComboBox types = BarcodePropertyFormTests.Ctl<ComboBox>(d, "barcodeTypeCombo");
+                        types.SelectedIndex = types.FindString(LocalizedText.StringTable.GetString(kind));
+                        BarcodePropertyFormTests.Ctl<TextBox>(d, "valueTextBox").Text = "LannoVel " + i;
+                    }, "OKButton", () => Down(form, At(form, 2 + 11 * i, 5)));
+                    Assert.Equal(i + 1, Objects(form).Count);
+                    Paint(form);
+                    Assert.All(Objects(form), o => Assert.True(o.GetBound().Width > 10, "the symbol is drawn"));
                 }
             }
             finally { form.Dispose(); }
