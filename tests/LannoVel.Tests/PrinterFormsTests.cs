@@ -424,6 +424,7 @@ namespace LannoVel.Tests
                         if (!(f is NetPrinterSettingForm)) return false;
                         Field<TabControl>(f, "tabControl").SelectedIndex = 1;
                         Field<Button>(f, "btnSendU").PerformClick();
+                        Field<TabControl>(f, "tabControl").SelectedIndex = 0;
                         Field<ComboBox>(f, "cmbSpeed").Text = "3";
                         Field<Button>(f, "btnOK").PerformClick();
                         return true;
