@@ -345,11 +345,11 @@ namespace LannoVel
 			string parentids = "";
 			foreach (ListViewItem lvi in variableList.Items)
 			{
-				parentids += lvi.Tag + LocalizedText.StringTable.GetString(6168);
+				parentids += lvi.Tag + CommonClass.KeyID;
 			}
 			// RemoveEmptyEntries drops the empty piece after the trailing separator, and any empty
 			// tags. For the example above this gives {"3", "7"}.
-			string[] kobjvarsids = parentids.Split(new string[] { LocalizedText.StringTable.GetString(6168) }, StringSplitOptions.RemoveEmptyEntries);
+			string[] kobjvarsids = parentids.Split(new string[] { CommonClass.KeyID }, StringSplitOptions.RemoveEmptyEntries);
 			// The loop walks backwards because items are removed from variables inside it. A
 			// forward walk would skip the item after each removal.
 			for (int j = TphtoS98Y2.Count - 1; j >= 0; j--)

@@ -33,7 +33,7 @@ namespace LannoVel.Tests
             o.id = 4;
             o.ObjectName = "RFID-4";
             o.Variables.Add(new CommonClass.Variable { id = 1, type = 0, data = "ABCDEFGH", sharename = "", serialchars = "", keyboardprompt = "", databasefield = -1 });
-            o.datachild_IDs = "1" + LocalizedText.StringTable.GetString(6168);
+            o.datachild_IDs = "1" + CommonClass.KeyID;
             return o;
         }
 
@@ -70,7 +70,7 @@ namespace LannoVel.Tests
                 Assert.Equal(2, o.RFIDEncodertype);
                 Assert.True(o.ReadIDOnly);
                 Assert.Equal(2500, o.ReadIDTimeout);
-                Assert.Equal("1" + LocalizedText.StringTable.GetString(6168), o.datachild_IDs);
+                Assert.Equal("1" + CommonClass.KeyID, o.datachild_IDs);
                 // The read-ID settings go back to LabelForm through the dialog.
                 Assert.Equal(2, form.RFIDEncodertype);
                 Assert.Equal(2500, form.ReadIDTimeout);
