@@ -237,7 +237,7 @@ namespace LannoVel
                                     }
                                 }
                             }
-                            l.datachild_IDs = linedata;
+                            l.datachild_IDs = linedata.Replace("<#f#>", CommonClass.KeyID);
                             List<CommonClass.Variable> bp = CommonClass.BinDeepCopy<List<CommonClass.Variable>>(posvargroup);
                             string[] varList = linedata.Split(new string[] { "<#f#>" }, StringSplitOptions.RemoveEmptyEntries);
                             // Keeps only variables whose id, as a string, equals one of the
@@ -365,7 +365,7 @@ namespace LannoVel
                                 }
                             }
                         }
-                        l.datachild_IDs = linedata;
+                        l.datachild_IDs = linedata.Replace("<#f#>", CommonClass.KeyID);
                         List<CommonClass.Variable> bp = CommonClass.BinDeepCopy<List<CommonClass.Variable>>(posvargroup);
                         string[] varList = linedata.Split(new string[] { "<#f#>" }, StringSplitOptions.RemoveEmptyEntries);
                         for (int v = bp.Count - 1; v >= 0; v--)

@@ -438,6 +438,8 @@ namespace LannoVel.Tests
                     Assert.Equal("Barcode_1_1", objects[0].ObjectName);
                     Assert.Equal("Code128", objects[0].barcodekind);
                     Assert.Equal("ABC123", objects[0].Variables[0].data);
+                    // Its data ids are listed as the drawing and print code read them.
+                    Assert.Equal("7" + CommonClass.KeyID, objects[0].datachild_IDs);
                     // Chcode 0 in the RFID/PC parameters selects encoding 1.
                     Assert.Equal(1, objects[0].charencoding);
                     Assert.Equal(50f, imported.LabelWidth);
