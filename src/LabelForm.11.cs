@@ -41,7 +41,9 @@ namespace LannoVel
 				{
 					fileStream.Seek(0L, SeekOrigin.Begin);
 					int num = 0;
-					while (fileStream.ReadByte() != 0)
+					// The header ends at a zero byte; a file with none is no label, and reading past
+					// its end throws.
+					while (ReadLabelFileSection(fileStream, 1)[0] != 0)
 					{
 						num++;
 					}

@@ -453,6 +453,27 @@ namespace LannoVel.Tests
             }
         }
 
+        [Fact]
+        public void FileThatIsNoLabelGetsTheOpenMessage()
+        {
+            string path = LabelHelpers.TempFile(".label");
+            File.WriteAllText(path, "a text file, no label");
+            try
+            {
+                using (LabelDialogs dialogs = new LabelDialogs())
+                {
+                    LabelForm opened = LabelHelpers.NewLabel();
+                    opened.OpenLabel(path);
+                    Assert.Single(dialogs.Unexpected);
+                    opened.Close();
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
         private static bool CloseForm(Form f)
         {
             f.Close();
