@@ -578,7 +578,7 @@ namespace LannoVel
                 }
                 PushUndoState();
 
-                designPanel.Invalidate();
+                designPanel?.Invalidate();
                 // The imported label has no save path of its own yet.
                 savefilepathname = "";
                 // The title is the part after the last backslash with ".Lab" removed, matched

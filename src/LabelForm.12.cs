@@ -684,7 +684,7 @@ namespace LannoVel
                 }
             }
             currentRecordIndex = currentDatabaseRecordIndex_current;
-            designPanel.Invalidate();
+            designPanel?.Invalidate();
         }
     }
 }

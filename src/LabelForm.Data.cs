@@ -59,7 +59,7 @@ namespace LannoVel
                 this.currentRecordIndex = 1;
             }
             this.SetDatabasetoolStripButton(this.dataTable.Rows.Count > 0);
-            this.designPanel.Invalidate();
+            this.designPanel?.Invalidate();
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace LannoVel
                 recordIndex = 1;
             }
             this.currentRecordIndex = recordIndex;
-            this.designPanel.Invalidate();
+            this.designPanel?.Invalidate();
         }
 
         /// <summary>

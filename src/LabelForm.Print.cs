@@ -178,7 +178,7 @@ namespace LannoVel
             else
             {
                 this.isModified = true;
-                this.designPanel.Invalidate();
+                this.designPanel?.Invalidate();
             }
             this.isLocked = false;
         }

@@ -722,8 +722,9 @@ namespace LannoVel
                         {
                             CommonClass.CMDprint = true;
                             PrintLabelFile(fileongocmd);
-                            this.Close();
-                            Application.Exit();
+                            // Closing inside Load would hand Application.Run a disposed window; the
+                            // program ends as soon as its message loop runs.
+                            this.BeginInvoke(new MethodInvoker(Application.Exit));
                             return;
                         }
                     }

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing.Printing;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -141,6 +144,63 @@ namespace LannoVel.Tests
                 Assert.Equal(path, label.savefilepathname);
                 Assert.Equal(Path.GetFileNameWithoutExtension(path), label.Text);
             }
+        }
+
+        [Fact]
+        public void CommandLinePrintOfALabelWithADataSourceEndsWithExitCodeZero()
+        {
+            if (!PrinterSettings.InstalledPrinters.Cast<string>().Contains("PDF")) return;
+            string rows = Path.Combine(Path.GetTempPath(), "mainform-" + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllLines(rows, new[] { "1;apple", "2;pear" });
+            files.Add(rows);
+            LabelForm label = LabelHelpers.NewLabel();
+            label.ThisPrinterInfo.printername = "PDF";
+            LabelHelpers.Objects(label).Add(LabelHelpers.TextObject(LabelHelpers.Variable(CommonClass.VariableType.DataBase, "", 1)));
+            LabelHelpers.Set(label, "databaseInfo", new CommonClass.Database_INFO { databasetype = 4, databasefilename = rows, splitsymbolstring = ";" });
+            string path = SaveLabelFile(label);
+            LabelHelpers.Set(label, "isModified", false);
+            label.Close();
+            // The program itself, as a user starts it: print two labels and end.
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + typeof(mainForm).Assembly.Location + "\" \"" + path + "\" /p /n:2") { UseShellExecute = false };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (Process program = Process.Start(start))
+            {
+                bool ended = program.WaitForExit(60000);
+                if (!ended) program.Kill();
+                Assert.True(ended, "a message box or a hang stopped the print");
+                Assert.Equal(0, program.ExitCode);
+            }
+        }
+
+        [Fact]
+        public void CommandLinePreviewShowsTheLabelWithoutError()
+        {
+            string path;
+            using (new SetupAnswerer(40f))
+            {
+                path = SaveLabelFile((LabelForm)Start().ActiveMdiChild);
+            }
+            bool previewed = false;
+            Timer closer = new Timer { Interval = 200 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f is PrintPreviewDialog && f.Visible) { previewed = true; f.Close(); }
+            };
+            closer.Start();
+            // What the start does for "label /p /v".
+            CommonClass.CMDprint = CommonClass.CMDpreview = true;
+            try
+            {
+                typeof(mainForm).GetMethod("PrintLabelFile", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new mainForm(new string[0]), new object[] { path });
+            }
+            finally
+            {
+                CommonClass.CMDprint = CommonClass.CMDpreview = false;
+                closer.Stop();
+                closer.Dispose();
+            }
+            Assert.True(previewed);
         }
 
         [Fact]
