@@ -670,6 +670,12 @@ namespace LannoVel
             {
                 ts.Items[0].Visible = false;
             }
+            // Under Mono a preview leaves its controller on the document; the next preview must
+            // start from a new one.
+            if (printDocument.PrintController.IsPreview)
+            {
+                printDocument.PrintController = new StandardPrintController();
+            }
             printPreviewDialog1.Document = printDocument;
             printPreviewDialog1.WindowState = FormWindowState.Maximized;
             printPreviewDialog1.ShowDialog();

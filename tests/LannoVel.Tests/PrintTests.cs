@@ -54,11 +54,11 @@ namespace LannoVel.Tests
             return (PrintDocument)LabelHelpers.Get(form, "printDocument");
         }
 
-        /// <summary>Opens the preview as the menu does and closes it once its pages are made; the page count.</summary>
+        /// <summary>Opens the preview as the menu does and closes it once its pages are made; the page count (0 if it shows no page).</summary>
         private static int Preview(LabelForm form)
         {
             int pages = 0;
-            bool done = false;
+            bool done = false, shown = false;
             PrintPageEventHandler count = (s, e) => pages++;
             PrintEventHandler end = (s, e) => done = true;
             Document(form).PrintPage += count;
@@ -69,7 +69,19 @@ namespace LannoVel.Tests
             {
                 if (!done && DateTime.Now < until) return;
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    if (f is PrintPreviewDialog) f.Close();
+                    if (f is PrintPreviewDialog)
+                    {
+                        // A shown page is white on the control's grey.
+                        Control view = f.Controls.OfType<PrintPreviewControl>().First();
+                        using (Bitmap shot = new Bitmap(view.Width, view.Height))
+                        {
+                            view.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
+                            for (int y = 0; y < shot.Height && !shown; y += 4)
+                                for (int x = 0; x < shot.Width && !shown; x += 4)
+                                    shown = shot.GetPixel(x, y).ToArgb() == Color.White.ToArgb();
+                        }
+                        f.Close();
+                    }
             };
             closer.Start();
             form.PreviewLabel();
@@ -77,7 +89,7 @@ namespace LannoVel.Tests
             closer.Dispose();
             Document(form).PrintPage -= count;
             Document(form).EndPrint -= end;
-            return pages;
+            return shown ? pages : 0;
         }
 
         [Fact]
@@ -88,6 +100,8 @@ namespace LannoVel.Tests
             LabelForm form = Label(text, 3, 1);
             try
             {
+                Assert.Equal(3, Preview(form));
+                // A second preview of the same window makes its pages again.
                 Assert.Equal(3, Preview(form));
                 Assert.Equal("N001", LabelHelpers.Objects(form)[0].Variables[0].data);
             }
