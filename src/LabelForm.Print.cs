@@ -206,6 +206,7 @@ namespace LannoVel
         /// </summary>
         private bool RenderLabelSheet(Graphics graphics, List<LabelObject> labels, PrinterInfo printer, out string commands, bool allowprintednumchange)
         {
+            graphics.Clear(Color.White);
             StringBuilder text = new StringBuilder();
             bool more = false;
             int outerCount = this.pageLabelOrder == 0 ? this.labelRowCount : this.labelColumnCount;

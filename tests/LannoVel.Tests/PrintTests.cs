@@ -199,6 +199,15 @@ namespace LannoVel.Tests
                 // The sheet header, then the sheet as a 1-bit PCX image (version 5, RLE, 1 bit).
                 Assert.StartsWith(LocalizedText.StringTable.GetString(165404), text);
                 Assert.Contains("\x0A\x05\x01\x01", text);
+                // The image's rows (runs of one byte, 8 pixels a byte, bit 1 white): white where the
+                // label is empty, black in the box (10-30 mm across, 10-20 mm down, 300 dpi).
+                int pcx = text.IndexOf("\x0A\x05\x01\x01");
+                List<byte> pixels = new List<byte>();
+                for (int i = pcx + 128; i < data.Length - 1; i++)
+                    pixels.AddRange(data[i] >= 0xC0 ? Enumerable.Repeat(data[++i], data[i - 1] & 0x3F) : new[] { data[i] });
+                int line = data[pcx + 66] | data[pcx + 67] << 8;
+                Assert.Equal(0xFF, pixels[0]);
+                Assert.Equal(0x00, pixels[177 * line + 29]);
             }
             finally
             {
