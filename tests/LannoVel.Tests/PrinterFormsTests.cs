@@ -438,8 +438,19 @@ namespace LannoVel.Tests
                             File.ReadAllLines(dir + LocalizedText.StringTable.Get(117422)));
                         // File > Print asks the printer's status, then sends the sheet as printer commands.
                         label.PrintLabel(true, false);
-                        Assert.StartsWith(LocalizedText.StringTable.GetString(165404), printer.Job(1));
-                        Assert.Contains("\x0A\x05\x01\x01", printer.Job(1));
+                        string text = printer.Job(1);
+                        Assert.StartsWith(LocalizedText.StringTable.GetString(165404), text);
+                        // The sheet as a 1-bit PCX image (version 5, RLE, 1 bit), its rows runs of one
+                        // byte, 8 pixels a byte, bit 1 white: white where the label is empty, black in
+                        // the box (10-30 mm across, 10-20 mm down, 203 dpi).
+                        int pcx = text.IndexOf("\x0A\x05\x01\x01");
+                        byte[] data = Encoding.GetEncoding("iso-8859-1").GetBytes(text);
+                        List<byte> pixels = new List<byte>();
+                        for (int i = pcx + 128; i < data.Length - 1; i++)
+                            pixels.AddRange(data[i] >= 0xC0 ? Enumerable.Repeat(data[++i], data[i - 1] & 0x3F) : new[] { data[i] });
+                        int line = data[pcx + 66] | data[pcx + 67] << 8;
+                        Assert.Equal(0xFF, pixels[0]);
+                        Assert.Equal(0x00, pixels[120 * line + 20]);
                         Assert.Single(dialogs.Seen);
                     }
                     LabelHelpers.Set(label, "isModified", false);
