@@ -82,15 +82,8 @@ namespace LannoVel
 
             IntPtr hPrinter = IntPtr.Zero;
 
-            // Open printer handle. Without winspool (Mono) the driver keeps its own orientation.
-            try
-            {
-                PrinterClass.OpenPrinter(printerName, out hPrinter, IntPtr.Zero);
-            }
-            catch (TypeLoadException)
-            {
-                return;
-            }
+            // Open printer handle
+            PrinterClass.OpenPrinter(printerName, out hPrinter, IntPtr.Zero);
 
             // Calling with mode 0 returns only the size the driver needs for its DEVMODE,
             // including its private data, so the buffer is sized to fit it.
