@@ -199,7 +199,24 @@ namespace LannoVel
             // The label render works in device pixels of the page's resolution.
             e.Graphics.PageUnit = GraphicsUnit.Pixel;
             string drawCommands;
-            e.HasMorePages = RenderLabelSheet(e.Graphics, this.labelObjects, this.printerInfo, out drawCommands, true) && !this.cancelprint;
+            if (Type.GetType("Mono.Runtime") == null || ((PrintDocument)sender).PrintController.IsPreview)
+            {
+                e.HasMorePages = RenderLabelSheet(e.Graphics, this.labelObjects, this.printerInfo, out drawCommands, true) && !this.cancelprint;
+                return;
+            }
+            // Mono's printer graphics place text drawn in pixels at one point a pixel, so there the sheet
+            // is drawn as for printer commands, into a picture at the printer's resolution put on the page.
+            float width = this.pageLeftEdges + this.pageRightEdges + this.labelWidth * this.labelColumnCount + this.labelColumnGap * (this.labelColumnCount - 1);
+            float height = this.labelHeight * this.labelRowCount + this.labelRowGap * (this.labelRowCount - 1);
+            using (Bitmap sheet = new Bitmap((int)(width * this.printerInfo.printerdpi / 25.4f + 0.5f), (int)(height * this.printerInfo.printerdpi / 25.4f + 0.5f)))
+            {
+                sheet.SetResolution(this.printerInfo.printerdpi, this.printerInfo.printerdpi);
+                using (Graphics graphics = Graphics.FromImage(sheet))
+                {
+                    e.HasMorePages = RenderLabelSheet(graphics, this.labelObjects, this.printerInfo, out drawCommands, true) && !this.cancelprint;
+                }
+                e.Graphics.DrawImage(sheet, 0, 0, sheet.Width, sheet.Height);
+            }
         }
 
         /// <summary>

@@ -45,7 +45,7 @@ namespace LannoVel.Tests
         private static Rectangle LabelBounds(LabelForm form) { return (Rectangle)Get(form, "labelBounds"); }
 
         /// <summary>A 60 x 40 mm label window as mainForm.CreatNewlabel makes and shows it.</summary>
-        private static LabelForm NewWindow()
+        internal static LabelForm NewWindow()
         {
             LabelForm form = new LabelForm();
             form.GraphicsDpi = 96f;
@@ -61,7 +61,7 @@ namespace LannoVel.Tests
         }
 
         /// <summary>The point on the panel that is x, y mm on the label.</summary>
-        private static Point At(LabelForm form, float x, float y)
+        internal static Point At(LabelForm form, float x, float y)
         {
             Rectangle b = LabelBounds(form);
             return new Point(b.Left + (int)(x / 60f * b.Width), b.Top + (int)(y / 40f * b.Height));
@@ -72,7 +72,7 @@ namespace LannoVel.Tests
             return new MouseEventArgs(button, 1, p.X, p.Y, 0);
         }
 
-        private static void Down(LabelForm form, Point p) { Call(form, "HandleCanvasMouseDown", Panel(form), Mouse(p)); }
+        internal static void Down(LabelForm form, Point p) { Call(form, "HandleCanvasMouseDown", Panel(form), Mouse(p)); }
         private static void Up(LabelForm form, Point p) { Call(form, "HandleCanvasMouseUp", Panel(form), Mouse(p)); }
 
         /// <summary>A move with the button held (the panel holds the capture) or a hover.</summary>
@@ -112,7 +112,7 @@ namespace LannoVel.Tests
         }
 
         /// <summary>What a barcode reader makes of the picture.</summary>
-        private static string Read(Bitmap picture, ZXing.BarcodeFormat format)
+        internal static string Read(Bitmap picture, ZXing.BarcodeFormat format)
         {
             ZXing.BarcodeReader reader = new ZXing.BarcodeReader();
             reader.Options.PossibleFormats = new List<ZXing.BarcodeFormat> { format };
@@ -122,7 +122,7 @@ namespace LannoVel.Tests
         }
 
         /// <summary>Answers the modal dialog the window opens: act fills it in, then the button named ok is pressed.</summary>
-        private static void WithDialog<T>(Action<T> act, string ok, Action run) where T : Form
+        internal static void WithDialog<T>(Action<T> act, string ok, Action run) where T : Form
         {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate

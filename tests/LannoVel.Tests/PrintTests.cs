@@ -141,29 +141,51 @@ namespace LannoVel.Tests
         }
 
         [Fact]
-        public void Printing_after_a_preview_to_the_cups_pdf_queue_ends_in_a_pdf_file()
+        public void Printing_after_a_preview_to_the_cups_pdf_queue_ends_in_a_pdf_page_with_the_barcode_and_its_digits()
         {
             if (!PrinterSettings.InstalledPrinters.Cast<string>().Contains("PDF")) return;
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
-            int before = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf").Length : 0;
-            LabelForm form = Label(FilledBox(), 2, 1);
+            List<string> before = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf").ToList() : new List<string>();
+            LabelForm form = LabelFormDesignTests.NewWindow();
             try
             {
+                form.LabelObjectModel = 11;
+                LabelFormDesignTests.WithDialog<BarcodePropertyForm>(d => BarcodePropertyFormTests.Ctl<TextBox>(d, "valueTextBox").Text = "ABC123", "OKButton",
+                    () => LabelFormDesignTests.Down(form, LabelFormDesignTests.At(form, 5, 16)));
+                CommonClass.CMDpreview = false;
+                CommonClass.UsePrinterNoDriver = false;
+                LabelHelpers.Set(form, "printCount", 1);
+                LabelHelpers.Set(form, "copyCount", 1);
                 Assert.True(LabelHelpers.ChoosePrinter(form, "PDF"));
                 Assert.Equal(300, form.ThisPrinterInfo.printerdpi);
                 Preview(form);
-                // The page is drawn at the resolution the label render counts its dots in.
-                float dpi = 0;
-                Document(form).PrintPage += (s, e) => dpi = e.Graphics.DpiX;
                 form.PrintLabel(true, true);
-                Assert.Equal(300f, dpi);
                 DateTime until = DateTime.Now.AddSeconds(30);
-                while (DateTime.Now < until && (!Directory.Exists(folder) || Directory.GetFiles(folder, "*.pdf").Length == before))
+                string pdf = null;
+                while (DateTime.Now < until && (pdf = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf").Except(before).FirstOrDefault() : null) == null)
                 {
                     System.Threading.Thread.Sleep(200);
                 }
-                Assert.True(Directory.GetFiles(folder, "*.pdf").Length > before);
+                Assert.NotNull(pdf);
                 Assert.False((bool)LabelHelpers.Get(form, "isLocked"));
+                // The page rendered at 300 dpi: 60 x 40 mm, the bars read, and the digits stand under them.
+                string png = LabelHelpers.TempFile(".png");
+                System.Threading.Thread.Sleep(500);
+                System.Diagnostics.Process.Start("gs", "-q -dNOPAUSE -dBATCH -sDEVICE=pnggray -r300 -sOutputFile=" + png + " " + pdf).WaitForExit();
+                using (Bitmap page = new Bitmap(png))
+                {
+                    Assert.InRange(page.Width, 700, 712);
+                    Assert.InRange(page.Height, 465, 476);
+                    ZXing.BarcodeReader reader = new ZXing.BarcodeReader();
+                    ZXing.Result result = reader.Decode(page);
+                    Assert.Equal("ABC123", result.Text);
+                    // Below the rows that repeat the bars, the digits ink the rows of the next 5 mm.
+                    int left = (int)result.ResultPoints[0].X, right = (int)result.ResultPoints[1].X, bottom = (int)result.ResultPoints[0].Y;
+                    Func<int, int> ink = y => Enumerable.Range(left, right - left).Count(x => page.GetPixel(x, y).R < 128);
+                    int bars = ink(bottom);
+                    while (ink(bottom) == bars) bottom++;
+                    Assert.InRange(Enumerable.Range(bottom, 60).Count(y => ink(y) > 0), 6, 40);
+                }
             }
             finally
             {
