@@ -144,8 +144,8 @@ namespace LannoVel
             {
                 this.printDocument.PrinterSettings.PrinterName = this.printerInfo.printername;
                 // The paper is the whole sheet, in hundredths of an inch.
-                float paperWidth = this.pageLeftEdges + this.pageRightEdges + this.labelWidth * this.labelColumnCount + this.labelColumnGap * (this.labelColumnCount - 1);
-                float paperHeight = this.labelHeight * this.labelRowCount + this.labelRowGap * (this.labelRowCount - 1);
+                float paperWidth = this.SheetSize.Width;
+                float paperHeight = this.SheetSize.Height;
                 this.printDocument.DefaultPageSettings.Landscape = this.printerInfo.pageDirection == 2;
                 this.printDocument.DefaultPageSettings.PaperSize = this.printerInfo.pageDirection == 2
                     ? new PaperSize("lsUserdefinePapersize", (int)(100 * paperHeight / 25.4f + 0.5), (int)(100 * paperWidth / 25.4f + 0.5))
@@ -186,6 +186,16 @@ namespace LannoVel
             this.isLocked = false;
         }
 
+        /// <summary>The whole sheet in millimetres: the label cells with their gaps, and the page edges across.</summary>
+        private SizeF SheetSize
+        {
+            get
+            {
+                return new SizeF(this.pageLeftEdges + this.pageRightEdges + this.labelWidth * this.labelColumnCount + this.labelColumnGap * (this.labelColumnCount - 1),
+                    this.labelHeight * this.labelRowCount + this.labelRowGap * (this.labelRowCount - 1));
+            }
+        }
+
         /// <summary>
         /// Draws one sheet of labels on the printer's (or the preview's) page and asks for another
         /// page while labels remain.
@@ -206,9 +216,7 @@ namespace LannoVel
             }
             // Mono's printer graphics place text drawn in pixels at one point a pixel, so there the sheet
             // is drawn as for printer commands, into a picture at the printer's resolution put on the page.
-            float width = this.pageLeftEdges + this.pageRightEdges + this.labelWidth * this.labelColumnCount + this.labelColumnGap * (this.labelColumnCount - 1);
-            float height = this.labelHeight * this.labelRowCount + this.labelRowGap * (this.labelRowCount - 1);
-            using (Bitmap sheet = new Bitmap((int)(width * this.printerInfo.printerdpi / 25.4f + 0.5f), (int)(height * this.printerInfo.printerdpi / 25.4f + 0.5f)))
+            using (Bitmap sheet = new Bitmap((int)(this.SheetSize.Width * this.printerInfo.printerdpi / 25.4f + 0.5f), (int)(this.SheetSize.Height * this.printerInfo.printerdpi / 25.4f + 0.5f)))
             {
                 sheet.SetResolution(this.printerInfo.printerdpi, this.printerInfo.printerdpi);
                 using (Graphics graphics = Graphics.FromImage(sheet))
