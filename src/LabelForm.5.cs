@@ -611,6 +611,7 @@ namespace LannoVel
         private Font CreateFont(string fontName, float size, FontStyle style)
         {
             Font font = null;
+            size *= this.fontDpiScale;
             // A name ending in ".ttf" is looked up among the private collections by their first
             // family name with ".ttf" removed. The comparison is case-sensitive, and null is
             // returned when nothing matches.

@@ -186,6 +186,9 @@ namespace LannoVel
             this.isLocked = false;
         }
 
+        /// <summary>What CreateFont multiplies its size by while RenderLabelSheet draws a sheet.</summary>
+        private float fontDpiScale = 1f;
+
         /// <summary>The whole sheet in millimetres: the label cells with their gaps, and the page edges across.</summary>
         private SizeF SheetSize
         {
@@ -235,27 +238,36 @@ namespace LannoVel
         private bool RenderLabelSheet(Graphics graphics, List<LabelObject> labels, PrinterInfo printer, out string commands, bool allowprintednumchange)
         {
             graphics.Clear(Color.White);
+            // libgdiplus sizes fonts at 96 dpi on any surface, GDI+ at the surface's resolution.
+            this.fontDpiScale = Type.GetType("Mono.Runtime") == null ? 1f : graphics.DpiY / 96f;
             StringBuilder text = new StringBuilder();
             bool more = false;
             int outerCount = this.pageLabelOrder == 0 ? this.labelRowCount : this.labelColumnCount;
             int innerCount = this.pageLabelOrder == 0 ? this.labelColumnCount : this.labelRowCount;
-            for (int outer = 0; outer < outerCount; outer++)
+            try
             {
-                for (int inner = 0; inner < innerCount; inner++)
+                for (int outer = 0; outer < outerCount; outer++)
                 {
-                    int column = this.pageLabelOrder == 0 ? inner : outer;
-                    int row = this.pageLabelOrder == 0 ? outer : inner;
-                    text.Append(BuildLabelCommands(labels, column, row, graphics, printer, allowprintednumchange));
-                    more = this.currentprintnum < this.printCount && !this.cancelprint;
+                    for (int inner = 0; inner < innerCount; inner++)
+                    {
+                        int column = this.pageLabelOrder == 0 ? inner : outer;
+                        int row = this.pageLabelOrder == 0 ? outer : inner;
+                        text.Append(BuildLabelCommands(labels, column, row, graphics, printer, allowprintednumchange));
+                        more = this.currentprintnum < this.printCount && !this.cancelprint;
+                        if (!more)
+                        {
+                            break;
+                        }
+                    }
                     if (!more)
                     {
                         break;
                     }
                 }
-                if (!more)
-                {
-                    break;
-                }
+            }
+            finally
+            {
+                this.fontDpiScale = 1f;
             }
             commands = text.ToString();
             return more;

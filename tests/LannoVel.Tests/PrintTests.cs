@@ -179,12 +179,13 @@ namespace LannoVel.Tests
                     ZXing.BarcodeReader reader = new ZXing.BarcodeReader();
                     ZXing.Result result = reader.Decode(page);
                     Assert.Equal("ABC123", result.Text);
-                    // Below the rows that repeat the bars, the digits ink the rows of the next 5 mm.
+                    // Below the rows that repeat the bars, the digits ink about their font's cap height at 300 dpi.
                     int left = (int)result.ResultPoints[0].X, right = (int)result.ResultPoints[1].X, bottom = (int)result.ResultPoints[0].Y;
                     Func<int, int> ink = y => Enumerable.Range(left, right - left).Count(x => page.GetPixel(x, y).R < 128);
                     int bars = ink(bottom);
                     while (ink(bottom) == bars) bottom++;
-                    Assert.InRange(Enumerable.Range(bottom, 60).Count(y => ink(y) > 0), 6, 40);
+                    float em = LabelHelpers.Objects(form)[0].fontsize * 300 / 72f;
+                    Assert.InRange(Enumerable.Range(bottom, 60).Count(y => ink(y) > 0), em * 0.6f, em * 0.85f);
                 }
             }
             finally
