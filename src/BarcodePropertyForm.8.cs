@@ -45,7 +45,7 @@ namespace LannoVel
         {
             // An empty entry is refused for every barcode type, before any type-specific check
             // runs.
-            if (tabBarcodeProperty.TextLength == 0)
+            if (txbBarcodeProperty.TextLength == 0)
             {
                 if (CommonClass.LannoVelLanguage.StartsWith("ko"))
                 {
