@@ -249,7 +249,15 @@ namespace LannoVel
 				WebClient webClient = new WebClient();
 				webClient.Credentials = CredentialCache.DefaultCredentials;
 				webClient.Encoding = Encoding.UTF8;
-				string response = webClient.DownloadString(requestUriString);
+				string response;
+				try
+				{
+					response = webClient.DownloadString(requestUriString);
+				}
+				catch (WebException)
+				{
+					return;
+				}
 				if (response.Contains(LocalizedText.StringTable.Get(103244)))
 				{
 					if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Get(38406)))
@@ -266,7 +274,14 @@ namespace LannoVel
 					token = CommonClass.getsubstring(response, LocalizedText.StringTable.Get(103308), LocalizedText.StringTable.Get(5718), "", false, false, false);
 					tokenUserId = CommonClass.getsubstring(response, LocalizedText.StringTable.Get(103344), LocalizedText.StringTable.Get(5718), "", false, false, false);
 					string requestUriString2 = LocalizedText.StringTable.Get(103368) + token + LocalizedText.StringTable.Get(103476) + tokenUserId + LocalizedText.StringTable.Get(103496);
-					response = webClient.DownloadString(requestUriString2);
+					try
+					{
+						response = webClient.DownloadString(requestUriString2);
+					}
+					catch (WebException)
+					{
+						return;
+					}
 					if (response.Contains(LocalizedText.StringTable.Get(103244)))
 					{
 						if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Get(38406)))
