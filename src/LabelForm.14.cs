@@ -372,10 +372,21 @@ namespace LannoVel
                         if (isFirst && listener != null)
                         {
                             // 如果是打印首张，发送完数据继续接收首张的帧头
-                            Socket socket = listener.AcceptSocket();
-                            byte[] header = new byte[2];
-                            socket.Receive(header, header.Length, SocketFlags.None);
-                            string headerText = Encoding.ASCII.GetString(header);
+                            Socket socket = null;
+                            int waited = 0;
+                            while (!listener.Pending() && !cancelprint && waited < readIdTimeout)
+                            {
+                                Thread.Sleep(100);
+                                waited += 100;
+                            }
+                            string headerText = "";
+                            if (listener.Pending())
+                            {
+                                socket = listener.AcceptSocket();
+                                byte[] header = new byte[2];
+                                socket.Receive(header, header.Length, SocketFlags.None);
+                                headerText = Encoding.ASCII.GetString(header);
+                            }
                             if (string.Compare(headerText, "FE") != 0)
                             {
                                 cancelprint = true;
@@ -385,7 +396,8 @@ namespace LannoVel
                                     message = "Frame Error(" + headerText + ")";
                                 MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("En") ? message : "帧头错误(" + headerText + ")", "LannoVel", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
                             }
-                            socket.Close();
+                            if (socket != null)
+                                socket.Close();
                             listener.Stop();
                         }
                         WaitForPrintCompletion();
