@@ -59,7 +59,7 @@ namespace LannoVel
                     {
                         // Without a driver, a device path containing this table entry skips the
                         // status read entirely.
-                        if (CommonClass.UsePrinterNoDriver && printerInfo.printerdevpath.IndexOf(
+                        if (CommonClass.UsePrinterNoDriver && !string.IsNullOrEmpty(printerInfo.printerdevpath) && printerInfo.printerdevpath.IndexOf(
                                 LocalizedText.StringTable.GetString(156548)) !=
                             -1)
                         {
