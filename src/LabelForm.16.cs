@@ -77,9 +77,15 @@ namespace LannoVel {
                     PrinterClass.SendBytesToPrinter(printerInfo.printername, CommonClass.softwareencoding.GetBytes(data), "LannoVel", false);
                 }
 
-                // Blocks until the printer connects, with no timeout. readIdTimeout applies only
-                // to the receive wait below.
-                System.Net.Sockets.Socket socket = listener.AcceptSocket();
+                // Waits for the printer to connect for at most readIdTimeout. readIdTimeout also
+                // applies to the receive wait below.
+                IAsyncResult acceptResult = listener.BeginAcceptSocket(null, null);
+                if (!acceptResult.AsyncWaitHandle.WaitOne(readIdTimeout, false)) {
+                    listener.Stop();
+                    SharedData = "";
+                    return;
+                }
+                System.Net.Sockets.Socket socket = listener.EndAcceptSocket(acceptResult);
                 receivedBytes.Clear();
                 // The event is reset before the receive starts, so a signal left over from an
                 // earlier read cannot end this wait early.
