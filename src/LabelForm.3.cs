@@ -53,7 +53,7 @@ namespace LannoVel
 			// value it had when the drag began.
 			if (designPanel.Capture)
 			{
-				if (selectedObjects.Count > 0)
+				if (selectedObjects.Count > 0 && anchorPoints.Count != 1)
 				{
 					int moveX = e.X - dragOrigin.X;
 					int moveY = e.Y - dragOrigin.Y;
@@ -1076,12 +1076,12 @@ namespace LannoVel
 										}
 										else
 										{
-											int anchorDistance = dragOrigin.Y - selectionBounds.Bottom;
+											int anchorDistance = selectionBounds.Bottom - dragOrigin.Y;
 											if (anchorDistance < 3)
 											{
 												return;
 											}
-											labelObject.textwidth = textWidth * (e.Y - selectionBounds.Bottom) / anchorDistance;
+											labelObject.textwidth = textWidth * (selectionBounds.Bottom - e.Y) / anchorDistance;
 											if (labelObject.textwidth < 3f)
 											{
 												labelObject.textwidth = 3f;
@@ -1274,12 +1274,12 @@ namespace LannoVel
 										}
 										else
 										{
-											int anchorDistance = dragOrigin.X - selectionBounds.Right;
+											int anchorDistance = selectionBounds.Right - dragOrigin.X;
 											if (anchorDistance < 3)
 											{
 												return;
 											}
-											labelObject.textwidth = textWidth * (e.X - selectionBounds.Right) / anchorDistance;
+											labelObject.textwidth = textWidth * (selectionBounds.Right - e.X) / anchorDistance;
 											if (labelObject.textwidth < 3f)
 											{
 												labelObject.textwidth = 3f;
@@ -1839,7 +1839,8 @@ namespace LannoVel
 				}
 				else
 				{
-					// With nothing selected, only the pointer position is kept for the repaint.
+					// With nothing selected, or during a box selection or drawing drag, only the pointer
+					// position is kept for the repaint.
 					cursorPoint = e.Location;
 				}
 				// The panel repaints after every captured event, even below the threshold.
