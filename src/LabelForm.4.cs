@@ -440,9 +440,9 @@ namespace LannoVel
 				return;
 			}
 						    
-			// An empty selection means this release ends a drawing drag or a box selection. A
-			// non-empty selection means it ends a drag of selected objects.
-			if (selectedObjects.Count == 0)
+			// An empty selection or a pending anchor means this release ends a drawing drag or a
+			// box selection. Otherwise it ends a drag of selected objects.
+			if (selectedObjects.Count == 0 || anchorPoints.Count == 1)
 			{
 				if (anchorPoints.Count == 1) //框选
 				{
