@@ -721,6 +721,7 @@ namespace LannoVel
                         else
                             charleft += adjustedspc;
                     }
+                    adjustedspc = adjustedspc_for_EAN13;
                 }
                 // The text origins are relative to the label box, so the barcode offset is undone
                 // first.
