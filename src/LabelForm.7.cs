@@ -685,7 +685,7 @@ namespace LannoVel
                     {
                         lineTop += lineHeight + lineGap;
                     }
-                    if (j == (strArray.Length - 1))
+                    if (lineTop + lineHeight > totalHeight)
                     {
                         totalHeight = lineTop + lineHeight;
                     }
@@ -739,13 +739,14 @@ namespace LannoVel
             {
                 textcolor = Color.Black;
             }
+            float backgroundTop = curObj.texttextvalign == 1 ? -totalHeight / 2f : (curObj.texttextvalign == 2 ? -totalHeight : 0f);
             if (curObj.blackbackground)
             {
-                graphics.FillRectangle(new SolidBrush(textcolor), new RectangleF(0f, 0f, totalWidth, totalHeight));
+                graphics.FillRectangle(new SolidBrush(textcolor), new RectangleF(0f, backgroundTop, totalWidth, totalHeight));
             }
             else if (!curObj.transparent)
             {
-                graphics.FillRectangle(new SolidBrush(white), new RectangleF(0f, 0f, totalWidth, totalHeight));
+                graphics.FillRectangle(new SolidBrush(white), new RectangleF(0f, backgroundTop, totalWidth, totalHeight));
             }
             lineTop = 0f;
             for (int k = 0; k < strArray.Length; k++)

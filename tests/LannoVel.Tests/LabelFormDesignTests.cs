@@ -202,6 +202,30 @@ namespace LannoVel.Tests
         }
 
         [Fact]
+        public void WrappedTextOnABlackGroundAlignedToTheBottomIsDrawnOnItsGround()
+        {
+            LabelObject text = Text(1, 5, 20, "Lot 42");
+            text.texttype = 1;
+            text.blackbackground = true;
+            text.texttextvalign = 2;
+            LabelForm form = WindowWith(text);
+            try
+            {
+                Rectangle box = text.GetBound();
+                int dark = 0;
+                using (Bitmap picture = PaintToBitmap(form))
+                {
+                    for (int x = box.Left; x < box.Right; x++)
+                        for (int y = box.Top; y < box.Bottom; y++)
+                            if (picture.GetPixel(x, y).GetBrightness() < 0.5f)
+                                dark++;
+                }
+                Assert.True(dark > box.Width * box.Height * 0.7, dark + " of " + box.Width * box.Height + " pixels are the ground");
+            }
+            finally { form.Dispose(); }
+        }
+
+        [Fact]
         public void LinearBarcodeToolPlacesABarcodeThatIsDrawn()
         {
             LabelForm form = NewWindow();
