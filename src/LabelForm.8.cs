@@ -144,7 +144,10 @@ namespace LannoVel
 
                     using (MemoryStream ms2 = new MemoryStream(li.imagedata))
                     {
-                        img = Image.FromStream(ms2);
+                        using (Image streamimg = Image.FromStream(ms2))
+                        {
+                            img = new Bitmap(streamimg);
+                        }
                     }
                 }
 #endregion //! 이미지 객체를 만들어서 bmp에 저장
