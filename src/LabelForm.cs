@@ -119,7 +119,7 @@ namespace LannoVel
             // A locked design asks for confirmation first. Setting e.Cancel keeps the form open.
             if (this.isLocked)
             {
-                if (CommonClass.LannoVelLanguage.StartsWith("英文"))
+                if (CommonClass.LannoVelLanguage.StartsWith("zh"))
                 {
                     if (MessageBox.Show("确定要退出系统吗?", "Exit System?", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
                     {
@@ -127,7 +127,7 @@ namespace LannoVel
                         return;
                     }
                 }
-                else if (CommonClass.LannoVelLanguage.StartsWith("英文"))
+                else if (CommonClass.LannoVelLanguage.StartsWith("中文"))
                 {
                     if (MessageBox.Show("确定要退出系统吗?", "Exit System?", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
                     {
@@ -148,11 +148,11 @@ namespace LannoVel
             if (!CommonClass.CMDprint && this.isModified)
             {
                 DialogResult dr;
-                if (CommonClass.LannoVelLanguage.StartsWith("英文"))
+                if (CommonClass.LannoVelLanguage.StartsWith("zh"))
                 {
                     dr = MessageBox.Show("是否保存对" + this.Text + "的修改?", "Save before exit?", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
                 }
-                else if (CommonClass.LannoVelLanguage.StartsWith("英文"))
+                else if (CommonClass.LannoVelLanguage.StartsWith("中文"))
                 {
                     dr = MessageBox.Show("是否保存对" + this.Text + "的修改?", "Save before exit?", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
                 }
