@@ -65,7 +65,7 @@ namespace PcxImaging
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Bitmap DecodeSinglePlane(byte[] paintSrc)
         {
-            byte[] rawdata = new byte[header.GetOffsetRange() * header.GetIndexRange()];
+            byte[] rawdata = new byte[header.GetOffsetRange() * header.GetBlockCount()];
             int iLen = paintSrc.Length;
 
             int scanLine = 0;
@@ -105,7 +105,9 @@ namespace PcxImaging
             {
                 for (int d = 0; d < bitmap.Width; d++)
                 {
-                    bitmap.SetPixel(d, h, Color.FromArgb((int)rawdata[g], (int)rawdata[g], (int)rawdata[g]));
+                    byte bits = rawdata[h * header.GetBlockCount() + (d >> 3)];
+                    int v = ((bits >> (7 - (d & 7))) & 1) * 255;
+                    bitmap.SetPixel(d, h, Color.FromArgb(v, v, v));
                     g += 1;
                 }
             }
@@ -117,7 +119,7 @@ namespace PcxImaging
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Bitmap DecodePaletted(byte[] paintSrc)
         {
-            byte[] rawdata = new byte[header.GetOffsetRange() * header.GetIndexRange()];
+            byte[] rawdata = new byte[header.GetOffsetRange() * header.GetBlockCount()];
             int iLen = paintSrc.Length - 1 - (3 * 256);
 
             int scanLine = 0;
@@ -160,7 +162,7 @@ namespace PcxImaging
             {
                 for (int d = 0; d < bitmap.Width; d++)
                 {
-                    bitmap.SetPixel(d, h, colors[rawdata[g]]);
+                    bitmap.SetPixel(d, h, colors[rawdata[h * header.GetBlockCount() + d]]);
                     g += 1;
                 }
             }
@@ -193,10 +195,10 @@ namespace PcxImaging
                     {
                         if ((i + PixelCount) >= stride)
                         {
+                            rev -= i;
                             i = 0;
                             PixelCount = 0;
                             p -= 1;
-                            rev -= i;
                             if (p == -1)
                                 break;
                         }
