@@ -237,6 +237,7 @@ namespace LannoVel
                         {
                             MessageBox.Show("printer_has_been_connected!devpath:", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
+                        return true;
                     }
                     else
                     {
