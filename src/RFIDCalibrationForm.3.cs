@@ -399,6 +399,7 @@ namespace LannoVel
                 if (!String.IsNullOrEmpty(usbPrinterName))
                 {
                     CommonClass.saveToDebugFile(myres.GetString("msg399"));
+                    outMsg = "";
                     err = HanXinEncoder.ZM_GetUHFRfidStateMul(1, usbPrinterName, 2, rfidbuf, 1000);
                     if (err == 0)
                     {
@@ -459,6 +460,7 @@ namespace LannoVel
                 if (!String.IsNullOrEmpty(usbPrinterName))
                 {
                     CommonClass.saveToDebugFile(myres.GetString("msg402"));
+                    outMsg = "";
                     err = HanXinEncoder.ZM_GetUHFRfidStateMul(1, usbPrinterName, 5, rfidbuf, 1000);
                     if (err == 0)
                     {
@@ -512,6 +514,7 @@ namespace LannoVel
                         if (!String.IsNullOrEmpty(usbPrinterName))
                         {
                             CommonClass.saveToDebugFile(myres.GetString("msg395"));
+                            outMsg = "";
                             err = HanXinEncoder.ZM_GetUHFRfidStateMul(1, usbPrinterName, 7, rfidbuf, 1000);
                             if (err == 0)
                             {
@@ -616,6 +619,7 @@ namespace LannoVel
                     if (!String.IsNullOrEmpty(usbPrinterName))
                     {
                         CommonClass.saveToDebugFile(myres.GetString("msg407"));
+                        outMsg = "";
                         err = HanXinEncoder.ZM_GetUHFRfidStateMul(1, usbPrinterName, 11, rfidbuf, 1000);
                         if (err == 0)
                         {
