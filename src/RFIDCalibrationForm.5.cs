@@ -102,9 +102,9 @@ namespace LannoVel
                     }
                 }
                 bool success = false;
-                // Encoding.Default is the machine's ANSI code page. Characters above 0x7F, such as
-                // the \x00A0 to \x00A8 media codes, turn into bytes that depend on that code page.
-                byte[] bytes = Encoding.Default.GetBytes(send);
+                // ISO-8859-1 maps each character up to 0xFF to the single byte of the same value,
+                // so the \x00A0 to \x00A8 media codes are sent as those exact bytes.
+                byte[] bytes = Encoding.GetEncoding("iso-8859-1").GetBytes(send);
                 // A USB printer name takes precedence over the network address. When both are
                 // empty nothing is sent, success stays false and the failure message is shown.
                 if (!string.IsNullOrEmpty(usbPrinterName))
@@ -179,7 +179,7 @@ namespace LannoVel
                     {
                         // FileMode.Create replaces any existing file at that path.
                         FileStream stream = new FileStream(fileName, FileMode.Create, FileAccess.Write);
-                        // Uses the same ANSI code page as the commands sent to the printer.
+                        // Uses the machine's ANSI code page.
                         byte[] bytes = Encoding.Default.GetBytes(this.outputTextBox.Text);
                         stream.Write(bytes, 0, bytes.Length);
                         stream.Dispose();
@@ -275,7 +275,7 @@ namespace LannoVel
                     // example, mode 2 and driver 1 give U+00FA "022,1,3,2\r\n".
                     string send = "\x00FA02" + this.calibrationModeCombo.SelectedIndex.ToString() + "," + this.driverComboBox.SelectedIndex.ToString() + ",3," + modeIndex.ToString() + "\r\n";
                     bool success = false;
-                    byte[] bytes = Encoding.Default.GetBytes(send);
+                    byte[] bytes = Encoding.GetEncoding("iso-8859-1").GetBytes(send);
                     // Transport choice and failure rules match the calibration command: USB first,
                     // then network, and neither counts as failure.
                     if (!string.IsNullOrEmpty(usbPrinterName))
