@@ -44,7 +44,7 @@ namespace LannoVel
 
             // Everything below runs only on Yes. Any other answer ends the handler with nothing
             // sent to the printer.
-            if (MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("English") ? sqlstr : "是否在执行校准之前先清洁打印机？", CommonClass.LannoVelLanguage.StartsWith("English") ? "Warning" : "警告", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
+            if (MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith("English") ? "Clean the printer before performing calibration?" : "是否在执行校准之前先清洁打印机？", CommonClass.LannoVelLanguage.StartsWith("English") ? "Warning" : "警告", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
             {
                 byte[] command = { 0x23, 0x55, 0x4d, 0x3e, 0x49, 0x46, 0x0D, 0x0A };//#UM>IF\r\n
                 bool issucceed = false;
@@ -499,11 +499,20 @@ namespace LannoVel
                     // highest quality.
                     long qualitylong = 100;
 
+                    string mime = "image/jpeg";
+                    switch (saveFileDialog.FilterIndex)
+                    {
+                        case 2: mime = "image/png"; break;
+                        case 3: mime = "image/bmp"; break;
+                        case 4: mime = "image/gif"; break;
+                        case 5: mime = "image/tiff"; break;
+                    }
+
                     var info2 = ImageCodecInfo.GetImageEncoders();
                     ImageCodecInfo info = null;
                     foreach (var ifo in info2)
                     {
-                        if (ifo.MimeType == "image/jpeg")
+                        if (ifo.MimeType == mime)
                         {
                             info = ifo;
                         }
@@ -546,7 +555,16 @@ namespace LannoVel
             // A new bitmap sized to the picture box is rendered on every mouse move.
             Bitmap canvas = new Bitmap(previewPictureBox.Width, previewPictureBox.Height);
             Bitmap scanBitmap = RenderScanBitmap(canvas, ref x, ref y, ref width, height);
+            Image oldImage = previewPictureBox.Image;
             previewPictureBox.Image = scanBitmap;
+            if (oldImage != null && oldImage != scanBitmap && oldImage != calibrationImage)
+            {
+                oldImage.Dispose();
+            }
+            if (canvas != scanBitmap)
+            {
+                canvas.Dispose();
+            }
         }
 
         /// <summary>
