@@ -253,7 +253,7 @@ namespace LannoVel
                         {
                             CommonClass.saveToDebugFile(LocalizedText.StringTable.GetString(242994));
                             nResult = HanXinEncoder.ZM_GetUHFRfidStateMul(1, this.usbPrinterName, 7, sb, 1000);
-                            if (nResult == 0) str = sb.ToString();
+                            str = nResult == 0 ? sb.ToString() : "";
                         }
 						else
 						{
@@ -318,7 +318,7 @@ namespace LannoVel
                     {
                         CommonClass.saveToDebugFile(LocalizedText.StringTable.GetString(243484));
                         nResult = HanXinEncoder.ZM_Get_UHF_RSSI_SN(1, 5, sb, 5000, this.usbPrinterName);
-                        if (nResult == 0) str = sb.ToString();
+                        str = nResult == 0 ? sb.ToString() : "";
                     }
 					else
 					{
@@ -440,9 +440,9 @@ namespace LannoVel
 							StringBuilder val1 = new StringBuilder();
                             CommonClass.saveToDebugFile(LocalizedText.StringTable.GetString(245080));
                             nResult = HanXinEncoder.ZM_Get_DectInlay_SN(1, 8, val1, 2000, this.usbPrinterName);
-							// The inlay query's return code is not checked. Only a non-empty
-							// buffer replaces str.
-							if (val1.Length > 0) str = val1.ToString();
+							// The inlay query's return code is not checked. The buffer always
+							// replaces str.
+							str = val1.ToString();
 						}
 						else
 						{
