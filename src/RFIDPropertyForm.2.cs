@@ -53,7 +53,7 @@ namespace LannoVel
                 // the same shift as the other entries only through that argument.
                 dateFormatBox.Items.Add(CommonClass.GetWeekOfYear(dt_offset).ToString("00") + ". HETE");
                 dateFormatBox.Items.Add(CommonClass.GetWeekOfYear(dt_offset) + ". HETÉNEK");
-                dateFormatBox.Items.Add(dtToday.Month.ToString("MMMM") + ".");
+                dateFormatBox.Items.Add(dtToday.Month.ToString("X") + ".");
             }
             else if (CommonClass.LannoVelLanguage.StartsWith("de"))
             {
@@ -77,7 +77,7 @@ namespace LannoVel
                 dateFormatBox.Items.Add(dtToday.Second + " MPERCCOR ");
                 dateFormatBox.Items.Add(CommonClass.GetWeekOfYear(dt_offset).ToString("00") + " KALENDERWOCHE");
                 dateFormatBox.Items.Add(CommonClass.GetWeekOfYear(dt_offset) + " KALENDERWOCHE");
-                dateFormatBox.Items.Add(dtToday.Month.ToString("MMMM") + ".");
+                dateFormatBox.Items.Add(dtToday.Month.ToString("X") + ".");
             }
             else
             {
@@ -101,7 +101,7 @@ namespace LannoVel
                 dateFormatBox.Items.Add(dtToday.Second + ".SECOND ");
                 dateFormatBox.Items.Add(CommonClass.GetWeekOfYear(dt_offset).ToString("00") + ". .WEEK");
                 dateFormatBox.Items.Add(CommonClass.GetWeekOfYear(dt_offset) + ". .WEEK ");
-                dateFormatBox.Items.Add(dtToday.Month.ToString("MMMM") + ".");
+                dateFormatBox.Items.Add(dtToday.Month.ToString("X") + ".");
             }
         }
         private void OnFieldSelected(object sender, System.EventArgs e)

@@ -111,7 +111,9 @@ namespace LannoVel.Tests
             try
             {
                 Field<ComboBox>(form, "typeBox").SelectedIndex = 2;
-                Field<ComboBox>(form, "dateFormatBox").SelectedIndex = 1;
+                ComboBox formats = Field<ComboBox>(form, "dateFormatBox");
+                Assert.Equal(DateTime.Now.Month.ToString("X") + ".", formats.Items[formats.Items.Count - 1]);
+                formats.SelectedIndex = 1;
                 Field<NumericUpDown>(form, "dayOffsetBox").Value = 3;
                 Field<Button>(form, "okButton").PerformClick();
 
