@@ -31,6 +31,7 @@ namespace StreamHelpers
         private static byte[] ReadSeekable(System.IO.Stream source)
         {
             byte[] buffer = new byte[source.Length];
+            source.Position = 0;
             int offset = 0;
             // Read may return fewer bytes than asked, so keep reading until the buffer is full.
             while (offset < buffer.Length)
