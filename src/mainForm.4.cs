@@ -232,14 +232,14 @@ namespace LannoVel
                     RegistryKey softwareKey = Registry.CurrentUser.OpenSubKey(LocalizedText.StringTable.GetString(180688), true);
                     RegistryKey vendorKey = softwareKey.OpenSubKey(LocalizedText.StringTable.GetString(180708), true);
                     RegistryKey productKey = vendorKey.OpenSubKey(LocalizedText.StringTable.GetString(180726), true);
-                    // The product key is created when it is absent. The other keys are only
-                    // opened, so if one is missing a null dereference throws and this catch logs
-                    // it.
+                    // The product key and its settings key are created when absent. The other keys
+                    // are only opened, so if one is missing a null dereference throws and this
+                    // catch logs it.
                     if (productKey == null)
                     {
                         productKey = vendorKey.CreateSubKey(LocalizedText.StringTable.GetString(180726));
                     }
-                    RegistryKey settingsKey = productKey.OpenSubKey(LocalizedText.StringTable.GetString(180754), true);
+                    RegistryKey settingsKey = productKey.CreateSubKey(LocalizedText.StringTable.GetString(180754));
                     settingsKey.SetValue(LocalizedText.StringTable.GetString(190382), LocalizedText.StringTable.GetString(23192));
                     settingsKey.Close();
                     productKey.Close();
@@ -307,7 +307,7 @@ namespace LannoVel
                     {
                         productKey = vendorKey.CreateSubKey(LocalizedText.StringTable.GetString(180726));
                     }
-                    RegistryKey settingsKey = productKey.OpenSubKey(LocalizedText.StringTable.GetString(180754), true);
+                    RegistryKey settingsKey = productKey.CreateSubKey(LocalizedText.StringTable.GetString(180754));
                     settingsKey.SetValue(LocalizedText.StringTable.GetString(190382), LocalizedText.StringTable.GetString(190424));
                     settingsKey.Close();
                     productKey.Close();
@@ -365,7 +365,7 @@ namespace LannoVel
                     {
                         productKey = vendorKey.CreateSubKey(LocalizedText.StringTable.GetString(180726));
                     }
-                    RegistryKey settingsKey = productKey.OpenSubKey(LocalizedText.StringTable.GetString(180754), true);
+                    RegistryKey settingsKey = productKey.CreateSubKey(LocalizedText.StringTable.GetString(180754));
                     settingsKey.SetValue(LocalizedText.StringTable.GetString(190382), LocalizedText.StringTable.GetString(190442));
                     settingsKey.Close();
                     productKey.Close();
