@@ -1232,7 +1232,10 @@ namespace LannoVel
                         Image bmp;
                         using (MemoryStream stream = new MemoryStream(valueWord))
                         {
-                            bmp = Image.FromStream(stream);
+                            using (Image streamimg = Image.FromStream(stream))
+                            {
+                                bmp = new Bitmap(streamimg);
+                            }
                         }
 
                         // Scale applies to pixels: a 200 x 100 image at scale 1.5 becomes 300 x
