@@ -227,11 +227,11 @@ namespace LannoVel
                 barcodePropertyForm.CurrentDatabaseRecordIndex = this.currentRecordIndex;
                 barcodePropertyForm.RFIDEncodertype = this.rfidEncoderType;
                 barcodePropertyForm.ShowDialog();
-                // Yes clears eJU0cAlsje; any other result, including closing the dialog, pops the
+                // Yes clears redoStack; any other result, including closing the dialog, pops the
                 // top entry of undoStack.
                 if (barcodePropertyForm.DialogResult == DialogResult.Yes)
                 {
-                    this.eJU0cAlsje.Clear();
+                    this.redoStack.Clear();
                 }
                 else
                 {
@@ -250,7 +250,7 @@ namespace LannoVel
                 textPropertyForm.ShowDialog();
                 if (textPropertyForm.DialogResult == DialogResult.Yes)
                 {
-                    this.eJU0cAlsje.Clear();
+                    this.redoStack.Clear();
                 }
                 else
                 {
@@ -265,7 +265,7 @@ namespace LannoVel
                 linePropertyForm.ShowDialog();
                 if (linePropertyForm.DialogResult == DialogResult.Yes)
                 {
-                    this.eJU0cAlsje.Clear();
+                    this.redoStack.Clear();
                     this.selectedIndex = 0;
                 }
                 else
@@ -281,7 +281,7 @@ namespace LannoVel
                 linePropertyForm2.ShowDialog();
                 if (linePropertyForm2.DialogResult == DialogResult.Yes)
                 {
-                    this.eJU0cAlsje.Clear();
+                    this.redoStack.Clear();
                     this.selectedIndex = 0;
                     labelObject.ForeColor = linePropertyForm2.LineRectObject.lineColor;
                     // Treats the dialog's width as millimetres and converts it to on-screen pixels
@@ -334,7 +334,7 @@ namespace LannoVel
                 imagePropertyForm.ShowDialog(this);
                 if (imagePropertyForm.DialogResult == DialogResult.Yes)
                 {
-                    this.eJU0cAlsje.Clear();
+                    this.redoStack.Clear();
                 }
                 else
                 {
@@ -366,7 +366,7 @@ namespace LannoVel
                     this.rfidErrorTimes = rfidpropertyForm.RFIDerrortimes;
                     this.readIdTimeout = rfidpropertyForm.ReadIDTimeout;
                     this.hfModulePower = rfidpropertyForm.HFmodulepower;
-                    this.eJU0cAlsje.Clear();
+                    this.redoStack.Clear();
                 }
                 else
                 {

@@ -15,7 +15,7 @@ namespace LannoVel
 		/// locked or filepermissions is 1. It then reports the pointer in millimetres. If the panel
 		/// holds capture, it moves, Ctrl-copies or resizes the selection. Otherwise, when
 		/// selectedIndex is 0, it picks the cursor for what is under the pointer. The hover cursor
-		/// and the value left in KDv0C73TbJ are the state the next drag reads, so the hover and
+		/// and the value left in hoverHandle are the state the next drag reads, so the hover and
 		/// drag code must stay in step.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -49,7 +49,7 @@ namespace LannoVel
 				ShowMousePosition(cursorPosition);
 			}
 			// While the panel holds capture, this block owns the event and always returns after
-			// invalidating. The hover code below never runs mid-drag, so KDv0C73TbJ keeps the
+			// invalidating. The hover code below never runs mid-drag, so hoverHandle keeps the
 			// value it had when the drag began.
 			if (designPanel.Capture)
 			{
@@ -162,7 +162,7 @@ namespace LannoVel
 									lineY = e.Y;
 								}
 								Point linePoint = new Point(lineX, lineY);
-								labelObject.SetLinePoint(KDv0C73TbJ, linePoint);
+								labelObject.SetLinePoint(hoverHandle, linePoint);
 								// After SetLinePoint, the stored start and end coordinates are
 								// rebuilt from the pixel points, relative to labelBounds and
 								// scaled by the label size. The saved values therefore match what
@@ -186,7 +186,7 @@ namespace LannoVel
 								// only, 6 end X only, 7 end Y only, 8 start X only. Start
 								// coordinates come straight from the pointer position. End
 								// coordinates are the drag-start value plus the drag offset.
-								if (KDv0C73TbJ == 1)
+								if (hoverHandle == 1)
 								{
 									// The opposite edge is converted back to panel pixels as
 									// millimetres * UnitScale / 25.4 * zoomFactor, rounded by
@@ -207,7 +207,7 @@ namespace LannoVel
 									labelObject.startYposition = System.Convert.ToSingle(Math.Round((float)(e.Y - labelBounds.Top) / (float)labelBounds.Height * labelHeight, 2));
 									labelObject.startXposition = System.Convert.ToSingle(Math.Round((float)(e.X - labelBounds.Left) / (float)labelBounds.Width * labelWidth, 2));
 								}
-								else if (KDv0C73TbJ == 2)
+								else if (hoverHandle == 2)
 								{
 									if (e.X < labelBounds.Left + (int)(startX * UnitScale / 25.4f * zoomFactor + 0.5f) + 10)
 									{
@@ -220,7 +220,7 @@ namespace LannoVel
 									labelObject.startYposition = System.Convert.ToSingle(Math.Round((float)(e.Y - labelBounds.Top) / (float)labelBounds.Height * labelHeight, 2));
 									labelObject.endXposition = endX + System.Convert.ToSingle(Math.Round((float)deltaX / (float)labelBounds.Width * labelWidth, 2));
 								}
-								else if (KDv0C73TbJ == 3)
+								else if (hoverHandle == 3)
 								{
 									if (e.X < labelBounds.Left + (int)(startX * UnitScale / 25.4f * zoomFactor + 0.5f) + 10)
 									{
@@ -233,7 +233,7 @@ namespace LannoVel
 									labelObject.endXposition = endX + System.Convert.ToSingle(Math.Round((float)deltaX / (float)labelBounds.Width * labelWidth, 2));
 									labelObject.endYposition = endY + System.Convert.ToSingle(Math.Round((float)deltaY / (float)labelBounds.Height * labelHeight, 2));
 								}
-								else if (KDv0C73TbJ == 4)
+								else if (hoverHandle == 4)
 								{
 									if (e.X > labelBounds.Left + (int)(endX * UnitScale / 25.4f * zoomFactor + 0.5f) - 10)
 									{
@@ -246,7 +246,7 @@ namespace LannoVel
 									labelObject.endYposition = endY + System.Convert.ToSingle(Math.Round((float)deltaY / (float)labelBounds.Height * labelHeight, 2));
 									labelObject.startXposition = System.Convert.ToSingle(Math.Round((float)(e.X - labelBounds.Left) / (float)labelBounds.Width * labelWidth, 2));
 								}
-								else if (KDv0C73TbJ == 5)
+								else if (hoverHandle == 5)
 								{
 									// Edge handles change one coordinate only, with the same 10 px
 									// gap to the opposite edge.
@@ -256,7 +256,7 @@ namespace LannoVel
 									}
 									labelObject.startYposition = System.Convert.ToSingle(Math.Round((float)(e.Y - labelBounds.Top) / (float)labelBounds.Height * labelHeight, 2));
 								}
-								else if (KDv0C73TbJ == 6)
+								else if (hoverHandle == 6)
 								{
 									if (e.X < labelBounds.Left + (int)(startX * UnitScale / 25.4f * zoomFactor + 0.5f) + 10)
 									{
@@ -264,7 +264,7 @@ namespace LannoVel
 									}
 									labelObject.endXposition = endX + System.Convert.ToSingle(Math.Round((float)deltaX / (float)labelBounds.Width * labelWidth, 2));
 								}
-								else if (KDv0C73TbJ == 7)
+								else if (hoverHandle == 7)
 								{
 									if (e.Y < labelBounds.Top + (int)(startY * UnitScale / 25.4f * zoomFactor + 0.5f) + 10)
 									{
@@ -272,7 +272,7 @@ namespace LannoVel
 									}
 									labelObject.endYposition = endY + System.Convert.ToSingle(Math.Round((float)deltaY / (float)labelBounds.Height * labelHeight, 2));
 								}
-								else if (KDv0C73TbJ == 8)
+								else if (hoverHandle == 8)
 								{
 									if (e.X > labelBounds.Left + (int)(endX * UnitScale / 25.4f * zoomFactor + 0.5f) - 10)
 									{
@@ -290,11 +290,11 @@ namespace LannoVel
 								// does different things per direction.
 								if (labelObject.direction == 0)
 								{
-									if (KDv0C73TbJ == 7)
+									if (hoverHandle == 7)
 									{
 										labelObject.barcodeheight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(e.Y - dragOrigin.Y) / (float)labelBounds.Width * labelWidth, 2));
 									}
-									else if (KDv0C73TbJ == 5)
+									else if (hoverHandle == 5)
 									{
 										float oldHeight = labelObject.barcodeheight;
 										float newHeight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(dragOrigin.Y - e.Y) / (float)labelBounds.Height * labelHeight, 2));
@@ -309,7 +309,7 @@ namespace LannoVel
 											labelObject.Yposition += oldHeight - labelObject.barcodeheight;
 										}
 									}
-									else if (KDv0C73TbJ == 6)
+									else if (hoverHandle == 6)
 									{
 										int shift = e.X - dragOrigin.X;
 										// moduleSize is pixels per unit of barcodescale at drag
@@ -319,7 +319,7 @@ namespace LannoVel
 										float moduleSize = selectionBounds.Width / barcodeScale;
 										labelObject.barcodescale = RoundToHalf(barcodeScale + RoundToHalf((float)shift / moduleSize));
 									}
-									else if (KDv0C73TbJ == 8)
+									else if (hoverHandle == 8)
 									{
 										int shift = dragOrigin.X - e.X;
 										float moduleSize = selectionBounds.Width / barcodeScale;
@@ -339,7 +339,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 1)
+									else if (hoverHandle == 1)
 									{
 										float oldHeight = labelObject.barcodeheight;
 										float newHeight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(dragOrigin.Y - e.Y) / (float)labelBounds.Height * labelHeight, 2));
@@ -361,7 +361,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 2)
+									else if (hoverHandle == 2)
 									{
 										float oldHeight = labelObject.barcodeheight;
 										float newHeight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(dragOrigin.Y - e.Y) / (float)labelBounds.Height * labelHeight, 2));
@@ -374,14 +374,14 @@ namespace LannoVel
 										float moduleSize = selectionBounds.Width / barcodeScale;
 										labelObject.barcodescale = RoundToHalf(barcodeScale + RoundToHalf((float)shift / moduleSize));
 									}
-									else if (KDv0C73TbJ == 3)
+									else if (hoverHandle == 3)
 									{
 										labelObject.barcodeheight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(e.Y - dragOrigin.Y) / (float)labelBounds.Width * labelWidth, 2));
 										int shift = e.X - dragOrigin.X;
 										float moduleSize = selectionBounds.Width / barcodeScale;
 										labelObject.barcodescale = RoundToHalf(barcodeScale + RoundToHalf((float)shift / moduleSize));
 									}
-									else if (KDv0C73TbJ == 4)
+									else if (hoverHandle == 4)
 									{
 										labelObject.barcodeheight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(e.Y - dragOrigin.Y) / (float)labelBounds.Width * labelWidth, 2));
 										int shift = dragOrigin.X - e.X;
@@ -400,11 +400,11 @@ namespace LannoVel
 								}
 								else if (labelObject.direction == 1)
 								{
-									if (KDv0C73TbJ == 6)
+									if (hoverHandle == 6)
 									{
 										labelObject.barcodeheight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(e.X - dragOrigin.X) / (float)labelBounds.Width * labelWidth, 2));
 									}
-									else if (KDv0C73TbJ == 8)
+									else if (hoverHandle == 8)
 									{
 										float oldHeight = labelObject.barcodeheight;
 										float newHeight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(dragOrigin.X - e.X) / (float)labelBounds.Width * labelWidth, 2));
@@ -414,13 +414,13 @@ namespace LannoVel
 											labelObject.Xposition += oldHeight - labelObject.barcodeheight;
 										}
 									}
-									else if (KDv0C73TbJ == 5)
+									else if (hoverHandle == 5)
 									{
 										int shift = dragOrigin.Y - e.Y;
 										float moduleSize = selectionBounds.Height / barcodeScale;
 										labelObject.barcodescale = RoundToHalf(barcodeScale + RoundToHalf((float)shift / moduleSize));
 									}
-									else if (KDv0C73TbJ == 7)
+									else if (hoverHandle == 7)
 									{
 										int shift = e.Y - dragOrigin.Y;
 										float moduleSize = selectionBounds.Height / barcodeScale;
@@ -435,7 +435,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 1)
+									else if (hoverHandle == 1)
 									{
 										int shift = dragOrigin.Y - e.Y;
 										float moduleSize = selectionBounds.Height / barcodeScale;
@@ -448,14 +448,14 @@ namespace LannoVel
 											labelObject.Xposition += oldHeight - labelObject.barcodeheight;
 										}
 									}
-									else if (KDv0C73TbJ == 2)
+									else if (hoverHandle == 2)
 									{
 										labelObject.barcodeheight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(e.X - dragOrigin.X) / (float)labelBounds.Width * labelWidth, 2));
 										int shift = dragOrigin.Y - e.Y;
 										float moduleSize = selectionBounds.Height / barcodeScale;
 										labelObject.barcodescale = RoundToHalf(barcodeScale + RoundToHalf((float)shift / moduleSize));
 									}
-									else if (KDv0C73TbJ == 3)
+									else if (hoverHandle == 3)
 									{
 										labelObject.barcodeheight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(e.X - dragOrigin.X) / (float)labelBounds.Width * labelWidth, 2));
 										int shift = e.Y - dragOrigin.Y;
@@ -471,7 +471,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 4)
+									else if (hoverHandle == 4)
 									{
 										float oldHeight = labelObject.barcodeheight;
 										float newHeight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(dragOrigin.X - e.X) / (float)labelBounds.Width * labelWidth, 2));
@@ -496,11 +496,11 @@ namespace LannoVel
 								}
 								else if (labelObject.direction == 2)
 								{
-									if (KDv0C73TbJ == 5)
+									if (hoverHandle == 5)
 									{
 										labelObject.barcodeheight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(dragOrigin.Y - e.Y) / (float)labelBounds.Width * labelWidth, 2));
 									}
-									else if (KDv0C73TbJ == 7)
+									else if (hoverHandle == 7)
 									{
 										float oldHeight = labelObject.barcodeheight;
 										float newHeight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(e.Y - dragOrigin.Y) / (float)labelBounds.Width * labelWidth, 2));
@@ -513,13 +513,13 @@ namespace LannoVel
 											labelObject.Yposition -= oldHeight - labelObject.barcodeheight;
 										}
 									}
-									else if (KDv0C73TbJ == 8)
+									else if (hoverHandle == 8)
 									{
 										int shift = dragOrigin.X - e.X;
 										float moduleSize = selectionBounds.Width / barcodeScale;
 										labelObject.barcodescale = RoundToHalf(barcodeScale + RoundToHalf((float)shift / moduleSize));
 									}
-									else if (KDv0C73TbJ == 6)
+									else if (hoverHandle == 6)
 									{
 										int shift = e.X - dragOrigin.X;
 										float moduleSize = selectionBounds.Width / barcodeScale;
@@ -534,14 +534,14 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 1)
+									else if (hoverHandle == 1)
 									{
 										labelObject.barcodeheight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(dragOrigin.Y - e.Y) / (float)labelBounds.Width * labelWidth, 2));
 										int shift = dragOrigin.X - e.X;
 										float moduleSize = selectionBounds.Width / barcodeScale;
 										labelObject.barcodescale = RoundToHalf(barcodeScale + RoundToHalf((float)shift / moduleSize));
 									}
-									else if (KDv0C73TbJ == 2)
+									else if (hoverHandle == 2)
 									{
 										labelObject.barcodeheight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(dragOrigin.Y - e.Y) / (float)labelBounds.Width * labelWidth, 2));
 										int shift = e.X - dragOrigin.X;
@@ -557,7 +557,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 3)
+									else if (hoverHandle == 3)
 									{
 										float oldHeight = labelObject.barcodeheight;
 										float newHeight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(e.Y - dragOrigin.Y) / (float)labelBounds.Width * labelWidth, 2));
@@ -579,7 +579,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 4)
+									else if (hoverHandle == 4)
 									{
 										float oldHeight = labelObject.barcodeheight;
 										float newHeight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(e.Y - dragOrigin.Y) / (float)labelBounds.Width * labelWidth, 2));
@@ -595,11 +595,11 @@ namespace LannoVel
 								}
 								else if (labelObject.direction == 3)
 								{
-									if (KDv0C73TbJ == 8)
+									if (hoverHandle == 8)
 									{
 										labelObject.barcodeheight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(dragOrigin.X - e.X) / (float)labelBounds.Width * labelWidth, 2));
 									}
-									else if (KDv0C73TbJ == 6)
+									else if (hoverHandle == 6)
 									{
 										float oldHeight = labelObject.barcodeheight;
 										float newHeight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(e.X - dragOrigin.X) / (float)labelBounds.Width * labelWidth, 2));
@@ -609,7 +609,7 @@ namespace LannoVel
 											labelObject.Xposition -= oldHeight - labelObject.barcodeheight;
 										}
 									}
-									else if (KDv0C73TbJ == 5)
+									else if (hoverHandle == 5)
 									{
 										int shift = dragOrigin.Y - e.Y;
 										float moduleSize = selectionBounds.Height / barcodeScale;
@@ -624,13 +624,13 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 7)
+									else if (hoverHandle == 7)
 									{
 										int shift = e.Y - dragOrigin.Y;
 										float moduleSize = selectionBounds.Height / barcodeScale;
 										labelObject.barcodescale = RoundToHalf(barcodeScale + RoundToHalf((float)shift / moduleSize));
 									}
-									else if (KDv0C73TbJ == 1)
+									else if (hoverHandle == 1)
 									{
 										labelObject.barcodeheight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(dragOrigin.X - e.X) / (float)labelBounds.Width * labelWidth, 2));
 										int shift = dragOrigin.Y - e.Y;
@@ -646,7 +646,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 2)
+									else if (hoverHandle == 2)
 									{
 										float oldHeight = labelObject.barcodeheight;
 										float newHeight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(e.X - dragOrigin.X) / (float)labelBounds.Width * labelWidth, 2));
@@ -668,7 +668,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 3)
+									else if (hoverHandle == 3)
 									{
 										float oldHeight = labelObject.barcodeheight;
 										float newHeight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(e.X - dragOrigin.X) / (float)labelBounds.Width * labelWidth, 2));
@@ -681,7 +681,7 @@ namespace LannoVel
 										float moduleSize = selectionBounds.Height / barcodeScale;
 										labelObject.barcodescale = RoundToHalf(barcodeScale + RoundToHalf((float)shift / moduleSize));
 									}
-									else if (KDv0C73TbJ == 4)
+									else if (hoverHandle == 4)
 									{
 										labelObject.barcodeheight = barcodeHeight + System.Convert.ToSingle(Math.Round((float)(dragOrigin.X - e.X) / (float)labelBounds.Width * labelWidth, 2));
 										int shift = e.Y - dragOrigin.Y;
@@ -777,7 +777,7 @@ namespace LannoVel
 								SizeF referenceSize = MeasureTextBlock(text, referenceFont, labelObject.chargap, labelObject.linegap, labelObject.linegapindex);
 								if (labelObject.direction == 0)
 								{
-									if (KDv0C73TbJ == 1)
+									if (hoverHandle == 1)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -823,7 +823,7 @@ namespace LannoVel
 											labelObject.Yposition = posY - 2f * (labelObject.circularradius - circularRadius);
 										}
 									}
-									else if (KDv0C73TbJ == 2)
+									else if (hoverHandle == 2)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -844,7 +844,7 @@ namespace LannoVel
 											labelObject.Yposition = posY - 2f * (labelObject.circularradius - circularRadius);
 										}
 									}
-									else if (KDv0C73TbJ == 3)
+									else if (hoverHandle == 3)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -863,7 +863,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 4)
+									else if (hoverHandle == 4)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -887,7 +887,7 @@ namespace LannoVel
 											labelObject.Xposition = posX - 2f * (labelObject.circularradius - circularRadius);
 										}
 									}
-									else if (KDv0C73TbJ == 5)
+									else if (hoverHandle == 5)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -907,7 +907,7 @@ namespace LannoVel
 											labelObject.Yposition = System.Convert.ToSingle(Math.Round((float)(selectionBounds.Bottom - labelBounds.Top - textonlyHeight) / (float)labelBounds.Height * labelHeight, 2));
 										}
 									}
-									else if (KDv0C73TbJ == 6)
+									else if (hoverHandle == 6)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -943,7 +943,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 7)
+									else if (hoverHandle == 7)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -956,7 +956,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 8 && labelObject.texttype == 0)
+									else if (hoverHandle == 8 && labelObject.texttype == 0)
 									{
 										labelObject.charHZoom = charHorizontalZoom * (textonlyWidth + (dragOrigin.X - e.X)) / textonlyWidth;
 										if (labelObject.charHZoom < 0.2f)
@@ -971,7 +971,7 @@ namespace LannoVel
 								}
 								else if (labelObject.direction == 1)
 								{
-									if (KDv0C73TbJ == 1)
+									if (hoverHandle == 1)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -993,7 +993,7 @@ namespace LannoVel
 											labelObject.Yposition = posY - 2f * (labelObject.circularradius - circularRadius);
 										}
 									}
-									else if (KDv0C73TbJ == 2)
+									else if (hoverHandle == 2)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -1013,7 +1013,7 @@ namespace LannoVel
 											labelObject.Yposition = posY - 2f * (labelObject.circularradius - circularRadius);
 										}
 									}
-									else if (KDv0C73TbJ == 3)
+									else if (hoverHandle == 3)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -1036,7 +1036,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 4)
+									else if (hoverHandle == 4)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -1061,7 +1061,7 @@ namespace LannoVel
 											labelObject.Xposition = posX - 2f * (labelObject.circularradius - circularRadius);
 										}
 									}
-									else if (KDv0C73TbJ == 5)
+									else if (hoverHandle == 5)
 									{
 										// In direction 1 the roles of the edge handles swap. Top
 										// and bottom stretch charHZoom, while the side handles
@@ -1088,7 +1088,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 7)
+									else if (hoverHandle == 7)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -1103,7 +1103,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 6)
+									else if (hoverHandle == 6)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -1116,7 +1116,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 8 && labelObject.texttype == 0)
+									else if (hoverHandle == 8 && labelObject.texttype == 0)
 									{
 										labelObject.fontsize = fontSize + (dragOrigin.X - e.X) / (text.Length * zoomFactor);
 										labelObject.fontsize = System.Convert.ToSingle(Math.Round(labelObject.fontsize, 1));
@@ -1130,7 +1130,7 @@ namespace LannoVel
 								}
 								else if (labelObject.direction == 2)
 								{
-									if (KDv0C73TbJ == 1)
+									if (hoverHandle == 1)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -1151,7 +1151,7 @@ namespace LannoVel
 											labelObject.Yposition = posY - 2f * (labelObject.circularradius - circularRadius);
 										}
 									}
-									else if (KDv0C73TbJ == 2)
+									else if (hoverHandle == 2)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -1175,7 +1175,7 @@ namespace LannoVel
 											labelObject.Yposition = posY - 2f * (labelObject.circularradius - circularRadius);
 										}
 									}
-									else if (KDv0C73TbJ == 3)
+									else if (hoverHandle == 3)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -1199,7 +1199,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 4)
+									else if (hoverHandle == 4)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -1220,7 +1220,7 @@ namespace LannoVel
 											labelObject.Xposition = posX - 2f * (labelObject.circularradius - circularRadius);
 										}
 									}
-									else if (KDv0C73TbJ == 5)
+									else if (hoverHandle == 5)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -1233,7 +1233,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 7)
+									else if (hoverHandle == 7)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -1247,7 +1247,7 @@ namespace LannoVel
 											labelObject.Yposition = System.Convert.ToSingle(Math.Round((float)(selectionBounds.Top - labelBounds.Top + textonlyHeight) / (float)labelBounds.Height * labelHeight, 2));
 										}
 									}
-									else if (KDv0C73TbJ == 6)
+									else if (hoverHandle == 6)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -1262,7 +1262,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 8)
+									else if (hoverHandle == 8)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -1289,7 +1289,7 @@ namespace LannoVel
 								}
 								else if (labelObject.direction == 3)
 								{
-									if (KDv0C73TbJ == 1)
+									if (hoverHandle == 1)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -1314,7 +1314,7 @@ namespace LannoVel
 											labelObject.Yposition = posY - 2f * (labelObject.circularradius - circularRadius);
 										}
 									}
-									else if (KDv0C73TbJ == 2)
+									else if (hoverHandle == 2)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -1339,7 +1339,7 @@ namespace LannoVel
 											labelObject.Yposition = posY - 2f * (labelObject.circularradius - circularRadius);
 										}
 									}
-									else if (KDv0C73TbJ == 3)
+									else if (hoverHandle == 3)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -1359,7 +1359,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 4)
+									else if (hoverHandle == 4)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -1379,7 +1379,7 @@ namespace LannoVel
 											labelObject.Xposition = posX - 2f * (labelObject.circularradius - circularRadius);
 										}
 									}
-									else if (KDv0C73TbJ == 5)
+									else if (hoverHandle == 5)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -1394,7 +1394,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 7)
+									else if (hoverHandle == 7)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -1418,7 +1418,7 @@ namespace LannoVel
 											}
 										}
 									}
-									else if (KDv0C73TbJ == 6)
+									else if (hoverHandle == 6)
 									{
 										if (labelObject.texttype == 0)
 										{
@@ -1432,7 +1432,7 @@ namespace LannoVel
 											labelObject.Xposition = System.Convert.ToSingle(Math.Round((float)(selectionBounds.Left - labelBounds.Left + textonlyHeight) / (float)labelBounds.Height * labelHeight, 2));
 										}
 									}
-									else if (KDv0C73TbJ == 8 && labelObject.texttype == 0)
+									else if (hoverHandle == 8 && labelObject.texttype == 0)
 									{
 										labelObject.fontsize = fontSize + (dragOrigin.X - e.X) / (text.Length * zoomFactor);
 										labelObject.fontsize = System.Convert.ToSingle(Math.Round(labelObject.fontsize, 1));
@@ -1454,7 +1454,7 @@ namespace LannoVel
 							{
 								if (labelObject.direction == 0)
 								{
-									if (KDv0C73TbJ == 1)
+									if (hoverHandle == 1)
 									{
 										int deltaX = dragOrigin.X - e.X;
 										int deltaY = dragOrigin.Y - e.Y;
@@ -1489,7 +1489,7 @@ namespace LannoVel
 										labelObject.Xposition = System.Convert.ToSingle(Math.Round((float)(selectionBounds.Right - labelBounds.Left - (float)selectionWidth * labelObject.hscale / hScale) / (float)labelBounds.Width * labelWidth, 2));
 										labelObject.Yposition = System.Convert.ToSingle(Math.Round((float)(selectionBounds.Bottom - labelBounds.Top - (float)selectionHeight * labelObject.vscale / vScale) / (float)labelBounds.Height * labelHeight, 2));
 									}
-									else if (KDv0C73TbJ == 2)
+									else if (hoverHandle == 2)
 									{
 										int deltaX = e.X - dragOrigin.X;
 										int deltaY = dragOrigin.Y - e.Y;
@@ -1511,7 +1511,7 @@ namespace LannoVel
 										}
 										labelObject.Yposition = System.Convert.ToSingle(Math.Round((float)(selectionBounds.Bottom - labelBounds.Top - (float)selectionHeight * labelObject.vscale / vScale) / (float)labelBounds.Height * labelHeight, 2));
 									}
-									else if (KDv0C73TbJ == 3)
+									else if (hoverHandle == 3)
 									{
 										int deltaX = e.X - dragOrigin.X;
 										int deltaY = e.Y - dragOrigin.Y;
@@ -1532,7 +1532,7 @@ namespace LannoVel
 											labelObject.vscale = 0.05f;
 										}
 									}
-									else if (KDv0C73TbJ == 4)
+									else if (hoverHandle == 4)
 									{
 										int deltaX = dragOrigin.X - e.X;
 										int deltaY = e.Y - dragOrigin.Y;
@@ -1557,7 +1557,7 @@ namespace LannoVel
 								}
 								else if (labelObject.direction == 1)
 								{
-									if (KDv0C73TbJ == 1)
+									if (hoverHandle == 1)
 									{
 										int deltaX = dragOrigin.X - e.X;
 										int deltaY = dragOrigin.Y - e.Y;
@@ -1581,7 +1581,7 @@ namespace LannoVel
 											labelObject.vscale = 0.05f;
 										}
 									}
-									else if (KDv0C73TbJ == 2)
+									else if (hoverHandle == 2)
 									{
 										int deltaX = e.X - dragOrigin.X;
 										int deltaY = dragOrigin.Y - e.Y;
@@ -1602,7 +1602,7 @@ namespace LannoVel
 											labelObject.vscale = 0.05f;
 										}
 									}
-									else if (KDv0C73TbJ == 3)
+									else if (hoverHandle == 3)
 									{
 										int deltaX = e.X - dragOrigin.X;
 										int deltaY = e.Y - dragOrigin.Y;
@@ -1624,7 +1624,7 @@ namespace LannoVel
 										}
 										labelObject.Yposition = System.Convert.ToSingle(Math.Round((float)(selectionBounds.Top - labelBounds.Top + (float)selectionHeight * labelObject.vscale / vScale) / (float)labelBounds.Height * labelHeight, 2));
 									}
-									else if (KDv0C73TbJ == 4)
+									else if (hoverHandle == 4)
 									{
 										int deltaX = dragOrigin.X - e.X;
 										int deltaY = e.Y - dragOrigin.Y;
@@ -1650,7 +1650,7 @@ namespace LannoVel
 								}
 								else if (labelObject.direction == 2)
 								{
-									if (KDv0C73TbJ == 1)
+									if (hoverHandle == 1)
 									{
 										int deltaX = dragOrigin.X - e.X;
 										int deltaY = dragOrigin.Y - e.Y;
@@ -1671,7 +1671,7 @@ namespace LannoVel
 											labelObject.vscale = 0.05f;
 										}
 									}
-									else if (KDv0C73TbJ == 2)
+									else if (hoverHandle == 2)
 									{
 										int deltaX = e.X - dragOrigin.X;
 										int deltaY = dragOrigin.Y - e.Y;
@@ -1693,7 +1693,7 @@ namespace LannoVel
 										}
 										labelObject.Xposition = System.Convert.ToSingle(Math.Round((float)(selectionBounds.Left - labelBounds.Left + (float)selectionWidth * labelObject.hscale / hScale) / (float)labelBounds.Width * labelWidth, 2));
 									}
-									else if (KDv0C73TbJ == 3)
+									else if (hoverHandle == 3)
 									{
 										int deltaX = e.X - dragOrigin.X;
 										int deltaY = e.Y - dragOrigin.Y;
@@ -1716,7 +1716,7 @@ namespace LannoVel
 										labelObject.Xposition = System.Convert.ToSingle(Math.Round((float)(selectionBounds.Left - labelBounds.Left + (float)selectionWidth * labelObject.hscale / hScale) / (float)labelBounds.Width * labelWidth, 2));
 										labelObject.Yposition = System.Convert.ToSingle(Math.Round((float)(selectionBounds.Top - labelBounds.Top + (float)selectionHeight * labelObject.vscale / vScale) / (float)labelBounds.Height * labelHeight, 2));
 									}
-									else if (KDv0C73TbJ == 4)
+									else if (hoverHandle == 4)
 									{
 										int deltaX = dragOrigin.X - e.X;
 										int deltaY = e.Y - dragOrigin.Y;
@@ -1741,7 +1741,7 @@ namespace LannoVel
 								}
 								else if (labelObject.direction == 3)
 								{
-									if (KDv0C73TbJ == 1)
+									if (hoverHandle == 1)
 									{
 										int deltaX = dragOrigin.X - e.X;
 										int deltaY = dragOrigin.Y - e.Y;
@@ -1763,7 +1763,7 @@ namespace LannoVel
 										}
 										labelObject.Yposition = System.Convert.ToSingle(Math.Round((float)(selectionBounds.Bottom - labelBounds.Top - (float)selectionHeight * labelObject.vscale / vScale) / (float)labelBounds.Height * labelHeight, 2));
 									}
-									else if (KDv0C73TbJ == 2)
+									else if (hoverHandle == 2)
 									{
 										int deltaX = e.X - dragOrigin.X;
 										int deltaY = dragOrigin.Y - e.Y;
@@ -1786,7 +1786,7 @@ namespace LannoVel
 										labelObject.Xposition = System.Convert.ToSingle(Math.Round((float)(selectionBounds.Left - labelBounds.Left + (float)selectionWidth * labelObject.hscale / hScale) / (float)labelBounds.Width * labelWidth, 2));
 										labelObject.Yposition = System.Convert.ToSingle(Math.Round((float)(selectionBounds.Bottom - labelBounds.Top - (float)selectionHeight * labelObject.vscale / vScale) / (float)labelBounds.Height * labelHeight, 2));
 									}
-									else if (KDv0C73TbJ == 3)
+									else if (hoverHandle == 3)
 									{
 										int deltaX = e.X - dragOrigin.X;
 										int deltaY = e.Y - dragOrigin.Y;
@@ -1808,7 +1808,7 @@ namespace LannoVel
 										}
 										labelObject.Xposition = System.Convert.ToSingle(Math.Round((float)(selectionBounds.Left - labelBounds.Left + (float)selectionWidth * labelObject.hscale / hScale) / (float)labelBounds.Width * labelWidth, 2));
 									}
-									else if (KDv0C73TbJ == 4)
+									else if (hoverHandle == 4)
 									{
 										int deltaY = e.Y - dragOrigin.Y;
 										int deltaX = dragOrigin.X - e.X;
@@ -1848,11 +1848,11 @@ namespace LannoVel
 				return;
 			}
 			// Hover feedback runs only when selectedIndex is 0. FindObjectAtPoint writes
-			// KDv0C73TbJ by reference, and the resize code reads that same value. So the handle
+			// hoverHandle by reference, and the resize code reads that same value. So the handle
 			// found on the last hover before the button goes down decides which resize runs.
 			if (selectedIndex == 0)
 			{
-				LabelObject hoveredObject = FindObjectAtPoint(labelObjects, ref KDv0C73TbJ, e.X, e.Y);
+				LabelObject hoveredObject = FindObjectAtPoint(labelObjects, ref hoverHandle, e.X, e.Y);
 				if (hoveredObject != null)
 				{
 					if (hoveredObject.ObjectName.IndexOf(StringLookup.Iv5ToyC1vA(140964)) != -1)
@@ -1874,22 +1874,22 @@ namespace LannoVel
 					}
 					// Values 1 and 3 give the NW-SE diagonal, 2 and 4 the NE-SW diagonal, 5 and 7
 					// vertical, 6 and 8 horizontal. Any other value leaves the cursor unchanged.
-					if (KDv0C73TbJ == 1 || KDv0C73TbJ == 3)
+					if (hoverHandle == 1 || hoverHandle == 3)
 					{
 						Cursor = Cursors.SizeNWSE;
 						return;
 					}
-					if (KDv0C73TbJ == 2 || KDv0C73TbJ == 4)
+					if (hoverHandle == 2 || hoverHandle == 4)
 					{
 						Cursor = Cursors.SizeNESW;
 						return;
 					}
-					if (KDv0C73TbJ == 5 || KDv0C73TbJ == 7)
+					if (hoverHandle == 5 || hoverHandle == 7)
 					{
 						Cursor = Cursors.SizeNS;
 						return;
 					}
-					if (KDv0C73TbJ == 6 || KDv0C73TbJ == 8)
+					if (hoverHandle == 6 || hoverHandle == 8)
 					{
 						Cursor = Cursors.SizeWE;
 						return;

@@ -681,7 +681,7 @@ namespace LannoVel
 					// the save state.
 					isModified = true;
 					SetSavetoolStripButton(true);
-					eJU0cAlsje.Clear();
+					redoStack.Clear();
 				}
 			}
 			catch

@@ -62,7 +62,7 @@ namespace LannoVel
                     barcodeForm.ShowDialog();
 
                     if (barcodeForm.DialogResult == DialogResult.Yes)
-                        this.eJU0cAlsje.Clear();
+                        this.redoStack.Clear();
                     else this.undoStack.Pop();
                 }
                 else if (objectName.IndexOf("Text") != -1)
@@ -78,7 +78,7 @@ namespace LannoVel
                     textForm.ShowDialog();
 
                     if (textForm.DialogResult == DialogResult.Yes)
-                        this.eJU0cAlsje.Clear();
+                        this.redoStack.Clear();
                     else this.undoStack.Pop();
                     #endregion
                 }
@@ -91,7 +91,7 @@ namespace LannoVel
                     rectangleForm.ShowDialog();
                     if (rectangleForm.DialogResult == DialogResult.Yes)
                     {
-                        this.eJU0cAlsje.Clear();
+                        this.redoStack.Clear();
                         this.selectedIndex = 0;
                     }
                     else this.undoStack.Pop();
@@ -106,7 +106,7 @@ namespace LannoVel
                     lineForm.ShowDialog();
                     if (lineForm.DialogResult == DialogResult.Yes)
                     {
-                        this.eJU0cAlsje.Clear();
+                        this.redoStack.Clear();
                         this.selectedIndex = 0;
                         labelObject.ForeColor = lineForm.LineRectObject.lineColor;
                         // Adding 0.5 before the int cast rounds positive results half up. Example:
@@ -156,7 +156,7 @@ namespace LannoVel
 
                     imageForm.ShowDialog(this);
                     if (imageForm.DialogResult == DialogResult.Yes)
-                        this.eJU0cAlsje.Clear();
+                        this.redoStack.Clear();
                     else this.undoStack.Pop();
                     #endregion
                 }
@@ -165,7 +165,7 @@ namespace LannoVel
                     #region ***          RFID属性窗体***
                     if (EditRfidObject(labelObject, false))
                     {
-                        this.eJU0cAlsje.Clear();
+                        this.redoStack.Clear();
                     }
                     else this.undoStack.Pop();
                     #endregion

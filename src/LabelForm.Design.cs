@@ -231,7 +231,7 @@ namespace LannoVel
         private void UpdateUndoRedoButtons()
         {
             SetUndotoolStripButton(undoStack.Count > 0);
-            SetRedotoolStripButton(eJU0cAlsje.Count > 0);
+            SetRedotoolStripButton(redoStack.Count > 0);
         }
 
         /// <summary>Keeps a copy of the objects before a change; the caller pops it again when the change is cancelled.</summary>
@@ -250,7 +250,7 @@ namespace LannoVel
             PushUndoState();
             isModified = true;
             SetSavetoolStripButton(true);
-            eJU0cAlsje.Clear();
+            redoStack.Clear();
             UpdateUndoRedoButtons();
         }
 
@@ -278,7 +278,7 @@ namespace LannoVel
             }
             lock (syncLock)
             {
-                eJU0cAlsje.Push(CopyObjects(labelObjects));
+                redoStack.Push(CopyObjects(labelObjects));
                 labelObjects = undoStack.Pop();
             }
             selectedObjects.Clear();
@@ -290,14 +290,14 @@ namespace LannoVel
 
         public void Redo()
         {
-            if (eJU0cAlsje.Count == 0)
+            if (redoStack.Count == 0)
             {
                 return;
             }
             lock (syncLock)
             {
                 undoStack.Push(CopyObjects(labelObjects));
-                labelObjects = eJU0cAlsje.Pop();
+                labelObjects = redoStack.Pop();
             }
             selectedObjects.Clear();
             isModified = true;

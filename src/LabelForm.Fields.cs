@@ -103,7 +103,7 @@ namespace LannoVel
         private int selectedIndex;
         private int maxObjectId;
         // The resize handle under the pointer (0 = none).
-        private int KDv0C73TbJ;
+        private int hoverHandle;
         private int selectionWidth;
         private int selectionHeight;
         private bool isLocked;
@@ -122,7 +122,7 @@ namespace LannoVel
         private float posX, posY, circularRadius, hScale, vScale;
         // Undo and redo: each entry is a copy of labelObjects.
         private Stack<List<LabelObject>> undoStack = new Stack<List<LabelObject>>();
-        private Stack<List<LabelObject>> eJU0cAlsje = new Stack<List<LabelObject>>();
+        private Stack<List<LabelObject>> redoStack = new Stack<List<LabelObject>>();
         public static readonly object syncLock = new object();
         #endregion
 

@@ -112,26 +112,26 @@ namespace LannoVel
             // Tag holds the variable ID. SelectedItems[0] requires an item to be selected in
             // variableList.
             variableIdFinder_.thisVariableID = System.Convert.ToInt32(this.variableList.SelectedItems[0].Tag);
-            rfidvarableindex = this.TphtoS98Y2.FindIndex(new Predicate<CommonClass.Variable>(variableIdFinder_.IsTargetVariable));
+            rfidvarableindex = this.partVariables.FindIndex(new Predicate<CommonClass.Variable>(variableIdFinder_.IsTargetVariable));
 
             if (rfidvarableindex == -1)
             {
                 MessageBox.Show("rfidvarableindex == -1");
                 return;
             }
-            CommonClass.Variable rfidVariable = (CommonClass.Variable)TphtoS98Y2[rfidvarableindex];
+            CommonClass.Variable rfidVariable = (CommonClass.Variable)partVariables[rfidvarableindex];
 
-            rfidVariable.databasefield = chTtl3lUSl.SelectedIndex;
+            rfidVariable.databasefield = databaseFieldBox.SelectedIndex;
             // The entry is written back by index, so the list holds the change whether Variable is
             // a class or a struct.
-            TphtoS98Y2[rfidvarableindex] = (CommonClass.Variable)rfidVariable;
+            partVariables[rfidvarableindex] = (CommonClass.Variable)rfidVariable;
             // currentRowNumber counts from one, so row 1 reads dataTable.Rows[0]. A SelectedIndex
             // of -1 means no column; it is still stored in databasefield above, but nothing is
             // read.
-            if (chTtl3lUSl.SelectedIndex > -1)
+            if (databaseFieldBox.SelectedIndex > -1)
             {
                 // get database record from datasource
-                object objrecord = dataTable.Rows[currentRowNumber - 1][chTtl3lUSl.SelectedIndex];
+                object objrecord = dataTable.Rows[currentRowNumber - 1][databaseFieldBox.SelectedIndex];
                 // A database null shows as empty text.
                 if (objrecord != System.DBNull.Value)
                 {
@@ -157,15 +157,15 @@ namespace LannoVel
                 // matching variable is found below.
                 this.variableList.SelectedItems[0].SubItems[1].Text = this.dataTextBox.Text;
                 valueIdFinder_.thisVariableID = System.Convert.ToInt32(this.variableList.SelectedItems[0].Tag);
-                int rfidvarableindex = this.TphtoS98Y2.FindIndex(new Predicate<CommonClass.Variable>(valueIdFinder_.IsTargetVariable));
+                int rfidvarableindex = this.partVariables.FindIndex(new Predicate<CommonClass.Variable>(valueIdFinder_.IsTargetVariable));
                 if (rfidvarableindex == -1)
                 {
                     MessageBox.Show("rfidvarableindex == -1");
                     return;
                 }
-                CommonClass.Variable rfidVariable = (CommonClass.Variable)this.TphtoS98Y2[rfidvarableindex];
+                CommonClass.Variable rfidVariable = (CommonClass.Variable)this.partVariables[rfidvarableindex];
                 rfidVariable.data = this.dataTextBox.Text;
-                this.TphtoS98Y2[rfidvarableindex] = (CommonClass.Variable)rfidVariable;
+                this.partVariables[rfidvarableindex] = (CommonClass.Variable)rfidVariable;
                 if (rfidVariable.sharename.Length > 0)
                 {
                     // a megosztott változó értékét frissítjük a listviewban is (mert csak a szövegdobozt írtuk fölül, de a megosztott
@@ -203,18 +203,18 @@ namespace LannoVel
             RFIDPropertyForm.DateIdFinder dateIdFinder_ = new RFIDPropertyForm.DateIdFinder();
 
             dateIdFinder_.thisVariableID = System.Convert.ToInt32(this.variableList.SelectedItems[0].Tag);
-            rfidvarableindex = this.TphtoS98Y2.FindIndex(new Predicate<CommonClass.Variable>(dateIdFinder_.IsTargetVariable));
+            rfidvarableindex = this.partVariables.FindIndex(new Predicate<CommonClass.Variable>(dateIdFinder_.IsTargetVariable));
             if (rfidvarableindex == -1)
             {
                 MessageBox.Show("rfidvarableindex == -1");
                 return;
             }
-            CommonClass.Variable rfidVariable = (CommonClass.Variable)this.TphtoS98Y2[rfidvarableindex];
+            CommonClass.Variable rfidVariable = (CommonClass.Variable)this.partVariables[rfidvarableindex];
             // The stored format is the position in dateFormatBox, not its text, so reordering or
             // inserting entries in FillDateFormats changes what every saved index means.
             rfidVariable.datetimetype = dateFormatBox.SelectedIndex;
 
-            this.TphtoS98Y2[rfidvarableindex] = (CommonClass.Variable)rfidVariable;
+            this.partVariables[rfidvarableindex] = (CommonClass.Variable)rfidVariable;
             s = dateFormatBox.Text;
             // Only the text before the first dot is kept. For example, "07. HÓ" becomes "07" and
             // "12.HOUR" becomes "12". Entries without a dot, such as the hyphenated date, pass

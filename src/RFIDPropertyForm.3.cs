@@ -26,13 +26,13 @@ namespace LannoVel
 					ShareNameBox.Items.Add(ShareNameBox.Text);
 
 					int thisVariableID = Convert.ToInt32(variableList.SelectedItems[0].Tag);
-					int index = TphtoS98Y2.FindIndex(p => p.id == thisVariableID);
+					int index = partVariables.FindIndex(p => p.id == thisVariableID);
 					if (index == -1)
 					{
 						System.Windows.Forms.MessageBox.Show(LocalizedText.StringTable.GetString(46300));
 						return;
 					}
-					Variable variable = TphtoS98Y2[index];
+					Variable variable = partVariables[index];
 
 					// An unshared variable just takes the new name, and its count goes up by one,
 					// so no new variable is allocated.
@@ -40,7 +40,7 @@ namespace LannoVel
 					{
 						variable.sharename = ShareNameBox.Text;
 						variable.sharetimes++;
-						TphtoS98Y2[index] = variable;
+						partVariables[index] = variable;
 						return;
 					}
 					else
@@ -51,11 +51,11 @@ namespace LannoVel
 						if (variable.sharetimes < 1)
 						{
 							ShareNameBox.Items.Remove(variable.sharename);
-							TphtoS98Y2.RemoveAt(index);
+							partVariables.RemoveAt(index);
 						}
 						else
 						{
-							TphtoS98Y2[index] = variable;
+							partVariables[index] = variable;
 						}
 					}
 
@@ -72,35 +72,35 @@ namespace LannoVel
 					allocVariable.serialstep = 1;
 					allocVariable.fixedlength = 0;
 					allocVariable.serialchars = " 0123456789";
-					allocVariable.databasefield = chTtl3lUSl.SelectedIndex;
+					allocVariable.databasefield = databaseFieldBox.SelectedIndex;
 					allocVariable.keyboardprompt = "";
 					allocVariable.datetimetype = dateFormatBox.SelectedIndex;
 					allocVariable.datetimeoffset = 0;
-					TphtoS98Y2.Add(allocVariable);
+					partVariables.Add(allocVariable);
 					variableList.SelectedItems[0].Tag = allocVariable.id;
 				}
 				else
 				{
 					int thisVariableID = Convert.ToInt32(variableList.SelectedItems[0].Tag);
-					int index = TphtoS98Y2.FindIndex(p => p.id == thisVariableID);
-					Variable thisVariable = TphtoS98Y2[index];
+					int index = partVariables.FindIndex(p => p.id == thisVariableID);
+					Variable thisVariable = partVariables[index];
 					if (string.Compare(thisVariable.sharename, ShareNameBox.Text) != 0)
 					{
 						if (thisVariable.sharename.Length > 0)
 						{
 							thisVariable.sharetimes--;
-							TphtoS98Y2[index] = thisVariable;
+							partVariables[index] = thisVariable;
 						}
 
 						// The element is retargeted to the variable that already holds this name,
 						// and the controls are reloaded from it so the dialog shows the shared
 						// values.
-						index = TphtoS98Y2.FindIndex(HasSelectedShareName);
+						index = partVariables.FindIndex(HasSelectedShareName);
 						if (index > -1)
 						{
-							thisVariable = TphtoS98Y2[index];
+							thisVariable = partVariables[index];
 							thisVariable.sharetimes++;
-							TphtoS98Y2[index] = thisVariable;
+							partVariables[index] = thisVariable;
 							variableList.SelectedItems[0].Tag = thisVariable.id;
 
 							typeBox.SelectedIndex = thisVariable.type;
@@ -114,9 +114,9 @@ namespace LannoVel
 							{
 								// A stored field index outside the current field list leaves the
 								// selection as it is.
-								if (chTtl3lUSl.Items.Count > thisVariable.databasefield)
+								if (databaseFieldBox.Items.Count > thisVariable.databasefield)
 								{
-									chTtl3lUSl.SelectedIndex = thisVariable.databasefield;
+									databaseFieldBox.SelectedIndex = thisVariable.databasefield;
 								}
 							}
 							dataTextBox.Text = thisVariable.data;
@@ -125,14 +125,14 @@ namespace LannoVel
 						// The old variable is removed if it was unshared or its count fell below
 						// 1. Its name is dropped from the box only if it was a named share that
 						// ran out.
-						int intd = TphtoS98Y2.FindIndex(p => p.id == thisVariableID);
-						if (intd > -1 && (TphtoS98Y2[intd].sharename.Length == 0 || TphtoS98Y2[intd].sharetimes < 1))
+						int intd = partVariables.FindIndex(p => p.id == thisVariableID);
+						if (intd > -1 && (partVariables[intd].sharename.Length == 0 || partVariables[intd].sharetimes < 1))
 						{
-							if (TphtoS98Y2[intd].sharetimes < 1 && TphtoS98Y2[intd].sharename.Length > 0)
+							if (partVariables[intd].sharetimes < 1 && partVariables[intd].sharename.Length > 0)
 							{
-								ShareNameBox.Items.Remove(TphtoS98Y2[intd].sharename);
+								ShareNameBox.Items.Remove(partVariables[intd].sharename);
 							}
-							TphtoS98Y2.RemoveAt(intd);
+							partVariables.RemoveAt(intd);
 						}
 					}
 
@@ -141,13 +141,13 @@ namespace LannoVel
 			else
 			{
 				int thisVariableID = Convert.ToInt32(variableList.SelectedItems[0].Tag);
-				int index = TphtoS98Y2.FindIndex(p => p.id == thisVariableID);
+				int index = partVariables.FindIndex(p => p.id == thisVariableID);
 				if (index == -1)
 				{
 					System.Windows.Forms.MessageBox.Show(LocalizedText.StringTable.GetString(46300));
 					return;
 				}
-				Variable variable = TphtoS98Y2[index];
+				Variable variable = partVariables[index];
 				// An element that is not shared has nothing to release.
 				if (variable.sharename.Length == 0)
 				{
@@ -158,11 +158,11 @@ namespace LannoVel
 				if (variable.sharetimes < 1)
 				{
 					ShareNameBox.Items.Remove(variable.sharename);
-					TphtoS98Y2.RemoveAt(index);
+					partVariables.RemoveAt(index);
 				}
 				else
 				{
-					TphtoS98Y2[index] = variable;
+					partVariables[index] = variable;
 				}
 
 				// The replacement variable is private to this element: it has no name and
@@ -179,11 +179,11 @@ namespace LannoVel
 				var.serialstep = 1;
 				var.fixedlength = 0;
 				var.serialchars = " 0123456789";
-				var.databasefield = chTtl3lUSl.SelectedIndex;
+				var.databasefield = databaseFieldBox.SelectedIndex;
 				var.keyboardprompt = "";
 				var.datetimetype = dateFormatBox.SelectedIndex;
 				var.datetimeoffset = 0;
-				TphtoS98Y2.Add(var);
+				partVariables.Add(var);
 				variableList.SelectedItems[0].Tag = var.id;
 			}
 		}
@@ -196,23 +196,23 @@ namespace LannoVel
 		private void OnReleaseShareClick(object sender, System.EventArgs e)
 		{
 			int thisVariableID = Convert.ToInt32(variableList.SelectedItems[0].Tag);
-			int index = TphtoS98Y2.FindIndex(p => p.id == thisVariableID);
-			Variable thisVariable = TphtoS98Y2[index];
+			int index = partVariables.FindIndex(p => p.id == thisVariableID);
+			Variable thisVariable = partVariables[index];
 			// Nothing changes when the box already shows this variable's share name.
 			if (string.Compare(thisVariable.sharename, ShareNameBox.Text) != 0)
 			{
 				if (thisVariable.sharename.Length > 0)
 				{
 					thisVariable.sharetimes--;
-					TphtoS98Y2[index] = thisVariable;
+					partVariables[index] = thisVariable;
 				}
 
-				index = TphtoS98Y2.FindIndex(IsSelectedShare);
+				index = partVariables.FindIndex(IsSelectedShare);
 				if (index > -1)
 				{
-					thisVariable = TphtoS98Y2[index];
+					thisVariable = partVariables[index];
 					thisVariable.sharetimes++;
-					TphtoS98Y2[index] = thisVariable;
+					partVariables[index] = thisVariable;
 					variableList.SelectedItems[0].Tag = thisVariable.id;
 
 					typeBox.SelectedIndex = thisVariable.type;
@@ -222,26 +222,26 @@ namespace LannoVel
 					}
 					else if (typeBox.SelectedIndex == 3)
 					{
-						if (chTtl3lUSl.Items.Count > thisVariable.databasefield)
+						if (databaseFieldBox.Items.Count > thisVariable.databasefield)
 						{
-							chTtl3lUSl.SelectedIndex = thisVariable.databasefield;
+							databaseFieldBox.SelectedIndex = thisVariable.databasefield;
 						}
 					}
 					dataTextBox.Text = thisVariable.data;
 				}
 
 
-				index = TphtoS98Y2.FindIndex(p => p.id == thisVariableID);
+				index = partVariables.FindIndex(p => p.id == thisVariableID);
 				if (index > -1)
 				{
 
-					if (TphtoS98Y2[index].sharename.Length == 0 || TphtoS98Y2[index].sharetimes < 1)
+					if (partVariables[index].sharename.Length == 0 || partVariables[index].sharetimes < 1)
 					{
-						if (TphtoS98Y2[index].sharetimes < 1 && TphtoS98Y2[index].sharename.Length > 0)
+						if (partVariables[index].sharetimes < 1 && partVariables[index].sharename.Length > 0)
 						{
-							ShareNameBox.Items.Remove(TphtoS98Y2[index].sharename);
+							ShareNameBox.Items.Remove(partVariables[index].sharename);
 						}
-						TphtoS98Y2.RemoveAt(index);
+						partVariables.RemoveAt(index);
 					}
 				}
 			}
@@ -254,19 +254,19 @@ namespace LannoVel
 			if (typeBox.SelectedIndex == 1)
 			{
 				int thisVariableID = Convert.ToInt32(variableList.SelectedItems[0].Tag);
-				int index = TphtoS98Y2.FindIndex(p => p.id == thisVariableID);
+				int index = partVariables.FindIndex(p => p.id == thisVariableID);
 				if (index == -1)
 				{
 					System.Windows.Forms.MessageBox.Show(LocalizedText.StringTable.GetString(274368));
 					return;
 				}
 				datachildoptionsForm form = new datachildoptionsForm();
-				form.Variable = TphtoS98Y2[index];
+				form.Variable = partVariables[index];
 				form.ShowDialog();
 				// The list is updated only when the child dialog returns Yes.
 				if (form.DialogResult == DialogResult.Yes)
 				{
-					TphtoS98Y2[index] = form.Variable;
+					partVariables[index] = form.Variable;
 				}
 			}
 		}

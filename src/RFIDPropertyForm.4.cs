@@ -352,16 +352,16 @@ namespace LannoVel
 			string[] kobjvarsids = parentids.Split(new string[] { CommonClass.KeyID }, StringSplitOptions.RemoveEmptyEntries);
 			// The loop walks backwards because items are removed from variables inside it. A
 			// forward walk would skip the item after each removal.
-			for (int j = TphtoS98Y2.Count - 1; j >= 0; j--)
+			for (int j = partVariables.Count - 1; j >= 0; j--)
 			{
-				CommonClass.Variable var_0 = (CommonClass.Variable) TphtoS98Y2[j];
+				CommonClass.Variable var_0 = (CommonClass.Variable) partVariables[j];
 				bool exist = false;
 				for (int i = 0; i < kobjvarsids.Length; i++)
 				{
 					string s = kobjvarsids[i];
 					// Compares the id as text, case-sensitive. A variable is kept only if its id
 					// appears among the list item tags.
-					if (string.Compare(s, (string) ((CommonClass.Variable) TphtoS98Y2[j]).id.ToString(), false) == 0)
+					if (string.Compare(s, (string) ((CommonClass.Variable) partVariables[j]).id.ToString(), false) == 0)
 					{
 						exist = true;
 						break;
@@ -369,12 +369,12 @@ namespace LannoVel
 				}
 				if (!exist)
 				{
-					TphtoS98Y2.Remove(var_0);
+					partVariables.Remove(var_0);
 				}
 			}
 			// Copies each variable that has a share name into every other label object. Any
 			// variable there with the same non-empty share name is replaced by this one.
-			foreach (CommonClass.Variable var_1 in TphtoS98Y2)
+			foreach (CommonClass.Variable var_1 in partVariables)
 			{
 				if (var_1.sharename.Length > 0)
 				{
@@ -401,7 +401,7 @@ namespace LannoVel
 					}
 				}
 			}
-			RFIDObject.Variables = TphtoS98Y2;
+			RFIDObject.Variables = partVariables;
 			// Stores the joined string with its trailing separator, not the split array.
 			RFIDObject.datachild_IDs = parentids;
 			RFIDObject.RFIDEncodertype = encoderTypeComboBox.SelectedIndex;

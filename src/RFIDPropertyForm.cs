@@ -7,7 +7,7 @@ namespace LannoVel
     public partial class RFIDPropertyForm : Form
     {
         /// <summary>
-        /// Appends a new fixed-type part to both TphtoS98Y2 and the list view.
+        /// Appends a new fixed-type part to both partVariables and the list view.
         /// </summary>
         private void AddVariable()
         {
@@ -29,7 +29,7 @@ namespace LannoVel
             Variable1.keyboardprompt = "";
             Variable1.datetimetype = 0;
             Variable1.datetimeoffset = 0;
-            TphtoS98Y2.Add(Variable1);
+            partVariables.Add(Variable1);
             AddListItem(Variable1);
         }
 
@@ -83,7 +83,7 @@ namespace LannoVel
         private void UpdateResultText()
         {
             string RFIDValuestring = "";
-            // The preview follows the list view row order, not TphtoS98Y2, which is why moving
+            // The preview follows the list view row order, not partVariables, which is why moving
             // rows alone changes the result. With no rows it is an empty string.
             foreach (ListViewItem Variables in variableList.Items)
             {
@@ -105,7 +105,7 @@ namespace LannoVel
             {
                 // Rows are matched to entries through the id stored in Tag, not by position.
                 int id = Convert.ToInt32(variableList.SelectedItems[0].Tag);
-                foreach (CommonClass.Variable Variable3 in TphtoS98Y2)
+                foreach (CommonClass.Variable Variable3 in partVariables)
                 {
                     if (Variable3.id == id)
                     {
@@ -118,7 +118,7 @@ namespace LannoVel
                         {
                             // databasefield is -1 for a new part, which leaves the field box with
                             // no selection.
-                            chTtl3lUSl.SelectedIndex = Variable3.databasefield;
+                            databaseFieldBox.SelectedIndex = Variable3.databasefield;
                         }
                         // Setting a NumericUpDown Value outside its Minimum to Maximum range
                         // throws, so datetimeoffset has to lie within dayOffsetBox's range.
@@ -159,10 +159,10 @@ namespace LannoVel
                     variableList.Items[variableList.Items.Count - 1].Selected = true;
                 }
                 // The entry is looked up by the id saved before the row was removed.
-                int indexx = TphtoS98Y2.FindIndex(MyInt2.IsTargetVariable);
+                int indexx = partVariables.FindIndex(MyInt2.IsTargetVariable);
                 if (indexx > -1)
                 {
-                    CommonClass.Variable Variable4 = TphtoS98Y2[indexx];
+                    CommonClass.Variable Variable4 = partVariables[indexx];
                     // A named share is counted in sharetimes. The entry and its name in
                     // ShareNameBox go only when the count falls below 1; otherwise the decremented
                     // count is stored back.
@@ -172,18 +172,18 @@ namespace LannoVel
                         if (Variable4.sharetimes < 1)
                         {
                             ShareNameBox.Items.Remove(Variable4.sharename);
-                            TphtoS98Y2.RemoveAt(indexx);
+                            partVariables.RemoveAt(indexx);
                         }
                         else
                         {
                             // Storing the copy back keeps the list entry in step whether Variable
                             // is a value or a reference type.
-                            TphtoS98Y2[indexx] = Variable4;
+                            partVariables[indexx] = Variable4;
                         }
                     }
                     else
                     {
-                        TphtoS98Y2.RemoveAt(indexx);
+                        partVariables.RemoveAt(indexx);
                     }
                 }
                 UpdateResultText();
@@ -207,7 +207,7 @@ namespace LannoVel
                     int intx = item.Index;
                     variableList.Items.RemoveAt(intx);
                     // Each selected row is taken out and put back one place higher. Only the list
-                    // view order changes; TphtoS98Y2 keeps its order because entries are always
+                    // view order changes; partVariables keeps its order because entries are always
                     // found by id.
                     variableList.Items.Insert(intx - 1, item2);
                 }
@@ -310,8 +310,8 @@ namespace LannoVel
                 }
 
                 MyInt5.thisVariableID = Convert.ToInt32(variableList.SelectedItems[0].Tag);
-                int listVariablesindex = TphtoS98Y2.FindIndex(MyInt5.IsTargetVariable);
-                // A row whose id has no entry in TphtoS98Y2 only reports an error; nothing else is
+                int listVariablesindex = partVariables.FindIndex(MyInt5.IsTargetVariable);
+                // A row whose id has no entry in partVariables only reports an error; nothing else is
                 // changed.
                 if (listVariablesindex == -1)
                 {
@@ -319,7 +319,7 @@ namespace LannoVel
                 }
                 else
                 {
-                    CommonClass.Variable Variables6 = TphtoS98Y2[listVariablesindex];
+                    CommonClass.Variable Variables6 = partVariables[listVariablesindex];
                     Variables6.type = typeBox.SelectedIndex;
                     // Layout is reset to the plain state first; only the date type brings back the
                     // offset controls and the shorter text box.
@@ -335,7 +335,7 @@ namespace LannoVel
                         dayOffsetBox.Visible = true;
                         promptLabel.Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Conflict\r\n Atempt" : "Ã„Â£  \r\nÃ›Ã¸â€°Â¿â€â€¢";
                         promptLabel.Visible = true;
-                        chTtl3lUSl.Visible = false;
+                        databaseFieldBox.Visible = false;
                         dateFormatBox.Visible = true;
                         // An offset of 0 leaves dayOffsetBox as it stands rather than resetting
                         // it.
@@ -355,7 +355,7 @@ namespace LannoVel
                     {
                         promptLabel.Text = CommonClass.LannoVelLanguage.StartsWith("en") ? "Field" : "ÃÃ–Â½Ã†â€”";
                         promptLabel.Visible = true;
-                        chTtl3lUSl.Visible = true;
+                        databaseFieldBox.Visible = true;
                         dateFormatBox.Visible = false;
                         // The field list is rebuilt from dataTable captions and the part is reset
                         // to the first field, dropping any earlier databasefield. dataTable must
@@ -364,19 +364,19 @@ namespace LannoVel
                         // were.
                         if (dataTable != null)
                         {
-                            chTtl3lUSl.Items.Clear();
+                            databaseFieldBox.Items.Clear();
                             for (int i = 0; i < dataTable.Columns.Count; i++)
                             {
-                                chTtl3lUSl.Items.Add(dataTable.Columns[i].Caption);
+                                databaseFieldBox.Items.Add(dataTable.Columns[i].Caption);
                             }
-                            chTtl3lUSl.SelectedIndex = 0;
-                            Variables6.databasefield = chTtl3lUSl.SelectedIndex;
+                            databaseFieldBox.SelectedIndex = 0;
+                            Variables6.databasefield = databaseFieldBox.SelectedIndex;
                         }
                     }
                     else
                     {
                         promptLabel.Visible = false;
-                        chTtl3lUSl.Visible = false;
+                        databaseFieldBox.Visible = false;
                         dateFormatBox.Visible = false;
                     }
                     if (typeBox.SelectedIndex == 4)
@@ -427,7 +427,7 @@ namespace LannoVel
                         }
                     }
                     Variables6.data = dataTextBox.Text;
-                    TphtoS98Y2[listVariablesindex] = Variables6;
+                    partVariables[listVariablesindex] = Variables6;
                     if (Variables6.sharename.Length > 0)
                     {
                         // Several rows can carry the same id when a part is shared, so every row

@@ -94,7 +94,7 @@ namespace LannoVel.Tests
                 Field<ComboBox>(form, "typeBox").SelectedIndex = 3;
                 ListView list = Field<ListView>(form, "variableList");
                 Assert.Equal("Database - Type", list.Items[0].Text);
-                Field<ComboBox>(form, "chTtl3lUSl").SelectedIndex = 1;
+                Field<ComboBox>(form, "databaseFieldBox").SelectedIndex = 1;
                 Assert.Equal("N1", Field<TextBox>(form, "dataTextBox").Text);
             }
             finally
