@@ -23,36 +23,36 @@ namespace LannoVel
 				this.dateFormatCombo.Items.Add(string.Concat(new string[]
 				{
 					now.Year.ToString("0"),
-					LocalizedText.StringTable.Iv5ToyC1vA(45186),
+					LocalizedText.StringTable.GetString(45186),
 					now.Month.ToString("00"),
-					LocalizedText.StringTable.Iv5ToyC1vA(45192),
+					LocalizedText.StringTable.GetString(45192),
 					now.Day.ToString("00"),
-					LocalizedText.StringTable.Iv5ToyC1vA(45198)
+					LocalizedText.StringTable.GetString(45198)
 				}));
 				this.dateFormatCombo.Items.Add(now.Year.ToString("0") + now.Month.ToString("00") + now.Day.ToString("00"));
 				// Last two digits of a four-digit year; for example, 2024 gives "24".
 				this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(2, 2) + now.Month.ToString("00") + now.Day.ToString("00"));
 				this.dateFormatCombo.Items.Add(now.Year.ToString("0") + "-" + now.Month.ToString("00") + "-" + now.Day.ToString("00"));
 				this.dateFormatCombo.Items.Add(now.Year.ToString("0"));
-				this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(2, 2) + LocalizedText.StringTable.Iv5ToyC1vA(45204));
+				this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(2, 2) + LocalizedText.StringTable.GetString(45204));
 				// Last digit only; for example, 2024 gives "4".
-				this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(3, 1) + LocalizedText.StringTable.Iv5ToyC1vA(45222));
-				this.dateFormatCombo.Items.Add(now.Month.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45240));
-				this.dateFormatCombo.Items.Add(now.Month.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45258));
-				this.dateFormatCombo.Items.Add(now.Day.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45280));
-				this.dateFormatCombo.Items.Add(now.Day.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45298));
+				this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(3, 1) + LocalizedText.StringTable.GetString(45222));
+				this.dateFormatCombo.Items.Add(now.Month.ToString("00") + LocalizedText.StringTable.GetString(45240));
+				this.dateFormatCombo.Items.Add(now.Month.ToString() + LocalizedText.StringTable.GetString(45258));
+				this.dateFormatCombo.Items.Add(now.Day.ToString("00") + LocalizedText.StringTable.GetString(45280));
+				this.dateFormatCombo.Items.Add(now.Day.ToString() + LocalizedText.StringTable.GetString(45298));
 				this.dateFormatCombo.Items.Add(now.Hour.ToString("00") + ":" + now.Minute.ToString("00") + ":" + now.Second.ToString("00"));
-				this.dateFormatCombo.Items.Add(now.Hour.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45320));
-				this.dateFormatCombo.Items.Add(now.Hour.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45338));
-				this.dateFormatCombo.Items.Add(now.Minute.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45360));
-				this.dateFormatCombo.Items.Add(now.Minute.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45378));
-				this.dateFormatCombo.Items.Add(now.Second.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45400));
-				this.dateFormatCombo.Items.Add(now.Second.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45418));
+				this.dateFormatCombo.Items.Add(now.Hour.ToString("00") + LocalizedText.StringTable.GetString(45320));
+				this.dateFormatCombo.Items.Add(now.Hour.ToString() + LocalizedText.StringTable.GetString(45338));
+				this.dateFormatCombo.Items.Add(now.Minute.ToString("00") + LocalizedText.StringTable.GetString(45360));
+				this.dateFormatCombo.Items.Add(now.Minute.ToString() + LocalizedText.StringTable.GetString(45378));
+				this.dateFormatCombo.Items.Add(now.Second.ToString("00") + LocalizedText.StringTable.GetString(45400));
+				this.dateFormatCombo.Items.Add(now.Second.ToString() + LocalizedText.StringTable.GetString(45418));
 				// The week number is taken from the offset, not from the shifted date, and the two
 				// week entries differ only in zero padding (for example, "05" versus "5").
-				this.dateFormatCombo.Items.Add(CommonClass.GetWeekOfYear(num).ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45440));
-				this.dateFormatCombo.Items.Add(CommonClass.GetWeekOfYear(num) + LocalizedText.StringTable.Iv5ToyC1vA(45464));
-				this.dateFormatCombo.Items.Add(now.Month.ToString("X") + LocalizedText.StringTable.Iv5ToyC1vA(45492));
+				this.dateFormatCombo.Items.Add(CommonClass.GetWeekOfYear(num).ToString("00") + LocalizedText.StringTable.GetString(45440));
+				this.dateFormatCombo.Items.Add(CommonClass.GetWeekOfYear(num) + LocalizedText.StringTable.GetString(45464));
+				this.dateFormatCombo.Items.Add(now.Month.ToString("X") + LocalizedText.StringTable.GetString(45492));
 				return;
 			}
 			if (CommonClass.LannoVelLanguage.StartsWith("Eng"))
@@ -60,57 +60,57 @@ namespace LannoVel
 				this.dateFormatCombo.Items.Add(string.Concat(new string[]
 				{
 					now.Year.ToString("0"),
-					LocalizedText.StringTable.Iv5ToyC1vA(45186),
+					LocalizedText.StringTable.GetString(45186),
 					now.Month.ToString("00"),
-					LocalizedText.StringTable.Iv5ToyC1vA(45192),
+					LocalizedText.StringTable.GetString(45192),
 					now.Day.ToString("00"),
-					LocalizedText.StringTable.Iv5ToyC1vA(45198)
+					LocalizedText.StringTable.GetString(45198)
 				}));
 				this.dateFormatCombo.Items.Add(now.Year.ToString("0") + now.Month.ToString("00") + now.Day.ToString("00"));
 				this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(2, 2) + now.Month.ToString("00") + now.Day.ToString("00"));
 				this.dateFormatCombo.Items.Add(now.Year.ToString("0") + "-" + now.Month.ToString("00") + "-" + now.Day.ToString("00"));
 				this.dateFormatCombo.Items.Add(now.Year.ToString("0"));
-				this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(2, 2) + LocalizedText.StringTable.Iv5ToyC1vA(45204));
-				this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(3, 1) + LocalizedText.StringTable.Iv5ToyC1vA(45222));
-				this.dateFormatCombo.Items.Add(now.Month.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45240));
-				this.dateFormatCombo.Items.Add(now.Month.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45258));
-				this.dateFormatCombo.Items.Add(now.Day.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45280));
-				this.dateFormatCombo.Items.Add(now.Day.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45298));
+				this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(2, 2) + LocalizedText.StringTable.GetString(45204));
+				this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(3, 1) + LocalizedText.StringTable.GetString(45222));
+				this.dateFormatCombo.Items.Add(now.Month.ToString("00") + LocalizedText.StringTable.GetString(45240));
+				this.dateFormatCombo.Items.Add(now.Month.ToString() + LocalizedText.StringTable.GetString(45258));
+				this.dateFormatCombo.Items.Add(now.Day.ToString("00") + LocalizedText.StringTable.GetString(45280));
+				this.dateFormatCombo.Items.Add(now.Day.ToString() + LocalizedText.StringTable.GetString(45298));
 				this.dateFormatCombo.Items.Add(now.Hour.ToString("00") + ":" + now.Minute.ToString("00") + ":" + now.Second.ToString("00"));
-				this.dateFormatCombo.Items.Add(now.Hour.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45518));
-				this.dateFormatCombo.Items.Add(now.Hour.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45536));
-				this.dateFormatCombo.Items.Add(now.Minute.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45360));
-				this.dateFormatCombo.Items.Add(now.Minute.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45378));
-				this.dateFormatCombo.Items.Add(now.Second.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45400));
-				this.dateFormatCombo.Items.Add(now.Second.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45418));
-				this.dateFormatCombo.Items.Add(CommonClass.GetWeekOfYear(num).ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45558));
-				this.dateFormatCombo.Items.Add(CommonClass.GetWeekOfYear(num) + LocalizedText.StringTable.Iv5ToyC1vA(45582));
-				this.dateFormatCombo.Items.Add(now.Month.ToString("X") + LocalizedText.StringTable.Iv5ToyC1vA(45610));
+				this.dateFormatCombo.Items.Add(now.Hour.ToString("00") + LocalizedText.StringTable.GetString(45518));
+				this.dateFormatCombo.Items.Add(now.Hour.ToString() + LocalizedText.StringTable.GetString(45536));
+				this.dateFormatCombo.Items.Add(now.Minute.ToString("00") + LocalizedText.StringTable.GetString(45360));
+				this.dateFormatCombo.Items.Add(now.Minute.ToString() + LocalizedText.StringTable.GetString(45378));
+				this.dateFormatCombo.Items.Add(now.Second.ToString("00") + LocalizedText.StringTable.GetString(45400));
+				this.dateFormatCombo.Items.Add(now.Second.ToString() + LocalizedText.StringTable.GetString(45418));
+				this.dateFormatCombo.Items.Add(CommonClass.GetWeekOfYear(num).ToString("00") + LocalizedText.StringTable.GetString(45558));
+				this.dateFormatCombo.Items.Add(CommonClass.GetWeekOfYear(num) + LocalizedText.StringTable.GetString(45582));
+				this.dateFormatCombo.Items.Add(now.Month.ToString("X") + LocalizedText.StringTable.GetString(45610));
 				return;
 			}
 			// Any language that is neither Nor nor Eng gets this list. Only the first entry's
 			// layout differs here, with dashes and a suffix.
-			this.dateFormatCombo.Items.Add(now.Year.ToString("0") + "-" + now.Month.ToString("00") + "-" + now.Day.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45636));
+			this.dateFormatCombo.Items.Add(now.Year.ToString("0") + "-" + now.Month.ToString("00") + "-" + now.Day.ToString("00") + LocalizedText.StringTable.GetString(45636));
 			this.dateFormatCombo.Items.Add(now.Year.ToString("0") + now.Month.ToString("00") + now.Day.ToString("00"));
 			this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(2, 2) + now.Month.ToString("00") + now.Day.ToString("00"));
 			this.dateFormatCombo.Items.Add(now.Year.ToString("0") + "-" + now.Month.ToString("00") + "-" + now.Day.ToString("00"));
 			this.dateFormatCombo.Items.Add(now.Year.ToString("0"));
-			this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(2, 2) + LocalizedText.StringTable.Iv5ToyC1vA(45672));
-			this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(3, 1) + LocalizedText.StringTable.Iv5ToyC1vA(45706));
-			this.dateFormatCombo.Items.Add(now.Month.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45740));
-			this.dateFormatCombo.Items.Add(now.Month.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45776));
-			this.dateFormatCombo.Items.Add(now.Day.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45816));
-			this.dateFormatCombo.Items.Add(now.Day.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45848));
+			this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(2, 2) + LocalizedText.StringTable.GetString(45672));
+			this.dateFormatCombo.Items.Add(now.Year.ToString("0").Substring(3, 1) + LocalizedText.StringTable.GetString(45706));
+			this.dateFormatCombo.Items.Add(now.Month.ToString("00") + LocalizedText.StringTable.GetString(45740));
+			this.dateFormatCombo.Items.Add(now.Month.ToString() + LocalizedText.StringTable.GetString(45776));
+			this.dateFormatCombo.Items.Add(now.Day.ToString("00") + LocalizedText.StringTable.GetString(45816));
+			this.dateFormatCombo.Items.Add(now.Day.ToString() + LocalizedText.StringTable.GetString(45848));
 			this.dateFormatCombo.Items.Add(now.Hour.ToString("00") + ":" + now.Minute.ToString("00") + ":" + now.Second.ToString("00"));
-			this.dateFormatCombo.Items.Add(now.Hour.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45884));
-			this.dateFormatCombo.Items.Add(now.Hour.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45918));
-			this.dateFormatCombo.Items.Add(now.Minute.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(45956));
-			this.dateFormatCombo.Items.Add(now.Minute.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(45996));
-			this.dateFormatCombo.Items.Add(now.Second.ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(46040));
-			this.dateFormatCombo.Items.Add(now.Second.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(46080));
-			this.dateFormatCombo.Items.Add(CommonClass.GetWeekOfYear(num).ToString("00") + LocalizedText.StringTable.Iv5ToyC1vA(46124));
-			this.dateFormatCombo.Items.Add(CommonClass.GetWeekOfYear(num) + LocalizedText.StringTable.Iv5ToyC1vA(46174));
-			this.dateFormatCombo.Items.Add(now.Month.ToString("X") + LocalizedText.StringTable.Iv5ToyC1vA(46228));
+			this.dateFormatCombo.Items.Add(now.Hour.ToString("00") + LocalizedText.StringTable.GetString(45884));
+			this.dateFormatCombo.Items.Add(now.Hour.ToString() + LocalizedText.StringTable.GetString(45918));
+			this.dateFormatCombo.Items.Add(now.Minute.ToString("00") + LocalizedText.StringTable.GetString(45956));
+			this.dateFormatCombo.Items.Add(now.Minute.ToString() + LocalizedText.StringTable.GetString(45996));
+			this.dateFormatCombo.Items.Add(now.Second.ToString("00") + LocalizedText.StringTable.GetString(46040));
+			this.dateFormatCombo.Items.Add(now.Second.ToString() + LocalizedText.StringTable.GetString(46080));
+			this.dateFormatCombo.Items.Add(CommonClass.GetWeekOfYear(num).ToString("00") + LocalizedText.StringTable.GetString(46124));
+			this.dateFormatCombo.Items.Add(CommonClass.GetWeekOfYear(num) + LocalizedText.StringTable.GetString(46174));
+			this.dateFormatCombo.Items.Add(now.Month.ToString("X") + LocalizedText.StringTable.GetString(46228));
 		}
 
 		private void OnDatabaseFieldChanged(object sender, EventArgs e)
@@ -148,7 +148,7 @@ namespace LannoVel
 			// Marking Return as an input key lets the combo receive it instead of having the form
 			// process it as a dialog key. This happens only when the barcode type text contains
 			// the looked-up string.
-			if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46274)) != -1 && e.KeyCode == Keys.Return)
+			if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46274)) != -1 && e.KeyCode == Keys.Return)
 			{
 				e.IsInputKey = true;
 			}
@@ -175,7 +175,7 @@ namespace LannoVel
 				int num = this.Variables.FindIndex((CommonClass.Variable item) => item.id == value);
 				if (num == -1)
 				{
-					MessageBox.Show(LocalizedText.StringTable.Iv5ToyC1vA(46286));
+					MessageBox.Show(LocalizedText.StringTable.GetString(46286));
 					return;
 				}
 				CommonClass.Variable variable = this.Variables[num];
@@ -225,9 +225,9 @@ namespace LannoVel
 			string text = this.dateFormatCombo.Text;
 			// Everything from the first occurrence of the marker string onward is dropped before
 			// the sample is used as the value; if the marker is absent, the whole item is used.
-			if (text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(5626)) != -1)
+			if (text.IndexOf(LocalizedText.StringTable.GetString(5626)) != -1)
 			{
-				text = text.Substring(0, text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(5626)));
+				text = text.Substring(0, text.IndexOf(LocalizedText.StringTable.GetString(5626)));
 			}
 			this.valueTextBox.Text = text;
 		}

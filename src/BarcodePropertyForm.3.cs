@@ -22,7 +22,7 @@ namespace LannoVel
                     int index = this.Variables.FindIndex(v => v.id == thisVariableID);
                     if (index == -1)
                     {
-                        MessageBox.Show(LocalizedText.StringTable.Iv5ToyC1vA(0xb4dc));
+                        MessageBox.Show(LocalizedText.StringTable.GetString(0xb4dc));
                     }
                     else
                     {
@@ -64,7 +64,7 @@ namespace LannoVel
                             serialtype = 0,
                             serialstep = 1,
                             fixedlength = 0,
-                            serialchars = LocalizedText.StringTable.Iv5ToyC1vA(0x3ea),
+                            serialchars = LocalizedText.StringTable.GetString(0x3ea),
                             databasefield = this.DatabaseFieldComboBox.SelectedIndex,
                             keyboardprompt = "",
                             datetimetype = this.dateFormatCombo.SelectedIndex,
@@ -135,7 +135,7 @@ namespace LannoVel
                 int index = this.Variables.FindIndex(v => v.id == thisVariableID);
                 if (index == -1)
                 {
-                    MessageBox.Show(LocalizedText.StringTable.Iv5ToyC1vA(0xb502));
+                    MessageBox.Show(LocalizedText.StringTable.GetString(0xb502));
                     return;
                 }
                 CommonClass.Variable variable = this.Variables[index];
@@ -164,7 +164,7 @@ namespace LannoVel
                         serialtype = 0,
                         serialstep = 1,
                         fixedlength = 0,
-                        serialchars = LocalizedText.StringTable.Iv5ToyC1vA(0x3ea),
+                        serialchars = LocalizedText.StringTable.GetString(0x3ea),
                         databasefield = this.DatabaseFieldComboBox.SelectedIndex,
                         keyboardprompt = "",
                         datetimetype = this.dateFormatCombo.SelectedIndex,
@@ -236,7 +236,7 @@ namespace LannoVel
             int index = this.Variables.FindIndex(v => v.id == thisVariableID);
             if (index == -1)
             {
-                MessageBox.Show(LocalizedText.StringTable.Iv5ToyC1vA(0xb52a));
+                MessageBox.Show(LocalizedText.StringTable.GetString(0xb52a));
             }
             else
             {

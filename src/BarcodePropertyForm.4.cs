@@ -24,19 +24,19 @@ namespace LannoVel
             this.serialTextBox.Visible = false;
             // The print button depends only on this one key and is set whichever branch runs
             // below.
-            if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46274)) != -1)
+            if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46274)) != -1)
                 this.printButton.Visible = false;
             else
                 this.printButton.Visible = true;
 
             // Six keys share the plain text-input layout. Only four of them also get the subtype
             // controls, which the inner test picks out.
-            if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46434)) != -1
-                || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46444)) != -1
-                || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46462)) != -1
-                || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46478)) != -1
-                || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46496)) != -1
-                || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46514)) != -1)
+            if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46434)) != -1
+                || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46444)) != -1
+                || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46462)) != -1
+                || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46478)) != -1
+                || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46496)) != -1
+                || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46514)) != -1)
             {
                 // Each branch selects the mode by index, and index 2 is used below, so modeCombo
                 // must already hold at least three items. Setting the index raises its
@@ -57,29 +57,29 @@ namespace LannoVel
 
                 // The two keys from the outer test that are missing here fall to the else, which
                 // hides the subtype and check options.
-                if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46444)) != -1
-                    || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46462)) != -1
-                    || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46478)) != -1
-                    || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46514)) != -1)
+                if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46444)) != -1
+                    || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46462)) != -1
+                    || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46478)) != -1
+                    || this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46514)) != -1)
                 {
                     this.subtypeLabel.Visible = true;
                     this.subtypeCombo.Visible = true;
-                    if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46444)) != -1)
+                    if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46444)) != -1)
                     {
                         // The language test is a prefix match on CommonClass.LannoVelLanguage. In
                         // this branch the first two prefixes get the same caption, and every other
                         // language gets the third.
-                        if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(23192)))
+                        if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(23192)))
                         {
-                            this.checkOption.Text = LocalizedText.StringTable.Iv5ToyC1vA(46532);
+                            this.checkOption.Text = LocalizedText.StringTable.GetString(46532);
                         }
-                        else if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(38406)))
+                        else if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(38406)))
                         {
-                            this.checkOption.Text = LocalizedText.StringTable.Iv5ToyC1vA(46532);
+                            this.checkOption.Text = LocalizedText.StringTable.GetString(46532);
                         }
                         else
                         {
-                            this.checkOption.Text = LocalizedText.StringTable.Iv5ToyC1vA(46552);
+                            this.checkOption.Text = LocalizedText.StringTable.GetString(46552);
                         }
                         this.checkOption.Visible = true;
                         // The default check state differs by type. It is checked here and for the
@@ -88,37 +88,37 @@ namespace LannoVel
                         this.checkOption.Checked = true;
                         this.checkOptionExtra.Visible = true;
                     }
-                    else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46462)) != -1)
+                    else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46462)) != -1)
                     {
-                        if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(23192)))
+                        if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(23192)))
                         {
-                            this.checkOption.Text = LocalizedText.StringTable.Iv5ToyC1vA(46612);
+                            this.checkOption.Text = LocalizedText.StringTable.GetString(46612);
                         }
-                        else if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(38406)))
+                        else if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(38406)))
                         {
-                            this.checkOption.Text = LocalizedText.StringTable.Iv5ToyC1vA(46624);
+                            this.checkOption.Text = LocalizedText.StringTable.GetString(46624);
                         }
                         else
                         {
-                            this.checkOption.Text = LocalizedText.StringTable.Iv5ToyC1vA(46636);
+                            this.checkOption.Text = LocalizedText.StringTable.GetString(46636);
                         }
                         this.checkOption.Visible = true;
                         this.checkOption.Checked = false;
                         this.checkOptionExtra.Visible = false;
                     }
-                    else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46514)) != -1)
+                    else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46514)) != -1)
                     {
-                        if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(23192)))
+                        if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(23192)))
                         {
-                            this.checkOption.Text = LocalizedText.StringTable.Iv5ToyC1vA(46612);
+                            this.checkOption.Text = LocalizedText.StringTable.GetString(46612);
                         }
-                        else if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(38406)))
+                        else if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(38406)))
                         {
-                            this.checkOption.Text = LocalizedText.StringTable.Iv5ToyC1vA(46624);
+                            this.checkOption.Text = LocalizedText.StringTable.GetString(46624);
                         }
                         else
                         {
-                            this.checkOption.Text = LocalizedText.StringTable.Iv5ToyC1vA(46636);
+                            this.checkOption.Text = LocalizedText.StringTable.GetString(46636);
                         }
                         this.checkOption.Visible = true;
                         this.checkOption.Checked = true;
@@ -138,8 +138,8 @@ namespace LannoVel
                     this.checkOptionExtra.Visible = false;
                 }
             }
-            else if (this.barcodeTypeCombo.Text.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(46662))
-                || this.barcodeTypeCombo.Text.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(46672)))
+            else if (this.barcodeTypeCombo.Text.StartsWith(LocalizedText.StringTable.GetString(46662))
+                || this.barcodeTypeCombo.Text.StartsWith(LocalizedText.StringTable.GetString(46672)))
             {
                 this.modeCombo.SelectedIndex = 0;
                 this.inputLabel.Visible = true;
@@ -162,7 +162,7 @@ namespace LannoVel
                 this.serialLabel.Visible = true;
                 this.serialTextBox.Visible = true;
             }
-            else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46682)) != -1)
+            else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46682)) != -1)
             {
                 // From here on the layouts use mode index 2 and hide the free text input. The
                 // exception is the 46826 branch, which keeps it.
@@ -187,58 +187,58 @@ namespace LannoVel
                 // also drops the selection, so the saved index is applied again after the items
                 // are added.
                 this.typeCombo.Items.Clear();
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7358));
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7398));
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7558));
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7198));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(7358));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(7398));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(7558));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(7198));
                 this.typeCombo.SelectedIndex = Math.Min(savedTypeIndex, this.typeCombo.Items.Count - 1);
 
                 // The saved indices belong to the object's own type; each list caps them at its end.
                 this.itemCombo.Items.Clear();
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46700));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5666));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5712));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5758));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5804));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5850));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5896));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5942));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5988));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6034));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6080));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6120));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6160));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6200));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6234));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6274));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6314));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6348));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6382));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6416));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6450));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6484));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6518));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6552));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6586));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6620));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6654));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6694));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6734));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6774));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6814));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6854));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6894));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6934));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(6968));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7002));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7036));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7070));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7110));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7150));
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(7190));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(46700));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(5666));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(5712));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(5758));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(5804));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(5850));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(5896));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(5942));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(5988));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6034));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6080));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6120));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6160));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6200));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6234));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6274));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6314));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6348));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6382));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6416));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6450));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6484));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6518));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6552));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6586));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6620));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6654));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6694));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6734));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6774));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6814));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6854));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6894));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6934));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(6968));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(7002));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(7036));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(7070));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(7110));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(7150));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(7190));
                 this.itemCombo.SelectedIndex = Math.Min(savedItemIndex, this.itemCombo.Items.Count - 1);
             }
-            else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46712)) != -1)
+            else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46712)) != -1)
             {
                 this.modeCombo.SelectedIndex = 2;
                 this.inputLabel.Visible = false;
@@ -258,17 +258,17 @@ namespace LannoVel
                 this.pitchLabel.Visible = false;
                 this.pitchCombo.Visible = false;
                 this.typeCombo.Items.Clear();
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5666));
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5712));
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5758));
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5804));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(5666));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(5712));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(5758));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(5804));
                 this.typeCombo.SelectedIndex = Math.Min(savedTypeIndex, this.typeCombo.Items.Count - 1);
 
                 this.itemCombo.Items.Clear();
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46700));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(46700));
                 this.itemCombo.SelectedIndex = Math.Min(savedItemIndex, this.itemCombo.Items.Count - 1);
             }
-            else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46722)) != -1)
+            else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46722)) != -1)
             {
                 this.modeCombo.SelectedIndex = 2;
                 this.inputLabel.Visible = false;
@@ -288,18 +288,18 @@ namespace LannoVel
                 this.pitchLabel.Visible = false;
                 this.pitchCombo.Visible = false;
                 this.typeCombo.Items.Clear();
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46746));
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46762));
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46778));
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46794));
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46810));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(46746));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(46762));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(46778));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(46794));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(46810));
                 this.typeCombo.SelectedIndex = Math.Min(savedTypeIndex, this.typeCombo.Items.Count - 1);
 
                 this.itemCombo.Items.Clear();
-                this.itemCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46700));
+                this.itemCombo.Items.Add(LocalizedText.StringTable.GetString(46700));
                 this.itemCombo.SelectedIndex = Math.Min(savedItemIndex, this.itemCombo.Items.Count - 1);
             }
-            else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46826)) != -1)
+            else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46826)) != -1)
             {
                 // This layout keeps the text input next to the type list and shows the size and
                 // height controls that were hidden at the start. extraCombo is shown without its
@@ -322,22 +322,22 @@ namespace LannoVel
                 this.pitchLabel.Visible = false;
                 this.pitchCombo.Visible = false;
                 this.typeCombo.Items.Clear();
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(3958));
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5666));
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5712));
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5758));
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5804));
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5850));
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5896));
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5942));
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(5988));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(3958));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(5666));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(5712));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(5758));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(5804));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(5850));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(5896));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(5942));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(5988));
                 this.typeCombo.SelectedIndex = Math.Min(savedTypeIndex, this.typeCombo.Items.Count - 1);
                 this.sizeLabel.Visible = true;
                 this.heightCombo.Visible = true;
                 this.heightLabel.Visible = true;
                 this.sizeCombo.Visible = true;
             }
-            else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46844)) != -1)
+            else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46844)) != -1)
             {
                 this.modeCombo.SelectedIndex = 2;
                 this.inputLabel.Visible = false;
@@ -357,12 +357,12 @@ namespace LannoVel
                 this.pitchLabel.Visible = true;
                 this.pitchCombo.Visible = true;
                 this.typeCombo.Items.Clear();
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46870));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(46870));
                 // The type list is fixed to its one entry. The pitch list is not refilled.
                 this.typeCombo.SelectedIndex = 0;
                 this.pitchCombo.SelectedIndex = Math.Min(savedOptionIndex, this.pitchCombo.Items.Count - 1);
             }
-            else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(46888)) != -1)
+            else if (this.barcodeTypeCombo.Text.IndexOf(LocalizedText.StringTable.GetString(46888)) != -1)
             {
                 this.modeCombo.SelectedIndex = 2;
                 this.inputLabel.Visible = false;
@@ -382,7 +382,7 @@ namespace LannoVel
                 this.pitchLabel.Visible = false;
                 this.pitchCombo.Visible = false;
                 this.typeCombo.Items.Clear();
-                this.typeCombo.Items.Add(LocalizedText.StringTable.Iv5ToyC1vA(46700));
+                this.typeCombo.Items.Add(LocalizedText.StringTable.GetString(46700));
                 this.typeCombo.SelectedIndex = 0;
             }
             else

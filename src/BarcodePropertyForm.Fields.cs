@@ -273,7 +273,7 @@ namespace LannoVel
                 v.sharename = "";
                 v.data = barcodekind == 2 ? "ABCDEFGH" : "12345678";
                 v.serialstep = 1;
-                v.serialchars = LocalizedText.StringTable.Iv5ToyC1vA(0x3ea);
+                v.serialchars = LocalizedText.StringTable.GetString(0x3ea);
                 v.databasefield = -1;
                 v.keyboardprompt = "";
                 Variables.Add(v);
@@ -392,7 +392,7 @@ namespace LannoVel
             v.sharename = "";
             v.data = "ABCDEFGH";
             v.serialstep = 1;
-            v.serialchars = LocalizedText.StringTable.Iv5ToyC1vA(0x3ea);
+            v.serialchars = LocalizedText.StringTable.GetString(0x3ea);
             v.databasefield = -1;
             v.keyboardprompt = "";
             Variables.Add(v);

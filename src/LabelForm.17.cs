@@ -83,72 +83,72 @@ namespace LannoVel
                     // Each recognised designer kind name maps to a printer kind code. An unmatched
                     // name falls to the final else, whose code differs from this starting value.
                     // string.Compare is case-sensitive, so the names must match exactly.
-                    string barcode_barcodekind = Strings.Iv5ToyC1vA(5666);
+                    string barcode_barcodekind = Strings.GetString(5666);
 
                     #region 条码的品种
                     // 转换部分条码代码
-                    if (string.Compare(lebjects[i].barcodekind, Strings.Iv5ToyC1vA(43970)) == 0)
+                    if (string.Compare(lebjects[i].barcodekind, Strings.GetString(43970)) == 0)
                     {
-                        barcode_barcodekind = Strings.Iv5ToyC1vA(5666);
+                        barcode_barcodekind = Strings.GetString(5666);
                     }
-                    else if (string.Compare(lebjects[i].barcodekind, Strings.Iv5ToyC1vA(47766)) == 0)
+                    else if (string.Compare(lebjects[i].barcodekind, Strings.GetString(47766)) == 0)
                     {
-                        barcode_barcodekind = Strings.Iv5ToyC1vA(162182);
+                        barcode_barcodekind = Strings.GetString(162182);
                     }
-                    else if (string.Compare(lebjects[i].barcodekind, Strings.Iv5ToyC1vA(47790)) == 0)
+                    else if (string.Compare(lebjects[i].barcodekind, Strings.GetString(47790)) == 0)
                     {
-                        barcode_barcodekind = Strings.Iv5ToyC1vA(162190);
+                        barcode_barcodekind = Strings.GetString(162190);
                     }
-                    else if (string.Compare(lebjects[i].barcodekind, Strings.Iv5ToyC1vA(47814)) == 0)
+                    else if (string.Compare(lebjects[i].barcodekind, Strings.GetString(47814)) == 0)
                     {
-                        barcode_barcodekind = Strings.Iv5ToyC1vA(162198);
+                        barcode_barcodekind = Strings.GetString(162198);
                     }
-                    else if (string.Compare(lebjects[i].barcodekind, Strings.Iv5ToyC1vA(162206)) == 0)
+                    else if (string.Compare(lebjects[i].barcodekind, Strings.GetString(162206)) == 0)
                     {
-                        barcode_barcodekind = Strings.Iv5ToyC1vA(162250);
+                        barcode_barcodekind = Strings.GetString(162250);
                     }
-                    else if (string.Compare(lebjects[i].barcodekind, Strings.Iv5ToyC1vA(47034)) == 0)
+                    else if (string.Compare(lebjects[i].barcodekind, Strings.GetString(47034)) == 0)
                     {
-                        barcode_barcodekind = Strings.Iv5ToyC1vA(162258);
+                        barcode_barcodekind = Strings.GetString(162258);
                     }
-                    else if (string.Compare(lebjects[i].barcodekind, Strings.Iv5ToyC1vA(47512)) == 0)
+                    else if (string.Compare(lebjects[i].barcodekind, Strings.GetString(47512)) == 0)
                     {
-                        barcode_barcodekind = Strings.Iv5ToyC1vA(162268);
+                        barcode_barcodekind = Strings.GetString(162268);
                     }
-                    else if (string.Compare(lebjects[i].barcodekind, Strings.Iv5ToyC1vA(46444)) == 0)
+                    else if (string.Compare(lebjects[i].barcodekind, Strings.GetString(46444)) == 0)
                     {
-                        barcode_barcodekind = Strings.Iv5ToyC1vA(5758);
+                        barcode_barcodekind = Strings.GetString(5758);
                     }
-                    else if (string.Compare(lebjects[i].barcodekind, Strings.Iv5ToyC1vA(47590)) == 0)
+                    else if (string.Compare(lebjects[i].barcodekind, Strings.GetString(47590)) == 0)
                     {
-                        barcode_barcodekind = Strings.Iv5ToyC1vA(162278);
+                        barcode_barcodekind = Strings.GetString(162278);
                     }
-                    else if (string.Compare(lebjects[i].barcodekind, Strings.Iv5ToyC1vA(46496)) == 0)
+                    else if (string.Compare(lebjects[i].barcodekind, Strings.GetString(46496)) == 0)
                     {
-                        barcode_barcodekind = Strings.Iv5ToyC1vA(6034);
+                        barcode_barcodekind = Strings.GetString(6034);
                     }
-                    else if (string.Compare(lebjects[i].barcodekind, Strings.Iv5ToyC1vA(47654)) == 0)
+                    else if (string.Compare(lebjects[i].barcodekind, Strings.GetString(47654)) == 0)
                     {
-                        barcode_barcodekind = Strings.Iv5ToyC1vA(5712);
+                        barcode_barcodekind = Strings.GetString(5712);
                     }
-                    else if (string.Compare(lebjects[i].barcodekind, Strings.Iv5ToyC1vA(47360)) == 0)
+                    else if (string.Compare(lebjects[i].barcodekind, Strings.GetString(47360)) == 0)
                     {
-                        barcode_barcodekind = Strings.Iv5ToyC1vA(162286);
+                        barcode_barcodekind = Strings.GetString(162286);
                     }
-                    else if (string.Compare(lebjects[i].barcodekind, Strings.Iv5ToyC1vA(47410)) == 0)
+                    else if (string.Compare(lebjects[i].barcodekind, Strings.GetString(47410)) == 0)
                     {
-                        barcode_barcodekind = Strings.Iv5ToyC1vA(162296);
+                        barcode_barcodekind = Strings.GetString(162296);
                     }
                     else
                     {
-                        barcode_barcodekind = Strings.Iv5ToyC1vA(162306);
+                        barcode_barcodekind = Strings.GetString(162306);
                     }
                     #endregion
 
                     string barcode_data = ResolveVariableText(lebjects, lebjects[i].datachild_IDs, lebjects[i].Variables, out variablesubstitution, lebjects[i].processasciicontrolchar);
                     // Both of the first two strings are replaced by the third before the data goes
                     // into a command.
-                    barcode_data = barcode_data.Replace(Strings.Iv5ToyC1vA(108408), Strings.Iv5ToyC1vA(162314)).Replace(Strings.Iv5ToyC1vA(115596), Strings.Iv5ToyC1vA(162314));
+                    barcode_data = barcode_data.Replace(Strings.GetString(108408), Strings.GetString(162314)).Replace(Strings.GetString(115596), Strings.GetString(162314));
 
                     // Converts bar height from millimetres to dots, rounded to nearest: 10 mm at
                     // 300 dpi is 118.1, giving 118.
@@ -249,7 +249,7 @@ namespace LannoVel
                     #region 条码方向
                     // For kinds whose name lacks the first marker or contains the second,
                     // directions 1 and 3 are swapped. Other kinds keep the designer's number.
-                    if (lebjects[i].barcodekind.IndexOf(Strings.Iv5ToyC1vA(162334)) == -1 || lebjects[i].barcodekind.IndexOf(Strings.Iv5ToyC1vA(46826)) != -1)
+                    if (lebjects[i].barcodekind.IndexOf(Strings.GetString(162334)) == -1 || lebjects[i].barcodekind.IndexOf(Strings.GetString(46826)) != -1)
                     {
                         if (lebjects[i].direction == 3)
                         {
@@ -316,167 +316,167 @@ namespace LannoVel
                     int barcode_barwidthzoom = (int)(lebjects[i].barcodescale + 0.5f);
                     // These kinds get a separate readable-text command, which only textposition 2
                     // suppresses. The placement computed above does not depend on textposition.
-                    if (lebjects[i].barcodekind.IndexOf(Strings.Iv5ToyC1vA(162380)) != -1 || lebjects[i].barcodekind.IndexOf(Strings.Iv5ToyC1vA(46496)) != -1)
+                    if (lebjects[i].barcodekind.IndexOf(Strings.GetString(162380)) != -1 || lebjects[i].barcodekind.IndexOf(Strings.GetString(46496)) != -1)
                     {
                         if (variablesubstitution)
                         {
                             #region 条码打印命令
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(3746) + barcodestartposition.X
-                                                   + Strings.Iv5ToyC1vA(6168) + barcodestartposition.Y
-                                                   + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                   + Strings.Iv5ToyC1vA(6168) + barcode_barcodekind
-                                                   + Strings.Iv5ToyC1vA(6168) + barcode_barwidthzoom
-                                                   + Strings.Iv5ToyC1vA(6168) + barcode_barwidthzoom
-                                                   + Strings.Iv5ToyC1vA(6168) + barcode_height
-                                                   + Strings.Iv5ToyC1vA(162400) + barcode_data + Strings.Iv5ToyC1vA(108408);
+                            barcode_barcodestr = Strings.GetString(3746) + barcodestartposition.X
+                                                   + Strings.GetString(6168) + barcodestartposition.Y
+                                                   + Strings.GetString(6168) + directionnum
+                                                   + Strings.GetString(6168) + barcode_barcodekind
+                                                   + Strings.GetString(6168) + barcode_barwidthzoom
+                                                   + Strings.GetString(6168) + barcode_barwidthzoom
+                                                   + Strings.GetString(6168) + barcode_height
+                                                   + Strings.GetString(162400) + barcode_data + Strings.GetString(108408);
                             if (lebjects[i].textposition != 2)
                             {
-                                barcode_barcodestr += Strings.Iv5ToyC1vA(7678) + barcodehumantextstartposition.X
-                                                             + Strings.Iv5ToyC1vA(6168) + barcodehumantextstartposition.Y
-                                                             + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                             + Strings.Iv5ToyC1vA(6168) + barcode_textfontid
-                                                             + Strings.Iv5ToyC1vA(6168) + barcode_humantextscale
-                                                             + Strings.Iv5ToyC1vA(6168) + barcode_humantextscale
-                                                             + Strings.Iv5ToyC1vA(162400) + barcode_data + Strings.Iv5ToyC1vA(108408);
+                                barcode_barcodestr += Strings.GetString(7678) + barcodehumantextstartposition.X
+                                                             + Strings.GetString(6168) + barcodehumantextstartposition.Y
+                                                             + Strings.GetString(6168) + directionnum
+                                                             + Strings.GetString(6168) + barcode_textfontid
+                                                             + Strings.GetString(6168) + barcode_humantextscale
+                                                             + Strings.GetString(6168) + barcode_humantextscale
+                                                             + Strings.GetString(162400) + barcode_data + Strings.GetString(108408);
                             }
                             #endregion
                         }
                         else
                         {
                             #region 条码打印命令
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(3746) + barcodestartposition.X
-                                                   + Strings.Iv5ToyC1vA(6168) + barcodestartposition.Y
-                                                   + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                   + Strings.Iv5ToyC1vA(6168) + barcode_barcodekind
-                                                   + Strings.Iv5ToyC1vA(6168) + barcode_barwidthzoom
-                                                   + Strings.Iv5ToyC1vA(6168) + barcode_barwidthzoom
-                                                   + Strings.Iv5ToyC1vA(6168) + barcode_height
-                                                   + Strings.Iv5ToyC1vA(162410) + barcode_data + Strings.Iv5ToyC1vA(162422);
+                            barcode_barcodestr = Strings.GetString(3746) + barcodestartposition.X
+                                                   + Strings.GetString(6168) + barcodestartposition.Y
+                                                   + Strings.GetString(6168) + directionnum
+                                                   + Strings.GetString(6168) + barcode_barcodekind
+                                                   + Strings.GetString(6168) + barcode_barwidthzoom
+                                                   + Strings.GetString(6168) + barcode_barwidthzoom
+                                                   + Strings.GetString(6168) + barcode_height
+                                                   + Strings.GetString(162410) + barcode_data + Strings.GetString(162422);
                             if (lebjects[i].textposition != 2)
                             {
-                                barcode_barcodestr += Strings.Iv5ToyC1vA(7678) + barcodehumantextstartposition.X
-                                                             + Strings.Iv5ToyC1vA(6168) + barcodehumantextstartposition.Y
-                                                             + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                             + Strings.Iv5ToyC1vA(6168) + barcode_textfontid
-                                                             + Strings.Iv5ToyC1vA(6168) + barcode_humantextscale
-                                                             + Strings.Iv5ToyC1vA(6168) + barcode_humantextscale
-                                                             + Strings.Iv5ToyC1vA(162410) + barcode_data + Strings.Iv5ToyC1vA(162422);
+                                barcode_barcodestr += Strings.GetString(7678) + barcodehumantextstartposition.X
+                                                             + Strings.GetString(6168) + barcodehumantextstartposition.Y
+                                                             + Strings.GetString(6168) + directionnum
+                                                             + Strings.GetString(6168) + barcode_textfontid
+                                                             + Strings.GetString(6168) + barcode_humantextscale
+                                                             + Strings.GetString(6168) + barcode_humantextscale
+                                                             + Strings.GetString(162410) + barcode_data + Strings.GetString(162422);
                             }
                             #endregion
                         }
                     }
-                    else if (lebjects[i].barcodekind.IndexOf(Strings.Iv5ToyC1vA(47034)) != -1 || lebjects[i].barcodekind.IndexOf(Strings.Iv5ToyC1vA(47512)) != -1 ||
-                              lebjects[i].barcodekind.IndexOf(Strings.Iv5ToyC1vA(47360)) != -1 || lebjects[i].barcodekind.IndexOf(Strings.Iv5ToyC1vA(47410)) != -1)
+                    else if (lebjects[i].barcodekind.IndexOf(Strings.GetString(47034)) != -1 || lebjects[i].barcodekind.IndexOf(Strings.GetString(47512)) != -1 ||
+                              lebjects[i].barcodekind.IndexOf(Strings.GetString(47360)) != -1 || lebjects[i].barcodekind.IndexOf(Strings.GetString(47410)) != -1)
                     {
                         // These four kinds never get a separate readable-text command.
                         if (variablesubstitution)
                         {
                             #region 条码打印命令
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(3746) + barcodestartposition.X
-                                                  + Strings.Iv5ToyC1vA(6168) + barcodestartposition.Y
-                                                  + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                  + Strings.Iv5ToyC1vA(6168) + barcode_barcodekind
-                                                  + Strings.Iv5ToyC1vA(6168) + barcode_barwidthzoom
-                                                  + Strings.Iv5ToyC1vA(6168) + barcode_barwidthzoom
-                                                  + Strings.Iv5ToyC1vA(6168) + barcode_height
-                                                  + Strings.Iv5ToyC1vA(162432) + barcode_data + Strings.Iv5ToyC1vA(108408);
+                            barcode_barcodestr = Strings.GetString(3746) + barcodestartposition.X
+                                                  + Strings.GetString(6168) + barcodestartposition.Y
+                                                  + Strings.GetString(6168) + directionnum
+                                                  + Strings.GetString(6168) + barcode_barcodekind
+                                                  + Strings.GetString(6168) + barcode_barwidthzoom
+                                                  + Strings.GetString(6168) + barcode_barwidthzoom
+                                                  + Strings.GetString(6168) + barcode_height
+                                                  + Strings.GetString(162432) + barcode_data + Strings.GetString(108408);
                             #endregion
                         }
                         else
                         {
                             #region 条码打印命令
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(3746) + barcodestartposition.X
-                                                  + Strings.Iv5ToyC1vA(6168) + barcodestartposition.Y
-                                                  + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                  + Strings.Iv5ToyC1vA(6168) + barcode_barcodekind
-                                                  + Strings.Iv5ToyC1vA(6168) + barcode_barwidthzoom
-                                                  + Strings.Iv5ToyC1vA(6168) + barcode_barwidthzoom
-                                                  + Strings.Iv5ToyC1vA(6168) + barcode_height
-                                                  + Strings.Iv5ToyC1vA(162442) + barcode_data + Strings.Iv5ToyC1vA(162422);
+                            barcode_barcodestr = Strings.GetString(3746) + barcodestartposition.X
+                                                  + Strings.GetString(6168) + barcodestartposition.Y
+                                                  + Strings.GetString(6168) + directionnum
+                                                  + Strings.GetString(6168) + barcode_barcodekind
+                                                  + Strings.GetString(6168) + barcode_barwidthzoom
+                                                  + Strings.GetString(6168) + barcode_barwidthzoom
+                                                  + Strings.GetString(6168) + barcode_height
+                                                  + Strings.GetString(162442) + barcode_data + Strings.GetString(162422);
                             #endregion
                         }
                     }
-                    else if (lebjects[i].barcodekind.IndexOf(Strings.Iv5ToyC1vA(46444)) != -1)
+                    else if (lebjects[i].barcodekind.IndexOf(Strings.GetString(46444)) != -1)
                     {
                         if (variablesubstitution)
                         {
                             #region 条码打印命令
                             // The wide element is the narrow width times code39widthratio.
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(3746) + barcodestartposition.X
-                                                          + Strings.Iv5ToyC1vA(6168) + barcodestartposition.Y
-                                                          + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                          + Strings.Iv5ToyC1vA(6168) + barcode_barcodekind
-                                                          + Strings.Iv5ToyC1vA(6168) + barcode_barwidthzoom
-                                                          + Strings.Iv5ToyC1vA(6168) + (barcode_barwidthzoom * lebjects[i].code39widthratio).ToString()
-                                                          + Strings.Iv5ToyC1vA(6168) + barcode_height
-                                                          + Strings.Iv5ToyC1vA(162400) + barcode_data + Strings.Iv5ToyC1vA(108408);
+                            barcode_barcodestr = Strings.GetString(3746) + barcodestartposition.X
+                                                          + Strings.GetString(6168) + barcodestartposition.Y
+                                                          + Strings.GetString(6168) + directionnum
+                                                          + Strings.GetString(6168) + barcode_barcodekind
+                                                          + Strings.GetString(6168) + barcode_barwidthzoom
+                                                          + Strings.GetString(6168) + (barcode_barwidthzoom * lebjects[i].code39widthratio).ToString()
+                                                          + Strings.GetString(6168) + barcode_height
+                                                          + Strings.GetString(162400) + barcode_data + Strings.GetString(108408);
                             if (lebjects[i].textposition != 2)
                             {
-                                barcode_barcodestr += Strings.Iv5ToyC1vA(7678) + barcodehumantextstartposition.X
-                                                             + Strings.Iv5ToyC1vA(6168) + barcodehumantextstartposition.Y
-                                                             + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                             + Strings.Iv5ToyC1vA(6168) + barcode_textfontid
-                                                             + Strings.Iv5ToyC1vA(6168) + barcode_humantextscale
-                                                             + Strings.Iv5ToyC1vA(6168) + barcode_humantextscale
-                                                             + Strings.Iv5ToyC1vA(162400) + barcode_data + Strings.Iv5ToyC1vA(108408);
+                                barcode_barcodestr += Strings.GetString(7678) + barcodehumantextstartposition.X
+                                                             + Strings.GetString(6168) + barcodehumantextstartposition.Y
+                                                             + Strings.GetString(6168) + directionnum
+                                                             + Strings.GetString(6168) + barcode_textfontid
+                                                             + Strings.GetString(6168) + barcode_humantextscale
+                                                             + Strings.GetString(6168) + barcode_humantextscale
+                                                             + Strings.GetString(162400) + barcode_data + Strings.GetString(108408);
                             }
                             #endregion
                         }
                         else
                         {
                             #region 条码打印命令
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(3746) + barcodestartposition.X
-                                                          + Strings.Iv5ToyC1vA(6168) + barcodestartposition.Y
-                                                          + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                          + Strings.Iv5ToyC1vA(6168) + barcode_barcodekind
-                                                          + Strings.Iv5ToyC1vA(6168) + barcode_barwidthzoom
-                                                          + Strings.Iv5ToyC1vA(6168) + (barcode_barwidthzoom * lebjects[i].code39widthratio).ToString()
-                                                          + Strings.Iv5ToyC1vA(6168) + barcode_height
-                                                          + Strings.Iv5ToyC1vA(162410) + barcode_data + Strings.Iv5ToyC1vA(162422);
+                            barcode_barcodestr = Strings.GetString(3746) + barcodestartposition.X
+                                                          + Strings.GetString(6168) + barcodestartposition.Y
+                                                          + Strings.GetString(6168) + directionnum
+                                                          + Strings.GetString(6168) + barcode_barcodekind
+                                                          + Strings.GetString(6168) + barcode_barwidthzoom
+                                                          + Strings.GetString(6168) + (barcode_barwidthzoom * lebjects[i].code39widthratio).ToString()
+                                                          + Strings.GetString(6168) + barcode_height
+                                                          + Strings.GetString(162410) + barcode_data + Strings.GetString(162422);
                             if (lebjects[i].textposition != 2)
                             {
-                                barcode_barcodestr += Strings.Iv5ToyC1vA(7678) + barcodehumantextstartposition.X
-                                                             + Strings.Iv5ToyC1vA(6168) + barcodehumantextstartposition.Y
-                                                             + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                             + Strings.Iv5ToyC1vA(6168) + barcode_textfontid
-                                                             + Strings.Iv5ToyC1vA(6168) + barcode_humantextscale
-                                                             + Strings.Iv5ToyC1vA(6168) + barcode_humantextscale
-                                                             + Strings.Iv5ToyC1vA(162410) + barcode_data + Strings.Iv5ToyC1vA(162422);
+                                barcode_barcodestr += Strings.GetString(7678) + barcodehumantextstartposition.X
+                                                             + Strings.GetString(6168) + barcodehumantextstartposition.Y
+                                                             + Strings.GetString(6168) + directionnum
+                                                             + Strings.GetString(6168) + barcode_textfontid
+                                                             + Strings.GetString(6168) + barcode_humantextscale
+                                                             + Strings.GetString(6168) + barcode_humantextscale
+                                                             + Strings.GetString(162410) + barcode_data + Strings.GetString(162422);
                             }
                             #endregion
                         }
                     }
-                    else if (lebjects[i].barcodekind.IndexOf(Strings.Iv5ToyC1vA(47654)) != -1)
+                    else if (lebjects[i].barcodekind.IndexOf(Strings.GetString(47654)) != -1)
                     {
                         if (variablesubstitution)
                         {
                             #region 条码打印命令
                             // This kind uses a fixed 2:1 wide-to-narrow ratio.
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(3746) + barcodestartposition.X
-                                                  + Strings.Iv5ToyC1vA(6168) + barcodestartposition.Y
-                                                  + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                  + Strings.Iv5ToyC1vA(6168) + barcode_barcodekind
-                                                  + Strings.Iv5ToyC1vA(6168) + barcode_barwidthzoom
-                                                  + Strings.Iv5ToyC1vA(6168) + (barcode_barwidthzoom * 2)
-                                                  + Strings.Iv5ToyC1vA(6168) + barcode_height
-                                                  + Strings.Iv5ToyC1vA(162432) + barcode_data + Strings.Iv5ToyC1vA(108408);
+                            barcode_barcodestr = Strings.GetString(3746) + barcodestartposition.X
+                                                  + Strings.GetString(6168) + barcodestartposition.Y
+                                                  + Strings.GetString(6168) + directionnum
+                                                  + Strings.GetString(6168) + barcode_barcodekind
+                                                  + Strings.GetString(6168) + barcode_barwidthzoom
+                                                  + Strings.GetString(6168) + (barcode_barwidthzoom * 2)
+                                                  + Strings.GetString(6168) + barcode_height
+                                                  + Strings.GetString(162432) + barcode_data + Strings.GetString(108408);
                             #endregion
                         }
                         else
                         {
                             #region 条码打印命令
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(3746) + barcodestartposition.X
-                                                  + Strings.Iv5ToyC1vA(6168) + barcodestartposition.Y
-                                                  + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                  + Strings.Iv5ToyC1vA(6168) + barcode_barcodekind
-                                                  + Strings.Iv5ToyC1vA(6168) + barcode_barwidthzoom
-                                                  + Strings.Iv5ToyC1vA(6168) + (barcode_barwidthzoom * 2)
-                                                  + Strings.Iv5ToyC1vA(6168) + barcode_height
-                                                  + Strings.Iv5ToyC1vA(162442) + barcode_data + Strings.Iv5ToyC1vA(162422);
+                            barcode_barcodestr = Strings.GetString(3746) + barcodestartposition.X
+                                                  + Strings.GetString(6168) + barcodestartposition.Y
+                                                  + Strings.GetString(6168) + directionnum
+                                                  + Strings.GetString(6168) + barcode_barcodekind
+                                                  + Strings.GetString(6168) + barcode_barwidthzoom
+                                                  + Strings.GetString(6168) + (barcode_barwidthzoom * 2)
+                                                  + Strings.GetString(6168) + barcode_height
+                                                  + Strings.GetString(162442) + barcode_data + Strings.GetString(162422);
                             #endregion
                         }
                     }
-                    else if (lebjects[i].barcodekind.IndexOf(Strings.Iv5ToyC1vA(162454)) != -1)
+                    else if (lebjects[i].barcodekind.IndexOf(Strings.GetString(162454)) != -1)
                     {
                         // For rotated directions the start point is pulled back by the bound so
                         // the symbol keeps covering the designer box: direction 1 moves up, 2
@@ -496,24 +496,24 @@ namespace LannoVel
                         }
                         if (variablesubstitution)
                         {
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(8238) + barcodestartposition.X
-                                                  + Strings.Iv5ToyC1vA(6168) + barcodestartposition.Y
-                                                  + Strings.Iv5ToyC1vA(162462) + directionnum
-                                                  + Strings.Iv5ToyC1vA(162484) + barcode_barwidthzoom
-                                                  + Strings.Iv5ToyC1vA(162492) + lebjects[i].errorcorrection
-                                                  + Strings.Iv5ToyC1vA(162506) + barcode_data + Strings.Iv5ToyC1vA(108408);
+                            barcode_barcodestr = Strings.GetString(8238) + barcodestartposition.X
+                                                  + Strings.GetString(6168) + barcodestartposition.Y
+                                                  + Strings.GetString(162462) + directionnum
+                                                  + Strings.GetString(162484) + barcode_barwidthzoom
+                                                  + Strings.GetString(162492) + lebjects[i].errorcorrection
+                                                  + Strings.GetString(162506) + barcode_data + Strings.GetString(108408);
                         }
                         else
                         {
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(8238) + barcodestartposition.X
-                                                  + Strings.Iv5ToyC1vA(6168) + barcodestartposition.Y
-                                                  + Strings.Iv5ToyC1vA(162462) + directionnum
-                                                  + Strings.Iv5ToyC1vA(162484) + barcode_barwidthzoom
-                                                  + Strings.Iv5ToyC1vA(162492) + lebjects[i].errorcorrection
-                                                  + Strings.Iv5ToyC1vA(162518) + barcode_data + Strings.Iv5ToyC1vA(162422);
+                            barcode_barcodestr = Strings.GetString(8238) + barcodestartposition.X
+                                                  + Strings.GetString(6168) + barcodestartposition.Y
+                                                  + Strings.GetString(162462) + directionnum
+                                                  + Strings.GetString(162484) + barcode_barwidthzoom
+                                                  + Strings.GetString(162492) + lebjects[i].errorcorrection
+                                                  + Strings.GetString(162518) + barcode_data + Strings.GetString(162422);
                         }
                     }
-                    else if (lebjects[i].barcodekind.IndexOf(Strings.Iv5ToyC1vA(46844)) != -1)
+                    else if (lebjects[i].barcodekind.IndexOf(Strings.GetString(46844)) != -1)
                     {
                         if (directionnum == 1)
                         {
@@ -530,22 +530,22 @@ namespace LannoVel
                         }
                         if (variablesubstitution)
                         {
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(8238) + barcodestartposition.X
-                                                  + Strings.Iv5ToyC1vA(6168) + barcodestartposition.Y
-                                                  + Strings.Iv5ToyC1vA(162532) + directionnum
-                                                  + Strings.Iv5ToyC1vA(162554) + barcode_barwidthzoom
-                                                  + Strings.Iv5ToyC1vA(6168) + barcode_data + Strings.Iv5ToyC1vA(108408);
+                            barcode_barcodestr = Strings.GetString(8238) + barcodestartposition.X
+                                                  + Strings.GetString(6168) + barcodestartposition.Y
+                                                  + Strings.GetString(162532) + directionnum
+                                                  + Strings.GetString(162554) + barcode_barwidthzoom
+                                                  + Strings.GetString(6168) + barcode_data + Strings.GetString(108408);
                         }
                         else
                         {
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(8238) + barcodestartposition.X
-                                                  + Strings.Iv5ToyC1vA(6168) + barcodestartposition.Y
-                                                  + Strings.Iv5ToyC1vA(162532) + directionnum
-                                                  + Strings.Iv5ToyC1vA(162554) + barcode_barwidthzoom
-                                                  + Strings.Iv5ToyC1vA(162562) + barcode_data + Strings.Iv5ToyC1vA(162422);
+                            barcode_barcodestr = Strings.GetString(8238) + barcodestartposition.X
+                                                  + Strings.GetString(6168) + barcodestartposition.Y
+                                                  + Strings.GetString(162532) + directionnum
+                                                  + Strings.GetString(162554) + barcode_barwidthzoom
+                                                  + Strings.GetString(162562) + barcode_data + Strings.GetString(162422);
                         }
                     }
-                    else if (lebjects[i].barcodekind.IndexOf(Strings.Iv5ToyC1vA(46826)) != -1)
+                    else if (lebjects[i].barcodekind.IndexOf(Strings.GetString(46826)) != -1)
                     {
                         // Unlike the other two-dimensional branches, the start point is not
                         // shifted for rotation, and a readable line may follow.
@@ -553,48 +553,48 @@ namespace LannoVel
                         {
                             // Row height is the bar height divided by the row count, rounded: 120
                             // dots over 10 rows gives 12.
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(8238) + barcodestartposition.X
-                                                  + Strings.Iv5ToyC1vA(6168) + barcodestartposition.Y
-                                                  + Strings.Iv5ToyC1vA(162570) + barcode_barwidthzoom
-                                                  + Strings.Iv5ToyC1vA(162602) + (int)(1f * barcode_height / lebjects[i].pdf417_rows_auto + 0.5f)
-                                                  + Strings.Iv5ToyC1vA(162484) + lebjects[i].pdf417_rows_auto
-                                                  + Strings.Iv5ToyC1vA(162610) + lebjects[i].pdf417_columns_auto
-                                                  + Strings.Iv5ToyC1vA(162618) + directionnum
-                                                  + Strings.Iv5ToyC1vA(6168) + barcode_data + Strings.Iv5ToyC1vA(108408);
+                            barcode_barcodestr = Strings.GetString(8238) + barcodestartposition.X
+                                                  + Strings.GetString(6168) + barcodestartposition.Y
+                                                  + Strings.GetString(162570) + barcode_barwidthzoom
+                                                  + Strings.GetString(162602) + (int)(1f * barcode_height / lebjects[i].pdf417_rows_auto + 0.5f)
+                                                  + Strings.GetString(162484) + lebjects[i].pdf417_rows_auto
+                                                  + Strings.GetString(162610) + lebjects[i].pdf417_columns_auto
+                                                  + Strings.GetString(162618) + directionnum
+                                                  + Strings.GetString(6168) + barcode_data + Strings.GetString(108408);
                             if (lebjects[i].textposition != 2)
                             {
-                                barcode_barcodestr += Strings.Iv5ToyC1vA(7678) + barcodehumantextstartposition.X
-                                                             + Strings.Iv5ToyC1vA(6168) + barcodehumantextstartposition.Y
-                                                             + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                             + Strings.Iv5ToyC1vA(6168) + barcode_textfontid
-                                                             + Strings.Iv5ToyC1vA(6168) + barcode_humantextscale
-                                                             + Strings.Iv5ToyC1vA(6168) + barcode_humantextscale
-                                                             + Strings.Iv5ToyC1vA(162400) + barcode_data + Strings.Iv5ToyC1vA(108408);
+                                barcode_barcodestr += Strings.GetString(7678) + barcodehumantextstartposition.X
+                                                             + Strings.GetString(6168) + barcodehumantextstartposition.Y
+                                                             + Strings.GetString(6168) + directionnum
+                                                             + Strings.GetString(6168) + barcode_textfontid
+                                                             + Strings.GetString(6168) + barcode_humantextscale
+                                                             + Strings.GetString(6168) + barcode_humantextscale
+                                                             + Strings.GetString(162400) + barcode_data + Strings.GetString(108408);
                             }
                         }
                         else
                         {
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(8238) + barcodestartposition.X
-                                                  + Strings.Iv5ToyC1vA(6168) + barcodestartposition.Y
-                                                  + Strings.Iv5ToyC1vA(162570) + barcode_barwidthzoom
-                                                  + Strings.Iv5ToyC1vA(162602) + (int)(1f * barcode_height / lebjects[i].pdf417_rows_auto + 0.5f)
-                                                  + Strings.Iv5ToyC1vA(162484) + lebjects[i].pdf417_rows_auto
-                                                  + Strings.Iv5ToyC1vA(162610) + lebjects[i].pdf417_columns_auto
-                                                  + Strings.Iv5ToyC1vA(162618) + directionnum
-                                                  + Strings.Iv5ToyC1vA(162562) + barcode_data + Strings.Iv5ToyC1vA(162422);
+                            barcode_barcodestr = Strings.GetString(8238) + barcodestartposition.X
+                                                  + Strings.GetString(6168) + barcodestartposition.Y
+                                                  + Strings.GetString(162570) + barcode_barwidthzoom
+                                                  + Strings.GetString(162602) + (int)(1f * barcode_height / lebjects[i].pdf417_rows_auto + 0.5f)
+                                                  + Strings.GetString(162484) + lebjects[i].pdf417_rows_auto
+                                                  + Strings.GetString(162610) + lebjects[i].pdf417_columns_auto
+                                                  + Strings.GetString(162618) + directionnum
+                                                  + Strings.GetString(162562) + barcode_data + Strings.GetString(162422);
                             if (lebjects[i].textposition != 2)
                             {
-                                barcode_barcodestr += Strings.Iv5ToyC1vA(7678) + barcodehumantextstartposition.X
-                                                             + Strings.Iv5ToyC1vA(6168) + barcodehumantextstartposition.Y
-                                                             + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                             + Strings.Iv5ToyC1vA(6168) + barcode_textfontid
-                                                             + Strings.Iv5ToyC1vA(6168) + barcode_humantextscale
-                                                             + Strings.Iv5ToyC1vA(6168) + barcode_humantextscale
-                                                             + Strings.Iv5ToyC1vA(162410) + barcode_data + Strings.Iv5ToyC1vA(162422);
+                                barcode_barcodestr += Strings.GetString(7678) + barcodehumantextstartposition.X
+                                                             + Strings.GetString(6168) + barcodehumantextstartposition.Y
+                                                             + Strings.GetString(6168) + directionnum
+                                                             + Strings.GetString(6168) + barcode_textfontid
+                                                             + Strings.GetString(6168) + barcode_humantextscale
+                                                             + Strings.GetString(6168) + barcode_humantextscale
+                                                             + Strings.GetString(162410) + barcode_data + Strings.GetString(162422);
                             }
                         }
                     }
-                    else if (lebjects[i].barcodekind.IndexOf(Strings.Iv5ToyC1vA(46712)) != -1)
+                    else if (lebjects[i].barcodekind.IndexOf(Strings.GetString(46712)) != -1)
                     {
                         if (directionnum == 1)
                         {
@@ -611,24 +611,24 @@ namespace LannoVel
                         }
                         if (variablesubstitution)
                         {
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(8238) + barcodestartposition.X
-                                                  + Strings.Iv5ToyC1vA(6168) + barcodestartposition.Y
-                                                  + Strings.Iv5ToyC1vA(162632) + directionnum
-                                                  + Strings.Iv5ToyC1vA(162484) + barcode_barwidthzoom
-                                                  + Strings.Iv5ToyC1vA(162660) + lebjects[i].errorcorrection
-                                                  + Strings.Iv5ToyC1vA(162668) + barcode_data + Strings.Iv5ToyC1vA(108408);
+                            barcode_barcodestr = Strings.GetString(8238) + barcodestartposition.X
+                                                  + Strings.GetString(6168) + barcodestartposition.Y
+                                                  + Strings.GetString(162632) + directionnum
+                                                  + Strings.GetString(162484) + barcode_barwidthzoom
+                                                  + Strings.GetString(162660) + lebjects[i].errorcorrection
+                                                  + Strings.GetString(162668) + barcode_data + Strings.GetString(108408);
                         }
                         else
                         {
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(8238) + barcodestartposition.X
-                                                  + Strings.Iv5ToyC1vA(6168) + barcodestartposition.Y
-                                                  + Strings.Iv5ToyC1vA(162632) + directionnum
-                                                  + Strings.Iv5ToyC1vA(162484) + barcode_barwidthzoom
-                                                  + Strings.Iv5ToyC1vA(162660) + lebjects[i].errorcorrection
-                                                  + Strings.Iv5ToyC1vA(162680) + barcode_data + Strings.Iv5ToyC1vA(162422);
+                            barcode_barcodestr = Strings.GetString(8238) + barcodestartposition.X
+                                                  + Strings.GetString(6168) + barcodestartposition.Y
+                                                  + Strings.GetString(162632) + directionnum
+                                                  + Strings.GetString(162484) + barcode_barwidthzoom
+                                                  + Strings.GetString(162660) + lebjects[i].errorcorrection
+                                                  + Strings.GetString(162680) + barcode_data + Strings.GetString(162422);
                         }
                     }
-                    else if (lebjects[i].barcodekind.IndexOf(Strings.Iv5ToyC1vA(46722)) != -1)
+                    else if (lebjects[i].barcodekind.IndexOf(Strings.GetString(46722)) != -1)
                     {
                         if (directionnum == 1)
                         {
@@ -645,17 +645,17 @@ namespace LannoVel
                         }
                         if (variablesubstitution)
                         {
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(8238) + barcodestartposition.X
-                                                  + Strings.Iv5ToyC1vA(6168) + barcodestartposition.Y
-                                                  + Strings.Iv5ToyC1vA(162694) + barcode_barwidthzoom
-                                                  + Strings.Iv5ToyC1vA(162720) + barcode_data + Strings.Iv5ToyC1vA(108408);
+                            barcode_barcodestr = Strings.GetString(8238) + barcodestartposition.X
+                                                  + Strings.GetString(6168) + barcodestartposition.Y
+                                                  + Strings.GetString(162694) + barcode_barwidthzoom
+                                                  + Strings.GetString(162720) + barcode_data + Strings.GetString(108408);
                         }
                         else
                         {
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(8238) + barcodestartposition.X
-                                                  + Strings.Iv5ToyC1vA(6168) + barcodestartposition.Y
-                                                  + Strings.Iv5ToyC1vA(162694) + barcode_barwidthzoom
-                                                  + Strings.Iv5ToyC1vA(162732) + barcode_data + Strings.Iv5ToyC1vA(162422);
+                            barcode_barcodestr = Strings.GetString(8238) + barcodestartposition.X
+                                                  + Strings.GetString(6168) + barcodestartposition.Y
+                                                  + Strings.GetString(162694) + barcode_barwidthzoom
+                                                  + Strings.GetString(162732) + barcode_data + Strings.GetString(162422);
                         }
                     }
                     else
@@ -679,12 +679,12 @@ namespace LannoVel
                         string print_text = ResolveVariableText(lebjects, lebjects[i].datachild_IDs, lebjects[i].Variables, out variablesubstitution, lebjects[i].processasciicontrolchar);
                         // The first string is turned into the second, so either form splits the
                         // text into lines.
-                        print_text = print_text.Replace(Strings.Iv5ToyC1vA(108408), Strings.Iv5ToyC1vA(115596));
+                        print_text = print_text.Replace(Strings.GetString(108408), Strings.GetString(115596));
 
                         string[] textlines;
-                        if (print_text.IndexOf(Strings.Iv5ToyC1vA(115596)) != -1)
+                        if (print_text.IndexOf(Strings.GetString(115596)) != -1)
                         {
-                            textlines = print_text.Split(new string[] { Strings.Iv5ToyC1vA(115596) }, StringSplitOptions.None);//多行文本
+                            textlines = print_text.Split(new string[] { Strings.GetString(115596) }, StringSplitOptions.None);//多行文本
                         }
                         else
                         {
@@ -738,7 +738,7 @@ namespace LannoVel
 
                             // Measures a fixed sample text, not the line itself, so every line of
                             // this object gets the same width and height.
-                            SizeF textsize = w.MeasureString(Strings.Iv5ToyC1vA(162746), textfont, 0, textFormat);
+                            SizeF textsize = w.MeasureString(Strings.GetString(162746), textfont, 0, textFormat);
 
                             float fontwidth = textsize.Width;
                             float fontheight = textsize.Height;
@@ -806,42 +806,42 @@ namespace LannoVel
                             if (variablesubstitution)
                             {
                                 #region 文本打印命令
-                                barcode_barcodestr = Strings.Iv5ToyC1vA(7678) + textstartposition.X
-                                                               + Strings.Iv5ToyC1vA(6168) + textstartposition.Y
-                                                               + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                               + Strings.Iv5ToyC1vA(162752) + jj + Strings.Iv5ToyC1vA(6168) + texth
-                                                               + Strings.Iv5ToyC1vA(6168) + (lebjects[i].blackbackground ? Strings.Iv5ToyC1vA(7598) : Strings.Iv5ToyC1vA(7438))
-                                                               + Strings.Iv5ToyC1vA(6168) + childtext + Strings.Iv5ToyC1vA(108408);
+                                barcode_barcodestr = Strings.GetString(7678) + textstartposition.X
+                                                               + Strings.GetString(6168) + textstartposition.Y
+                                                               + Strings.GetString(6168) + directionnum
+                                                               + Strings.GetString(162752) + jj + Strings.GetString(6168) + texth
+                                                               + Strings.GetString(6168) + (lebjects[i].blackbackground ? Strings.GetString(7598) : Strings.GetString(7438))
+                                                               + Strings.GetString(6168) + childtext + Strings.GetString(108408);
                                 // Bold is made by repeating the command one dot right and one dot
                                 // down. Only style 1 does this, so bold italic (3) prints once.
                                 if (lebjects[i].fontstyle == 1)//粗体
                                 {
-                                    barcode_barcodestr += Strings.Iv5ToyC1vA(7678) + (textstartposition.X + 1).ToString()
-                                                                 + Strings.Iv5ToyC1vA(6168) + (textstartposition.Y + 1).ToString()
-                                                                 + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                                 + Strings.Iv5ToyC1vA(162752) + jj + Strings.Iv5ToyC1vA(6168) + texth
-                                                                 + Strings.Iv5ToyC1vA(6168) + (lebjects[i].blackbackground ? Strings.Iv5ToyC1vA(7598) : Strings.Iv5ToyC1vA(7438))
-                                                                 + Strings.Iv5ToyC1vA(6168) + childtext + Strings.Iv5ToyC1vA(108408);
+                                    barcode_barcodestr += Strings.GetString(7678) + (textstartposition.X + 1).ToString()
+                                                                 + Strings.GetString(6168) + (textstartposition.Y + 1).ToString()
+                                                                 + Strings.GetString(6168) + directionnum
+                                                                 + Strings.GetString(162752) + jj + Strings.GetString(6168) + texth
+                                                                 + Strings.GetString(6168) + (lebjects[i].blackbackground ? Strings.GetString(7598) : Strings.GetString(7438))
+                                                                 + Strings.GetString(6168) + childtext + Strings.GetString(108408);
                                 }
                                 #endregion
                             }
                             else
                             {
                                 #region 文本打印命令
-                                barcode_barcodestr = Strings.Iv5ToyC1vA(7678) + textstartposition.X
-                                                               + Strings.Iv5ToyC1vA(6168) + textstartposition.Y
-                                                               + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                               + Strings.Iv5ToyC1vA(162752) + jj + Strings.Iv5ToyC1vA(6168) + texth
-                                                               + Strings.Iv5ToyC1vA(6168) + (lebjects[i].blackbackground ? Strings.Iv5ToyC1vA(7598) : Strings.Iv5ToyC1vA(7438))
-                                                               + Strings.Iv5ToyC1vA(162562) + childtext + Strings.Iv5ToyC1vA(162422);
+                                barcode_barcodestr = Strings.GetString(7678) + textstartposition.X
+                                                               + Strings.GetString(6168) + textstartposition.Y
+                                                               + Strings.GetString(6168) + directionnum
+                                                               + Strings.GetString(162752) + jj + Strings.GetString(6168) + texth
+                                                               + Strings.GetString(6168) + (lebjects[i].blackbackground ? Strings.GetString(7598) : Strings.GetString(7438))
+                                                               + Strings.GetString(162562) + childtext + Strings.GetString(162422);
                                 if (lebjects[i].fontstyle == 1)//粗体
                                 {
-                                    barcode_barcodestr += Strings.Iv5ToyC1vA(7678) + (textstartposition.X + 1).ToString()
-                                                                 + Strings.Iv5ToyC1vA(6168) + (textstartposition.Y + 1).ToString()
-                                                                 + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                                 + Strings.Iv5ToyC1vA(162752) + jj + Strings.Iv5ToyC1vA(6168) + texth
-                                                                 + Strings.Iv5ToyC1vA(6168) + (lebjects[i].blackbackground ? Strings.Iv5ToyC1vA(7598) : Strings.Iv5ToyC1vA(7438))
-                                                                 + Strings.Iv5ToyC1vA(162562) + childtext + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr += Strings.GetString(7678) + (textstartposition.X + 1).ToString()
+                                                                 + Strings.GetString(6168) + (textstartposition.Y + 1).ToString()
+                                                                 + Strings.GetString(6168) + directionnum
+                                                                 + Strings.GetString(162752) + jj + Strings.GetString(6168) + texth
+                                                                 + Strings.GetString(6168) + (lebjects[i].blackbackground ? Strings.GetString(7598) : Strings.GetString(7438))
+                                                                 + Strings.GetString(162562) + childtext + Strings.GetString(162422);
                                 }
                                 #endregion
                             }
@@ -855,12 +855,12 @@ namespace LannoVel
                         int humantextscale = 1;
 
                         string print_text = ResolveVariableText(lebjects, lebjects[i].datachild_IDs, lebjects[i].Variables, out variablesubstitution, lebjects[i].processasciicontrolchar);
-                        print_text = print_text.Replace(Strings.Iv5ToyC1vA(108408), Strings.Iv5ToyC1vA(115596));
+                        print_text = print_text.Replace(Strings.GetString(108408), Strings.GetString(115596));
 
                         string[] textlines;
-                        if (print_text.IndexOf(Strings.Iv5ToyC1vA(115596)) != -1)
+                        if (print_text.IndexOf(Strings.GetString(115596)) != -1)
                         {
-                            textlines = print_text.Split(new string[] { Strings.Iv5ToyC1vA(115596) }, StringSplitOptions.None);//多行文本
+                            textlines = print_text.Split(new string[] { Strings.GetString(115596) }, StringSplitOptions.None);//多行文本
                         }
                         else
                         {
@@ -1029,40 +1029,40 @@ namespace LannoVel
                             {
                                 if (textfontid == 6)
                                 {
-                                    barcode_barcodestr = Strings.Iv5ToyC1vA(7678) + textstartposition.X
-                                                           + Strings.Iv5ToyC1vA(6168) + textstartposition.Y
-                                                           + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                           + Strings.Iv5ToyC1vA(162752) + humantextscale + Strings.Iv5ToyC1vA(6168) + humantextscale
-                                                           + Strings.Iv5ToyC1vA(6168) + (lebjects[i].blackbackground ? Strings.Iv5ToyC1vA(7598) : Strings.Iv5ToyC1vA(7438))
-                                                           + Strings.Iv5ToyC1vA(6168) + childtext + Strings.Iv5ToyC1vA(108408);
+                                    barcode_barcodestr = Strings.GetString(7678) + textstartposition.X
+                                                           + Strings.GetString(6168) + textstartposition.Y
+                                                           + Strings.GetString(6168) + directionnum
+                                                           + Strings.GetString(162752) + humantextscale + Strings.GetString(6168) + humantextscale
+                                                           + Strings.GetString(6168) + (lebjects[i].blackbackground ? Strings.GetString(7598) : Strings.GetString(7438))
+                                                           + Strings.GetString(6168) + childtext + Strings.GetString(108408);
                                     if (lebjects[i].fontstyle == 1)//粗体
                                     {
-                                        barcode_barcodestr += Strings.Iv5ToyC1vA(7678) + (textstartposition.X + 1).ToString()
-                                                                     + Strings.Iv5ToyC1vA(6168) + (textstartposition.Y + 1).ToString()
-                                                                     + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                                     + Strings.Iv5ToyC1vA(162752) + humantextscale + Strings.Iv5ToyC1vA(6168) + humantextscale
-                                                                     + Strings.Iv5ToyC1vA(6168) + (lebjects[i].blackbackground ? Strings.Iv5ToyC1vA(7598) : Strings.Iv5ToyC1vA(7438))
-                                                                     + Strings.Iv5ToyC1vA(6168) + childtext + Strings.Iv5ToyC1vA(108408);
+                                        barcode_barcodestr += Strings.GetString(7678) + (textstartposition.X + 1).ToString()
+                                                                     + Strings.GetString(6168) + (textstartposition.Y + 1).ToString()
+                                                                     + Strings.GetString(6168) + directionnum
+                                                                     + Strings.GetString(162752) + humantextscale + Strings.GetString(6168) + humantextscale
+                                                                     + Strings.GetString(6168) + (lebjects[i].blackbackground ? Strings.GetString(7598) : Strings.GetString(7438))
+                                                                     + Strings.GetString(6168) + childtext + Strings.GetString(108408);
                                     }
                                 }
                                 else
                                 {
-                                    barcode_barcodestr = Strings.Iv5ToyC1vA(7678) + textstartposition.X
-                                                           + Strings.Iv5ToyC1vA(6168) + textstartposition.Y
-                                                           + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                           + Strings.Iv5ToyC1vA(6168) + textfontid
-                                                           + Strings.Iv5ToyC1vA(6168) + humantextscale + Strings.Iv5ToyC1vA(6168) + humantextscale
-                                                           + Strings.Iv5ToyC1vA(6168) + (lebjects[i].blackbackground ? Strings.Iv5ToyC1vA(7598) : Strings.Iv5ToyC1vA(7438))
-                                                           + Strings.Iv5ToyC1vA(6168) + childtext + Strings.Iv5ToyC1vA(108408);
+                                    barcode_barcodestr = Strings.GetString(7678) + textstartposition.X
+                                                           + Strings.GetString(6168) + textstartposition.Y
+                                                           + Strings.GetString(6168) + directionnum
+                                                           + Strings.GetString(6168) + textfontid
+                                                           + Strings.GetString(6168) + humantextscale + Strings.GetString(6168) + humantextscale
+                                                           + Strings.GetString(6168) + (lebjects[i].blackbackground ? Strings.GetString(7598) : Strings.GetString(7438))
+                                                           + Strings.GetString(6168) + childtext + Strings.GetString(108408);
                                     if (lebjects[i].fontstyle == 1)//粗体
                                     {
-                                        barcode_barcodestr += Strings.Iv5ToyC1vA(7678) + (textstartposition.X + 1).ToString()
-                                                                     + Strings.Iv5ToyC1vA(6168) + (textstartposition.Y + 1).ToString()
-                                                                     + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                                     + Strings.Iv5ToyC1vA(6168) + textfontid
-                                                                     + Strings.Iv5ToyC1vA(6168) + humantextscale + Strings.Iv5ToyC1vA(6168) + humantextscale
-                                                                     + Strings.Iv5ToyC1vA(6168) + (lebjects[i].blackbackground ? Strings.Iv5ToyC1vA(7598) : Strings.Iv5ToyC1vA(7438))
-                                                                     + Strings.Iv5ToyC1vA(6168) + childtext + Strings.Iv5ToyC1vA(108408);
+                                        barcode_barcodestr += Strings.GetString(7678) + (textstartposition.X + 1).ToString()
+                                                                     + Strings.GetString(6168) + (textstartposition.Y + 1).ToString()
+                                                                     + Strings.GetString(6168) + directionnum
+                                                                     + Strings.GetString(6168) + textfontid
+                                                                     + Strings.GetString(6168) + humantextscale + Strings.GetString(6168) + humantextscale
+                                                                     + Strings.GetString(6168) + (lebjects[i].blackbackground ? Strings.GetString(7598) : Strings.GetString(7438))
+                                                                     + Strings.GetString(6168) + childtext + Strings.GetString(108408);
                                     }
                                 }
                             }
@@ -1070,40 +1070,40 @@ namespace LannoVel
                             {
                                 if (textfontid == 6)
                                 {
-                                    barcode_barcodestr = Strings.Iv5ToyC1vA(7678) + textstartposition.X
-                                                           + Strings.Iv5ToyC1vA(6168) + textstartposition.Y
-                                                           + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                           + Strings.Iv5ToyC1vA(162752) + humantextscale + Strings.Iv5ToyC1vA(6168) + humantextscale
-                                                           + Strings.Iv5ToyC1vA(6168) + (lebjects[i].blackbackground ? Strings.Iv5ToyC1vA(7598) : Strings.Iv5ToyC1vA(7438))
-                                                           + Strings.Iv5ToyC1vA(162562) + childtext + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = Strings.GetString(7678) + textstartposition.X
+                                                           + Strings.GetString(6168) + textstartposition.Y
+                                                           + Strings.GetString(6168) + directionnum
+                                                           + Strings.GetString(162752) + humantextscale + Strings.GetString(6168) + humantextscale
+                                                           + Strings.GetString(6168) + (lebjects[i].blackbackground ? Strings.GetString(7598) : Strings.GetString(7438))
+                                                           + Strings.GetString(162562) + childtext + Strings.GetString(162422);
                                     if (lebjects[i].fontstyle == 1)//粗体
                                     {
-                                        barcode_barcodestr += Strings.Iv5ToyC1vA(7678) + (textstartposition.X + 1).ToString()
-                                                                     + Strings.Iv5ToyC1vA(6168) + (textstartposition.Y + 1).ToString()
-                                                                     + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                                     + Strings.Iv5ToyC1vA(162752) + humantextscale + Strings.Iv5ToyC1vA(6168) + humantextscale
-                                                                     + Strings.Iv5ToyC1vA(6168) + (lebjects[i].blackbackground ? Strings.Iv5ToyC1vA(7598) : Strings.Iv5ToyC1vA(7438))
-                                                                     + Strings.Iv5ToyC1vA(162562) + childtext + Strings.Iv5ToyC1vA(162422);
+                                        barcode_barcodestr += Strings.GetString(7678) + (textstartposition.X + 1).ToString()
+                                                                     + Strings.GetString(6168) + (textstartposition.Y + 1).ToString()
+                                                                     + Strings.GetString(6168) + directionnum
+                                                                     + Strings.GetString(162752) + humantextscale + Strings.GetString(6168) + humantextscale
+                                                                     + Strings.GetString(6168) + (lebjects[i].blackbackground ? Strings.GetString(7598) : Strings.GetString(7438))
+                                                                     + Strings.GetString(162562) + childtext + Strings.GetString(162422);
                                     }
                                 }
                                 else
                                 {
-                                    barcode_barcodestr = Strings.Iv5ToyC1vA(7678) + textstartposition.X
-                                                           + Strings.Iv5ToyC1vA(6168) + textstartposition.Y
-                                                           + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                           + Strings.Iv5ToyC1vA(6168) + textfontid
-                                                           + Strings.Iv5ToyC1vA(6168) + humantextscale + Strings.Iv5ToyC1vA(6168) + humantextscale
-                                                           + Strings.Iv5ToyC1vA(6168) + (lebjects[i].blackbackground ? Strings.Iv5ToyC1vA(7598) : Strings.Iv5ToyC1vA(7438))
-                                                           + Strings.Iv5ToyC1vA(162562) + childtext + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = Strings.GetString(7678) + textstartposition.X
+                                                           + Strings.GetString(6168) + textstartposition.Y
+                                                           + Strings.GetString(6168) + directionnum
+                                                           + Strings.GetString(6168) + textfontid
+                                                           + Strings.GetString(6168) + humantextscale + Strings.GetString(6168) + humantextscale
+                                                           + Strings.GetString(6168) + (lebjects[i].blackbackground ? Strings.GetString(7598) : Strings.GetString(7438))
+                                                           + Strings.GetString(162562) + childtext + Strings.GetString(162422);
                                     if (lebjects[i].fontstyle == 1)//粗体
                                     {
-                                        barcode_barcodestr += Strings.Iv5ToyC1vA(7678) + (textstartposition.X + 1).ToString()
-                                                                     + Strings.Iv5ToyC1vA(6168) + (textstartposition.Y + 1).ToString()
-                                                                     + Strings.Iv5ToyC1vA(6168) + directionnum
-                                                                     + Strings.Iv5ToyC1vA(6168) + textfontid
-                                                                     + Strings.Iv5ToyC1vA(6168) + humantextscale + Strings.Iv5ToyC1vA(6168) + humantextscale
-                                                                     + Strings.Iv5ToyC1vA(6168) + (lebjects[i].blackbackground ? Strings.Iv5ToyC1vA(7598) : Strings.Iv5ToyC1vA(7438))
-                                                                     + Strings.Iv5ToyC1vA(162562) + childtext + Strings.Iv5ToyC1vA(162422);
+                                        barcode_barcodestr += Strings.GetString(7678) + (textstartposition.X + 1).ToString()
+                                                                     + Strings.GetString(6168) + (textstartposition.Y + 1).ToString()
+                                                                     + Strings.GetString(6168) + directionnum
+                                                                     + Strings.GetString(6168) + textfontid
+                                                                     + Strings.GetString(6168) + humantextscale + Strings.GetString(6168) + humantextscale
+                                                                     + Strings.GetString(6168) + (lebjects[i].blackbackground ? Strings.GetString(7598) : Strings.GetString(7438))
+                                                                     + Strings.GetString(162562) + childtext + Strings.GetString(162422);
                                     }
                                 }
                             }
@@ -1128,7 +1128,7 @@ namespace LannoVel
                     // are never computed.
                     if (!string.IsNullOrEmpty(lebjects[i].imagename))
                     {
-                        tmpbytebuffer.AddRange(encoding.GetBytes(Strings.Iv5ToyC1vA(162762) + barcode_startX + Strings.Iv5ToyC1vA(6168) + barcode_startY + Strings.Iv5ToyC1vA(162562) + lebjects[i].imagename + Strings.Iv5ToyC1vA(162422)));//静态线条图标，只需要打印起始坐标
+                        tmpbytebuffer.AddRange(encoding.GetBytes(Strings.GetString(162762) + barcode_startX + Strings.GetString(6168) + barcode_startY + Strings.GetString(162562) + lebjects[i].imagename + Strings.GetString(162422)));//静态线条图标，只需要打印起始坐标
                     }
                     else
                     {
@@ -1139,19 +1139,19 @@ namespace LannoVel
                         // A diagonal line carries both end points and the thickness in dots.
                         if (lebjects[i].lineclass == 3)//斜线
                         {
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(162770) + barcode_startX + Strings.Iv5ToyC1vA(6168) + barcode_startY + Strings.Iv5ToyC1vA(6168) + barcode_lineWidth + Strings.Iv5ToyC1vA(6168) + barcode_endX + Strings.Iv5ToyC1vA(6168) + barcode_endY + Strings.Iv5ToyC1vA(108408);
+                            barcode_barcodestr = Strings.GetString(162770) + barcode_startX + Strings.GetString(6168) + barcode_startY + Strings.GetString(6168) + barcode_lineWidth + Strings.GetString(6168) + barcode_endX + Strings.GetString(6168) + barcode_endY + Strings.GetString(108408);
                         }
                         else if (lebjects[i].lineclass == 2)//竖直
                         {
                             // A vertical line is sent from its upper end. startY 200 and endY 80
                             // give Y 80 and length 120, with lineWidth as the bar width.
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(162778) + barcode_startX + Strings.Iv5ToyC1vA(6168) + (barcode_startY < barcode_endY ? barcode_startY.ToString() : barcode_endY.ToString()) + Strings.Iv5ToyC1vA(6168) + barcode_lineWidth + Strings.Iv5ToyC1vA(6168) + Math.Abs(barcode_endY - barcode_startY) + Strings.Iv5ToyC1vA(108408);
+                            barcode_barcodestr = Strings.GetString(162778) + barcode_startX + Strings.GetString(6168) + (barcode_startY < barcode_endY ? barcode_startY.ToString() : barcode_endY.ToString()) + Strings.GetString(6168) + barcode_lineWidth + Strings.GetString(6168) + Math.Abs(barcode_endY - barcode_startY) + Strings.GetString(108408);
                         }
                         else if (lebjects[i].lineclass == 1)//水平
                         {
                             // A horizontal line is sent from its left end, with length |endX -
                             // startX| and lineWidth as its height.
-                            barcode_barcodestr = Strings.Iv5ToyC1vA(162778) + (barcode_startX < barcode_endX ? barcode_startX.ToString() : barcode_endX.ToString()) + Strings.Iv5ToyC1vA(6168) + barcode_startY + Strings.Iv5ToyC1vA(6168) + Math.Abs(barcode_endX - barcode_startX) + Strings.Iv5ToyC1vA(6168) + barcode_lineWidth + Strings.Iv5ToyC1vA(108408);
+                            barcode_barcodestr = Strings.GetString(162778) + (barcode_startX < barcode_endX ? barcode_startX.ToString() : barcode_endX.ToString()) + Strings.GetString(6168) + barcode_startY + Strings.GetString(6168) + Math.Abs(barcode_endX - barcode_startX) + Strings.GetString(6168) + barcode_lineWidth + Strings.GetString(108408);
                         }
 
                         tmpbytebuffer.AddRange(encoding.GetBytes(barcode_barcodestr));
@@ -1173,14 +1173,14 @@ namespace LannoVel
                     // set. Otherwise a box is sent from start to end with lineWidth in dots.
                     if (lebjects[i].rectangleclass > 0 && !string.IsNullOrEmpty(lebjects[i].imagename))
                     {
-                        tmpbytebuffer.AddRange(encoding.GetBytes(Strings.Iv5ToyC1vA(162762) + barcode_startX + Strings.Iv5ToyC1vA(6168) + barcode_startY + Strings.Iv5ToyC1vA(162562) + lebjects[i].imagename + Strings.Iv5ToyC1vA(162422)));//静态图标,只需要打印起始坐标
+                        tmpbytebuffer.AddRange(encoding.GetBytes(Strings.GetString(162762) + barcode_startX + Strings.GetString(6168) + barcode_startY + Strings.GetString(162562) + lebjects[i].imagename + Strings.GetString(162422)));//静态图标,只需要打印起始坐标
                     }
                     else
                     {
                         int barcode_endX = (int)(printleftoffset.X + lebjects[i].endXposition * printerInfo.printerdpi / 25.4f + 0.5f);
                         int barcode_endY = (int)(printleftoffset.Y + lebjects[i].endYposition * printerInfo.printerdpi / 25.4f + 0.5f);
                         int barcode_lineWidth = (int)(lebjects[i].lineWidth * printerInfo.printerdpi / 25.4f + 0.5f);
-                        tmpbytebuffer.AddRange(encoding.GetBytes(Strings.Iv5ToyC1vA(7838) + barcode_startX + Strings.Iv5ToyC1vA(6168) + barcode_startY + Strings.Iv5ToyC1vA(6168) + barcode_lineWidth + Strings.Iv5ToyC1vA(6168) + barcode_endX + Strings.Iv5ToyC1vA(6168) + barcode_endY + Strings.Iv5ToyC1vA(108408)));
+                        tmpbytebuffer.AddRange(encoding.GetBytes(Strings.GetString(7838) + barcode_startX + Strings.GetString(6168) + barcode_startY + Strings.GetString(6168) + barcode_lineWidth + Strings.GetString(6168) + barcode_endX + Strings.GetString(6168) + barcode_endY + Strings.GetString(108408)));
                     }
                 }
                 else if (lebjects[i].ObjectName.StartsWith("image"))
@@ -1200,7 +1200,7 @@ namespace LannoVel
                     if (!string.IsNullOrEmpty(lebjects[i].imagename))
                     {
                         #region 静态图标
-                        tmpbytebuffer.AddRange(encoding.GetBytes(Strings.Iv5ToyC1vA(162762) + imageposition.X + Strings.Iv5ToyC1vA(6168) + imageposition.Y + Strings.Iv5ToyC1vA(162562) + lebjects[i].imagename + Strings.Iv5ToyC1vA(162422)));//静态图标,只需要打印位置坐标
+                        tmpbytebuffer.AddRange(encoding.GetBytes(Strings.GetString(162762) + imageposition.X + Strings.GetString(6168) + imageposition.Y + Strings.GetString(162562) + lebjects[i].imagename + Strings.GetString(162422)));//静态图标,只需要打印位置坐标
                         #endregion
                     }
                     else
@@ -1289,11 +1289,11 @@ namespace LannoVel
                         byte[] imagebytedata;
                         ConvertBitmapToBits(bmp2, out barcode_imageX, out barcode_imageY, out imagebytedata);
 
-                        tmpbytebuffer.AddRange(encoding.GetBytes(Strings.Iv5ToyC1vA(162786) + imageposition.X + Strings.Iv5ToyC1vA(6168) + imageposition.Y + Strings.Iv5ToyC1vA(6168) + barcode_imageX + Strings.Iv5ToyC1vA(6168) + barcode_imageY));
+                        tmpbytebuffer.AddRange(encoding.GetBytes(Strings.GetString(162786) + imageposition.X + Strings.GetString(6168) + imageposition.Y + Strings.GetString(6168) + barcode_imageX + Strings.GetString(6168) + barcode_imageY));
                         // The bitmap bytes go in as they are, between the encoded header and
                         // terminator, and do not pass through encoding.
                         tmpbytebuffer.AddRange(imagebytedata);
-                        tmpbytebuffer.AddRange(encoding.GetBytes(Strings.Iv5ToyC1vA(108408)));
+                        tmpbytebuffer.AddRange(encoding.GetBytes(Strings.GetString(108408)));
                     }
                 }
                 else if (lebjects[i].ObjectName.StartsWith("RFID"))//加入RFID的分支
@@ -1342,15 +1342,15 @@ namespace LannoVel
                             {
                                 if (CommonClass.LannoVelLanguage.StartsWith("Sim"))
                                 {
-                                    MessageBox.Show((IWin32Window)null, "数据:" + message + "不是十六进制的字符串!\n请填写十六进制的字符!", Strings.Iv5ToyC1vA(23236), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
+                                    MessageBox.Show((IWin32Window)null, "数据:" + message + "不是十六进制的字符串!\n请填写十六进制的字符!", Strings.GetString(23236), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
                                 }
                                 else if (CommonClass.LannoVelLanguage.StartsWith("English"))
                                 {
-                                    MessageBox.Show((IWin32Window)null, "data:" + message + " is not a hexadecimal string!\nPlease enter hexadecimal characters!", Strings.Iv5ToyC1vA(23236), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
+                                    MessageBox.Show((IWin32Window)null, "data:" + message + " is not a hexadecimal string!\nPlease enter hexadecimal characters!", Strings.GetString(23236), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
                                 }
                                 else
                                 {
-                                    MessageBox.Show((IWin32Window)null, "數據:" + message + "不是十六進制的字符串!\n請填寫十六進制的字符!", Strings.Iv5ToyC1vA(47020), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
+                                    MessageBox.Show((IWin32Window)null, "數據:" + message + "不是十六進制的字符串!\n請填寫十六進制的字符!", Strings.GetString(47020), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
                                 }
                                 barcode_barcodestr = "";
                                 continue;
@@ -1394,38 +1394,38 @@ namespace LannoVel
                                 urihead = "0904";
                             }
                             string messagehexvalues = "";
-                            string urllasttoken = Strings.Iv5ToyC1vA(145852);
+                            string urllasttoken = Strings.GetString(145852);
                             // Text without the separator is a single record. With the separator,
                             // each part becomes its own record.
-                            string[] messages = message.Split(new string[] { Strings.Iv5ToyC1vA(163290) }, StringSplitOptions.None);
+                            string[] messages = message.Split(new string[] { Strings.GetString(163290) }, StringSplitOptions.None);
                             if (messages.Length == 1)
                             {
-                                string headhex = Strings.Iv5ToyC1vA(5770);
+                                string headhex = Strings.GetString(5770);
                                 string hexhttp = "";
                                 //转换URI的头的部分
                                 if (messages[0].StartsWith(@"http://www."))
                                 {
-                                    headhex = Strings.Iv5ToyC1vA(5678);
+                                    headhex = Strings.GetString(5678);
                                     hexhttp = messages[0].Substring(11, messages[0].Length - 11);
-                                    hexhttp = StringToHexString(hexhttp, Strings.Iv5ToyC1vA(48032));
+                                    hexhttp = StringToHexString(hexhttp, Strings.GetString(48032));
                                 }
                                 else if (messages[0].StartsWith(@"https://www."))
                                 {
-                                    headhex = Strings.Iv5ToyC1vA(5724);
+                                    headhex = Strings.GetString(5724);
                                     hexhttp = messages[0].Substring(12, messages[0].Length - 12);
-                                    hexhttp = StringToHexString(hexhttp, Strings.Iv5ToyC1vA(48032));
+                                    hexhttp = StringToHexString(hexhttp, Strings.GetString(48032));
                                 }
                                 else if (messages[0].StartsWith(@"http://"))
                                 {
-                                    headhex = Strings.Iv5ToyC1vA(5770);
+                                    headhex = Strings.GetString(5770);
                                     hexhttp = messages[0].Substring(7, messages[0].Length - 7);
-                                    hexhttp = StringToHexString(hexhttp, Strings.Iv5ToyC1vA(48032));
+                                    hexhttp = StringToHexString(hexhttp, Strings.GetString(48032));
                                 }
                                 else if (messages[0].StartsWith(@"https://"))
                                 {
-                                    headhex = Strings.Iv5ToyC1vA(5816);
+                                    headhex = Strings.GetString(5816);
                                     hexhttp = messages[0].Substring(8, messages[0].Length - 8);
-                                    hexhttp = StringToHexString(hexhttp, Strings.Iv5ToyC1vA(48032));
+                                    hexhttp = StringToHexString(hexhttp, Strings.GetString(48032));
                                 }
 
                                 // The record length counts the prefix code byte plus the body. A
@@ -1433,39 +1433,39 @@ namespace LannoVel
                                 // X2 pads to at least two digits, so a length over 255 yields
                                 // three digits and widens the field.
                                 int urihextotalsize = (hexhttp.Length / 2) + 1;
-                                messagehexvalues = Strings.Iv5ToyC1vA(163374) + urihextotalsize.ToString("X2") + Strings.Iv5ToyC1vA(7790) + headhex + hexhttp;
+                                messagehexvalues = Strings.GetString(163374) + urihextotalsize.ToString("X2") + Strings.GetString(7790) + headhex + hexhttp;
                             }
                             else if (messages.Length >= 2)
                             {
                                 messagehexvalues = "";
                                 for (int j = 0; j < messages.Length; j++)
                                 {
-                                    string headhex = Strings.Iv5ToyC1vA(5770);
+                                    string headhex = Strings.GetString(5770);
                                     string hexhttp = "";
                                     //转换URI的头的部分
                                     if (messages[j].StartsWith(@"http://www."))
                                     {
-                                        headhex = Strings.Iv5ToyC1vA(5678);
+                                        headhex = Strings.GetString(5678);
                                         hexhttp = messages[j].Substring(11, messages[j].Length - 11);
-                                        hexhttp = StringToHexString(hexhttp, Strings.Iv5ToyC1vA(48032));
+                                        hexhttp = StringToHexString(hexhttp, Strings.GetString(48032));
                                     }
                                     else if (messages[j].StartsWith(@"https://www."))
                                     {
-                                        headhex = Strings.Iv5ToyC1vA(5724);
+                                        headhex = Strings.GetString(5724);
                                         hexhttp = messages[j].Substring(12, messages[j].Length - 12);
-                                        hexhttp = StringToHexString(hexhttp, Strings.Iv5ToyC1vA(48032));
+                                        hexhttp = StringToHexString(hexhttp, Strings.GetString(48032));
                                     }
                                     else if (messages[j].StartsWith(@"http://"))
                                     {
-                                        headhex = Strings.Iv5ToyC1vA(5770);
+                                        headhex = Strings.GetString(5770);
                                         hexhttp = messages[j].Substring(7, messages[j].Length - 7);
-                                        hexhttp = StringToHexString(hexhttp, Strings.Iv5ToyC1vA(48032));
+                                        hexhttp = StringToHexString(hexhttp, Strings.GetString(48032));
                                     }
                                     else if (messages[j].StartsWith(@"https://"))
                                     {
-                                        headhex = Strings.Iv5ToyC1vA(5816);
+                                        headhex = Strings.GetString(5816);
                                         hexhttp = messages[j].Substring(8, messages[j].Length - 8);
-                                        hexhttp = StringToHexString(hexhttp, Strings.Iv5ToyC1vA(48032));
+                                        hexhttp = StringToHexString(hexhttp, Strings.GetString(48032));
                                     }
 
                                     int urihextotalsize = (hexhttp.Length / 2) + 1;
@@ -1475,15 +1475,15 @@ namespace LannoVel
                                         // different leading bytes. A message with exactly one
                                         // record takes the separate single-record form above
                                         // instead.
-                                        messagehexvalues += "FE" + urihextotalsize.ToString("X2") + Strings.Iv5ToyC1vA(7790) + headhex + hexhttp;
+                                        messagehexvalues += "FE" + urihextotalsize.ToString("X2") + Strings.GetString(7790) + headhex + hexhttp;
                                     }
                                     else if (j == (messages.Length - 1))
                                     {
-                                        messagehexvalues += "FF" + urihextotalsize.ToString("X2") + Strings.Iv5ToyC1vA(7790) + headhex + hexhttp;
+                                        messagehexvalues += "FF" + urihextotalsize.ToString("X2") + Strings.GetString(7790) + headhex + hexhttp;
                                     }
                                     else
                                     {
-                                        messagehexvalues += "  " + urihextotalsize.ToString("X2") + Strings.Iv5ToyC1vA(7790) + headhex + hexhttp;
+                                        messagehexvalues += "  " + urihextotalsize.ToString("X2") + Strings.GetString(7790) + headhex + hexhttp;
                                     }
                                 }
                             }
@@ -1499,15 +1499,15 @@ namespace LannoVel
                             string messagehexsub2 = "";
                             if (lebjects[i].RFIDTextencoding == 0)
                             {
-                                messagehexsub2 = StringToHexString(message, Strings.Iv5ToyC1vA(163410));
+                                messagehexsub2 = StringToHexString(message, Strings.GetString(163410));
                             }
                             else if (lebjects[i].RFIDTextencoding == 1)
                             {
-                                messagehexsub2 = StringToHexString(message, Strings.Iv5ToyC1vA(48032));
+                                messagehexsub2 = StringToHexString(message, Strings.GetString(48032));
                             }
                             else
                             {
-                                messagehexsub2 = StringToHexString(message, Strings.Iv5ToyC1vA(48016));
+                                messagehexsub2 = StringToHexString(message, Strings.GetString(48016));
                             }
                             int datatotalsize = 0;
                             int datasubtotalsize = 0;
@@ -1521,15 +1521,15 @@ namespace LannoVel
                                 datatotalsize = datasubtotalsize + 4;
                                 if (lebjects[i].RFIDTextencoding == 0)
                                 {
-                                    messagehex = Strings.Iv5ToyC1vA(5770) + datatotalsize.ToString("X2") + Strings.Iv5ToyC1vA(163374) + datasubtotalsize.ToString("X2") + Strings.Iv5ToyC1vA(163424) + messagehexsub2 + Strings.Iv5ToyC1vA(145852);
+                                    messagehex = Strings.GetString(5770) + datatotalsize.ToString("X2") + Strings.GetString(163374) + datasubtotalsize.ToString("X2") + Strings.GetString(163424) + messagehexsub2 + Strings.GetString(145852);
                                 }
                                 else if (lebjects[i].RFIDTextencoding == 1)
                                 {
-                                    messagehex = Strings.Iv5ToyC1vA(5770) + datatotalsize.ToString("X2") + Strings.Iv5ToyC1vA(163374) + datasubtotalsize.ToString("X2") + Strings.Iv5ToyC1vA(163424) + messagehexsub2 + Strings.Iv5ToyC1vA(145852);
+                                    messagehex = Strings.GetString(5770) + datatotalsize.ToString("X2") + Strings.GetString(163374) + datasubtotalsize.ToString("X2") + Strings.GetString(163424) + messagehexsub2 + Strings.GetString(145852);
                                 }
                                 else
                                 {
-                                    messagehex = Strings.Iv5ToyC1vA(5770) + datatotalsize.ToString("X2") + Strings.Iv5ToyC1vA(163374) + datasubtotalsize.ToString("X2") + Strings.Iv5ToyC1vA(163444) + messagehexsub2 + Strings.Iv5ToyC1vA(145852);
+                                    messagehex = Strings.GetString(5770) + datatotalsize.ToString("X2") + Strings.GetString(163374) + datasubtotalsize.ToString("X2") + Strings.GetString(163444) + messagehexsub2 + Strings.GetString(145852);
                                 }
                             }
                             else if (needsizetotal > (253 - 5))
@@ -1540,15 +1540,15 @@ namespace LannoVel
                                 datatotalsize = datasubtotalsize + 7;
                                 if (lebjects[i].RFIDTextencoding == 0)
                                 {
-                                    messagehex = Strings.Iv5ToyC1vA(163464) + datatotalsize.ToString("X4") + Strings.Iv5ToyC1vA(163484) + datasubtotalsize.ToString("X4") + Strings.Iv5ToyC1vA(163424) + messagehexsub2 + Strings.Iv5ToyC1vA(145852);
+                                    messagehex = Strings.GetString(163464) + datatotalsize.ToString("X4") + Strings.GetString(163484) + datasubtotalsize.ToString("X4") + Strings.GetString(163424) + messagehexsub2 + Strings.GetString(145852);
                                 }
                                 else if (lebjects[i].RFIDTextencoding == 1)
                                 {
-                                    messagehex = Strings.Iv5ToyC1vA(163464) + datatotalsize.ToString("X4") + Strings.Iv5ToyC1vA(163484) + datasubtotalsize.ToString("X4") + Strings.Iv5ToyC1vA(163424) + messagehexsub2 + Strings.Iv5ToyC1vA(145852);
+                                    messagehex = Strings.GetString(163464) + datatotalsize.ToString("X4") + Strings.GetString(163484) + datasubtotalsize.ToString("X4") + Strings.GetString(163424) + messagehexsub2 + Strings.GetString(145852);
                                 }
                                 else
                                 {
-                                    messagehex = Strings.Iv5ToyC1vA(163464) + datatotalsize.ToString("X4") + Strings.Iv5ToyC1vA(163484) + datasubtotalsize.ToString("X4") + Strings.Iv5ToyC1vA(163444) + messagehexsub2 + Strings.Iv5ToyC1vA(145852);
+                                    messagehex = Strings.GetString(163464) + datatotalsize.ToString("X4") + Strings.GetString(163484) + datasubtotalsize.ToString("X4") + Strings.GetString(163444) + messagehexsub2 + Strings.GetString(145852);
                                 }
                             }
                             else
@@ -1559,15 +1559,15 @@ namespace LannoVel
                                 datatotalsize = datasubtotalsize + 4;
                                 if (lebjects[i].RFIDTextencoding == 0)
                                 {
-                                    messagehex = Strings.Iv5ToyC1vA(163504) + datasubtotalsize.ToString("X2") + Strings.Iv5ToyC1vA(163424) + messagehexsub2 + Strings.Iv5ToyC1vA(145852);
+                                    messagehex = Strings.GetString(163504) + datasubtotalsize.ToString("X2") + Strings.GetString(163424) + messagehexsub2 + Strings.GetString(145852);
                                 }
                                 else if (lebjects[i].RFIDTextencoding == 1)
                                 {
-                                    messagehex = Strings.Iv5ToyC1vA(163504) + datasubtotalsize.ToString("X2") + Strings.Iv5ToyC1vA(163424) + messagehexsub2 + Strings.Iv5ToyC1vA(145852);
+                                    messagehex = Strings.GetString(163504) + datasubtotalsize.ToString("X2") + Strings.GetString(163424) + messagehexsub2 + Strings.GetString(145852);
                                 }
                                 else
                                 {
-                                    messagehex = Strings.Iv5ToyC1vA(163504) + datasubtotalsize.ToString("X2") + Strings.Iv5ToyC1vA(163444) + messagehexsub2 + Strings.Iv5ToyC1vA(145852);
+                                    messagehex = Strings.GetString(163504) + datasubtotalsize.ToString("X2") + Strings.GetString(163444) + messagehexsub2 + Strings.GetString(145852);
                                 }
                             }
 
@@ -1593,17 +1593,17 @@ namespace LannoVel
                             int bytenumber = message.Length + 3;
                             if (lebjects[i].RFIDTextencoding == 0)
                             {
-                                messagehexsub2 = StringToHexString(message, Strings.Iv5ToyC1vA(163410));
+                                messagehexsub2 = StringToHexString(message, Strings.GetString(163410));
                             }
                             else if (lebjects[i].RFIDTextencoding == 1)
                             {
-                                messagehexsub2 = StringToHexString(message, Strings.Iv5ToyC1vA(48032));
+                                messagehexsub2 = StringToHexString(message, Strings.GetString(48032));
                             }
                             else
                             {
-                                messagehexsub2 = StringToHexString(message, Strings.Iv5ToyC1vA(48016));
+                                messagehexsub2 = StringToHexString(message, Strings.GetString(48016));
                             }
-                            messagehex = Strings.Iv5ToyC1vA(5770) + bytenumber.ToString("X2") + Strings.Iv5ToyC1vA(163566) + needsizesub.ToString("X2") + messagehexsub2 + Strings.Iv5ToyC1vA(145852);
+                            messagehex = Strings.GetString(5770) + bytenumber.ToString("X2") + Strings.GetString(163566) + needsizesub.ToString("X2") + messagehexsub2 + Strings.GetString(145852);
 
                             if (lebjects[i].RFIDEncodertype == 2)
                             {
@@ -1620,7 +1620,7 @@ namespace LannoVel
                             // fixed byte sequence read through Encoding.Default, the machine's
                             // ANSI code page, so the joiner's hex depends on that code page. With
                             // three or more parts, only the first is used.
-                            string[] messages = message.Split(new string[] { Strings.Iv5ToyC1vA(163578) }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] messages = message.Split(new string[] { Strings.GetString(163578) }, StringSplitOptions.RemoveEmptyEntries);
                             if (messages.Length == 2)
                             {
                                 messagehexsub = messages[0] + Encoding.Default.GetString(new byte[] { 82, 21, 37 }) + messages[1];
@@ -1630,8 +1630,8 @@ namespace LannoVel
                                 messagehexsub = messages[0];
                             }
 
-                            messagehexsub2 = StringToHexString(messagehexsub, Strings.Iv5ToyC1vA(163410));
-                            messagehex = Strings.Iv5ToyC1vA(163590) + messagehexsub2 + Strings.Iv5ToyC1vA(145852);
+                            messagehexsub2 = StringToHexString(messagehexsub, Strings.GetString(163410));
+                            messagehex = Strings.GetString(163590) + messagehexsub2 + Strings.GetString(145852);
                             #endregion
                         }
 
@@ -1757,7 +1757,7 @@ namespace LannoVel
 
                             // The retry count always leads the RFID command text for these encoder
                             // types.
-                            barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(163614) + lebjects[i].RFIDerrortimes + Strings.Iv5ToyC1vA(163634);
+                            barcode_barcodestr = barcode_barcodestr + Strings.GetString(163614) + lebjects[i].RFIDerrortimes + Strings.GetString(163634);
                             // This path is taken for encoder type 4 or whenever the global
                             // rfidworkingmode is 2, regardless of the object's other settings.
                             if (lebjects[i].RFIDEncodertype == 4 || CommonClass.rfidworkingmode == 2)//高频
@@ -1771,23 +1771,23 @@ namespace LannoVel
                                     if (labelObjects[i].RFIDtidcontrol == 3 || labelObjects[i].RFIDepccontrol == 3 ||
                                         labelObjects[i].RFIDuser0control == 5 || labelObjects[i].RFIDsecuritycontrol == 3)
                                     {
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(163646) + RFIDoldaccesspassword + Strings.Iv5ToyC1vA(163656) + RFIDaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                        barcode_barcodestr = barcode_barcodestr + Strings.GetString(163646) + RFIDoldaccesspassword + Strings.GetString(163656) + RFIDaccesspassword + Strings.GetString(162422);
                                     }
                                     if (labelObjects[i].RFIDtidcontrol > 1)
                                     {
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(163666) + RFIDoldaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                        barcode_barcodestr = barcode_barcodestr + Strings.GetString(163666) + RFIDoldaccesspassword + Strings.GetString(162422);
                                     }
                                     if (labelObjects[i].RFIDsecuritycontrol > 1)
                                     {
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(163688) + RFIDoldaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                        barcode_barcodestr = barcode_barcodestr + Strings.GetString(163688) + RFIDoldaccesspassword + Strings.GetString(162422);
                                     }
                                     if (labelObjects[i].RFIDepccontrol > 1)
                                     {
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(163710) + RFIDoldaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                        barcode_barcodestr = barcode_barcodestr + Strings.GetString(163710) + RFIDoldaccesspassword + Strings.GetString(162422);
                                     }
                                     if (labelObjects[i].RFIDuser0control > 3)
                                     {
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(163732) + RFIDoldaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                        barcode_barcodestr = barcode_barcodestr + Strings.GetString(163732) + RFIDoldaccesspassword + Strings.GetString(162422);
                                     }
                                 }
                                 // The data write comes after the unlocks and before the kill
@@ -1800,17 +1800,17 @@ namespace LannoVel
                                     // index is always 0. Any other value emits no write command.
                                     if (labelObjects[i].RFIDDatablock == 0)
                                     {
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(163754) + messagesize + Strings.Iv5ToyC1vA(124288) + blocknum + Strings.Iv5ToyC1vA(163774) + messagehex + Strings.Iv5ToyC1vA(162422);
+                                        barcode_barcodestr = barcode_barcodestr + Strings.GetString(163754) + messagesize + Strings.GetString(124288) + blocknum + Strings.GetString(163774) + messagehex + Strings.GetString(162422);
                                     }
                                     else if (labelObjects[i].RFIDDatablock == 1)
                                     {
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(163754) + messagesize + Strings.Iv5ToyC1vA(163808) + blocknum + Strings.Iv5ToyC1vA(163774) + messagehex + Strings.Iv5ToyC1vA(162422);
+                                        barcode_barcodestr = barcode_barcodestr + Strings.GetString(163754) + messagesize + Strings.GetString(163808) + blocknum + Strings.GetString(163774) + messagehex + Strings.GetString(162422);
                                     }
                                 }
 
                                 if (labelObjects[i].usekillpwd)//需要销毁密码
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(163818) + RFIDkillpassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(163818) + RFIDkillpassword + Strings.GetString(162422);
                                 }
 
                                 // The new access password is set after the data, and the lock
@@ -1818,25 +1818,25 @@ namespace LannoVel
                                 // password also passes the eight-character test.
                                 if (RFIDaccesspassword.Length == 8 && string.Compare(RFIDaccesspassword, "FFFFFFFF") != 0)//是标准密码的长度才算数
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(163646) + RFIDoldaccesspassword + Strings.Iv5ToyC1vA(163656) + RFIDaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(163646) + RFIDoldaccesspassword + Strings.GetString(163656) + RFIDaccesspassword + Strings.GetString(162422);
 
                                     if (labelObjects[i].RFIDsecuritycontrol == 1)
                                     {
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(163828) + RFIDaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                        barcode_barcodestr = barcode_barcodestr + Strings.GetString(163828) + RFIDaccesspassword + Strings.GetString(162422);
                                     }
                                     if (labelObjects[i].RFIDtidcontrol == 1)
                                     {
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(163850) + RFIDaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                        barcode_barcodestr = barcode_barcodestr + Strings.GetString(163850) + RFIDaccesspassword + Strings.GetString(162422);
                                     }
                                     if (labelObjects[i].RFIDepccontrol == 1)
                                     {
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(163872) + RFIDaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                        barcode_barcodestr = barcode_barcodestr + Strings.GetString(163872) + RFIDaccesspassword + Strings.GetString(162422);
                                     }
                                     // User-area values 1 to 3 are passed into the lock command
                                     // itself. Values above 3 were handled in the unlock phase.
                                     if (labelObjects[i].RFIDuser0control >= 1 && labelObjects[i].RFIDuser0control <= 3)
                                     {
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(163894) + labelObjects[i].RFIDuser0control.ToString() + Strings.Iv5ToyC1vA(162562) + RFIDaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                        barcode_barcodestr = barcode_barcodestr + Strings.GetString(163894) + labelObjects[i].RFIDuser0control.ToString() + Strings.GetString(162562) + RFIDaccesspassword + Strings.GetString(162422);
                                     }
                                 }
 
@@ -1844,38 +1844,38 @@ namespace LannoVel
                                 // one.
                                 if (labelObjects[i].RFIDgjbresetreadpwd)
                                 {
-                                    barcode_barcodestr += Strings.Iv5ToyC1vA(163910);
+                                    barcode_barcodestr += Strings.GetString(163910);
                                 }
                                 else if (string.Compare(labelObjects[i].RFIDgjboldwritepwd, "FFFFFFFF") != 0 || string.Compare(labelObjects[i].RFIDgjbreadpwd, "FFFFFFFF") != 0)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(163968) + labelObjects[i].RFIDgjboldwritepwd + Strings.Iv5ToyC1vA(163656) + labelObjects[i].RFIDgjbreadpwd + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(163968) + labelObjects[i].RFIDgjboldwritepwd + Strings.GetString(163656) + labelObjects[i].RFIDgjbreadpwd + Strings.GetString(162422);
                                 }
 
                                 // The write-password change is sent when either the old or the new
                                 // write password differs from "FFFFFFFF".
                                 if (string.Compare(labelObjects[i].RFIDgjboldwritepwd, "FFFFFFFF") != 0 || string.Compare(labelObjects[i].RFIDgjbnewwritepwd, "FFFFFFFF") != 0)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(163982) + labelObjects[i].RFIDgjboldwritepwd + Strings.Iv5ToyC1vA(163656) + labelObjects[i].RFIDgjbnewwritepwd + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(163982) + labelObjects[i].RFIDgjboldwritepwd + Strings.GetString(163656) + labelObjects[i].RFIDgjbnewwritepwd + Strings.GetString(162422);
                                 }
 
                                 // Exactly one of each pair is always appended, so these settings
                                 // are sent on every label.
                                 if (labelObjects[i].RFIDgjbepcencode)
                                 {
-                                    barcode_barcodestr += Strings.Iv5ToyC1vA(163996);
+                                    barcode_barcodestr += Strings.GetString(163996);
                                 }
                                 else
                                 {
-                                    barcode_barcodestr += Strings.Iv5ToyC1vA(164010);
+                                    barcode_barcodestr += Strings.GetString(164010);
                                 }
 
                                 if (labelObjects[i].RFIDgjbuserencode)
                                 {
-                                    barcode_barcodestr += Strings.Iv5ToyC1vA(164024);
+                                    barcode_barcodestr += Strings.GetString(164024);
                                 }
                                 else
                                 {
-                                    barcode_barcodestr += Strings.Iv5ToyC1vA(164038);
+                                    barcode_barcodestr += Strings.GetString(164038);
                                 }
                             }
                             else
@@ -1887,104 +1887,104 @@ namespace LannoVel
                                 // passwords here are used without a length test.
                                 if (lebjects[i].RFIDepccontrol == 2 || lebjects[i].RFIDepccontrol == 5 || lebjects[i].RFIDepccontrol == 6)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164052) + RFIDoldaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164052) + RFIDoldaccesspassword + Strings.GetString(162422);
                                 }
                                 else if (lebjects[i].RFIDepccontrol == 4)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164070) + RFIDoldaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164070) + RFIDoldaccesspassword + Strings.GetString(162422);
                                 }
 
                                 if (lebjects[i].RFIDusercontrol == 2 || lebjects[i].RFIDusercontrol == 5 || lebjects[i].RFIDusercontrol == 6)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164088) + RFIDoldaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164088) + RFIDoldaccesspassword + Strings.GetString(162422);
                                 }
                                 else if (lebjects[i].RFIDusercontrol == 4)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164106) + RFIDoldaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164106) + RFIDoldaccesspassword + Strings.GetString(162422);
                                 }
 
                                 if (lebjects[i].RFIDtidcontrol == 2 || lebjects[i].RFIDtidcontrol == 5 || lebjects[i].RFIDtidcontrol == 6)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164124) + RFIDoldaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164124) + RFIDoldaccesspassword + Strings.GetString(162422);
                                 }
                                 else if (lebjects[i].RFIDtidcontrol == 4)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164142) + RFIDoldaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164142) + RFIDoldaccesspassword + Strings.GetString(162422);
                                 }
 
                                 if (lebjects[i].RFIDaccesspwdcontrol == 2 || lebjects[i].RFIDaccesspwdcontrol == 5 || lebjects[i].RFIDaccesspwdcontrol == 6)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164160) + RFIDoldaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164160) + RFIDoldaccesspassword + Strings.GetString(162422);
                                 }
                                 else if (lebjects[i].RFIDaccesspwdcontrol == 4)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164178) + RFIDoldaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164178) + RFIDoldaccesspassword + Strings.GetString(162422);
                                 }
 
                                 if (lebjects[i].RFIDkillpwdcontrol == 2 || lebjects[i].RFIDkillpwdcontrol == 5 || lebjects[i].RFIDkillpwdcontrol == 6)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164196) + RFIDoldaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164196) + RFIDoldaccesspassword + Strings.GetString(162422);
                                 }
                                 else if (lebjects[i].RFIDkillpwdcontrol == 4)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164214) + RFIDoldaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164214) + RFIDoldaccesspassword + Strings.GetString(162422);
                                 }
 
                                 if (!string.IsNullOrEmpty(messagehex))
                                 {
                                     // The write carries messagesize in bytes and needbytes derived
                                     // from RFIDDatablock.
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(163754) + messagesize + Strings.Iv5ToyC1vA(6168) + needbytes + Strings.Iv5ToyC1vA(162562) + messagehex + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(163754) + messagesize + Strings.GetString(6168) + needbytes + Strings.GetString(162562) + messagehex + Strings.GetString(162422);
                                 }
 
                                 if (lebjects[i].usekillpwd)//需要销毁密码
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164232) + RFIDkillpassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164232) + RFIDkillpassword + Strings.GetString(162422);
                                 }
 
                                 if (lebjects[i].RFIDepccontrol == 1 || lebjects[i].RFIDepccontrol == 5)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164250) + RFIDaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164250) + RFIDaccesspassword + Strings.GetString(162422);
                                 }
                                 else if (lebjects[i].RFIDepccontrol == 3 || lebjects[i].RFIDepccontrol == 6)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164268) + RFIDaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164268) + RFIDaccesspassword + Strings.GetString(162422);
                                 }
 
                                 if (lebjects[i].RFIDusercontrol == 1 || lebjects[i].RFIDusercontrol == 5)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164286) + RFIDaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164286) + RFIDaccesspassword + Strings.GetString(162422);
                                 }
                                 else if (lebjects[i].RFIDusercontrol == 3 || lebjects[i].RFIDusercontrol == 6)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164304) + RFIDaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164304) + RFIDaccesspassword + Strings.GetString(162422);
                                 }
 
                                 if (lebjects[i].RFIDtidcontrol == 1 || lebjects[i].RFIDtidcontrol == 5)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164322) + RFIDaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164322) + RFIDaccesspassword + Strings.GetString(162422);
                                 }
                                 else if (lebjects[i].RFIDtidcontrol == 3 || lebjects[i].RFIDtidcontrol == 6)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164340) + RFIDaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164340) + RFIDaccesspassword + Strings.GetString(162422);
                                 }
 
                                 if (lebjects[i].RFIDaccesspwdcontrol == 1 || lebjects[i].RFIDaccesspwdcontrol == 5)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164358) + RFIDaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164358) + RFIDaccesspassword + Strings.GetString(162422);
                                 }
                                 else if (lebjects[i].RFIDaccesspwdcontrol == 3 || lebjects[i].RFIDaccesspwdcontrol == 6)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164376) + RFIDaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164376) + RFIDaccesspassword + Strings.GetString(162422);
                                 }
 
                                 if (lebjects[i].RFIDkillpwdcontrol == 1 || lebjects[i].RFIDkillpwdcontrol == 5)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164394) + RFIDaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164394) + RFIDaccesspassword + Strings.GetString(162422);
                                 }
                                 else if (lebjects[i].RFIDkillpwdcontrol == 3 || lebjects[i].RFIDkillpwdcontrol == 6)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164412) + RFIDaccesspassword + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164412) + RFIDaccesspassword + Strings.GetString(162422);
                                 }
                             }
                         }
@@ -2021,14 +2021,14 @@ namespace LannoVel
                             // write, even when the label holds several RFID objects.
                             if (RFIDrelatedtolabel == false)//只打印一次
                             {
-                                barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(161740) + lebjects[i].RFIDEncodertype + Strings.Iv5ToyC1vA(6168) + lebjects[i].RFIDerrortimes + Strings.Iv5ToyC1vA(6168) + lebjects[i].HFmodulepower + Strings.Iv5ToyC1vA(108408);
+                                barcode_barcodestr = barcode_barcodestr + Strings.GetString(161740) + lebjects[i].RFIDEncodertype + Strings.GetString(6168) + lebjects[i].RFIDerrortimes + Strings.GetString(6168) + lebjects[i].HFmodulepower + Strings.GetString(108408);
                                 if (lebjects[i].HFreadverifylabel)
                                 {
-                                    barcode_barcodestr += Strings.Iv5ToyC1vA(164430);
+                                    barcode_barcodestr += Strings.GetString(164430);
                                 }
                                 else
                                 {
-                                    barcode_barcodestr += Strings.Iv5ToyC1vA(164444);
+                                    barcode_barcodestr += Strings.GetString(164444);
                                 }
                                 RFIDrelatedtolabel = true;
                             }
@@ -2052,13 +2052,13 @@ namespace LannoVel
                                         else allmessage = messagehex.Substring(j * 32);
 
                                         int allbytes = Convert.ToInt32(Math.Ceiling((double)(allmessage.Length / 8f)));
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164458) + RFIDDatomicity.ToString() + Strings.Iv5ToyC1vA(164466) + startblock + Strings.Iv5ToyC1vA(6168) + allbytes + Strings.Iv5ToyC1vA(162562) + allmessage + Strings.Iv5ToyC1vA(162422);
+                                        barcode_barcodestr = barcode_barcodestr + Strings.GetString(164458) + RFIDDatomicity.ToString() + Strings.GetString(164466) + startblock + Strings.GetString(6168) + allbytes + Strings.GetString(162562) + allmessage + Strings.GetString(162422);
                                         RFIDDatomicity++;
                                     }
                                 }
                                 else
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164476) + lebjects[i].HFstartblock + Strings.Iv5ToyC1vA(6168) + messagesize + Strings.Iv5ToyC1vA(162562) + messagehex + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164476) + lebjects[i].HFstartblock + Strings.GetString(6168) + messagesize + Strings.GetString(162562) + messagehex + Strings.GetString(162422);
                                 }
                             }
 
@@ -2068,11 +2068,11 @@ namespace LannoVel
                             {
                                 if (lebjects[i].Controlarea15693 == 1)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164488) + lebjects[i].Controlvalue15693 + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164488) + lebjects[i].Controlvalue15693 + Strings.GetString(162422);
                                 }
                                 else if (lebjects[i].Controlarea15693 == 2)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164512) + lebjects[i].Controlvalue15693 + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164512) + lebjects[i].Controlvalue15693 + Strings.GetString(162422);
                                 }
                             }
                         }
@@ -2080,7 +2080,7 @@ namespace LannoVel
                         {
                             if (lebjects[i].RFIDDatatype >= 2 && lebjects[i].RFIDDatatype <= 4)//URI
                             {
-                                messagehex = Strings.Iv5ToyC1vA(164536) + messagehex;
+                                messagehex = Strings.GetString(164536) + messagehex;
                                 // These assignments write into the object itself, so the forced
                                 // start block and alignment stay in place for later labels.
                                 lebjects[i].HFstartblock = 1;
@@ -2117,14 +2117,14 @@ namespace LannoVel
 
                             if (RFIDrelatedtolabel == false)//只打印一次
                             {
-                                barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(161740) + lebjects[i].RFIDEncodertype + Strings.Iv5ToyC1vA(6168) + lebjects[i].RFIDerrortimes + Strings.Iv5ToyC1vA(6168) + lebjects[i].HFmodulepower + Strings.Iv5ToyC1vA(108408);
+                                barcode_barcodestr = barcode_barcodestr + Strings.GetString(161740) + lebjects[i].RFIDEncodertype + Strings.GetString(6168) + lebjects[i].RFIDerrortimes + Strings.GetString(6168) + lebjects[i].HFmodulepower + Strings.GetString(108408);
                                 if (lebjects[i].HFreadverifylabel)
                                 {
-                                    barcode_barcodestr += Strings.Iv5ToyC1vA(164430);
+                                    barcode_barcodestr += Strings.GetString(164430);
                                 }
                                 else
                                 {
-                                    barcode_barcodestr += Strings.Iv5ToyC1vA(164444);
+                                    barcode_barcodestr += Strings.GetString(164444);
                                 }
                                 RFIDrelatedtolabel = true;
                             }
@@ -2174,7 +2174,7 @@ namespace LannoVel
                                     // the one at the limit.
                                     if (block_size < 64)
                                     {
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164458) + RFIDDatomicity.ToString() + Strings.Iv5ToyC1vA(164466) + block_size + Strings.Iv5ToyC1vA(164668) + allmessage + Strings.Iv5ToyC1vA(162422);
+                                        barcode_barcodestr = barcode_barcodestr + Strings.GetString(164458) + RFIDDatomicity.ToString() + Strings.GetString(164466) + block_size + Strings.GetString(164668) + allmessage + Strings.GetString(162422);
                                         RFIDDatomicity++;
                                         block_size = block_size + 1;
                                     }
@@ -2186,11 +2186,11 @@ namespace LannoVel
                             // for them.
                             if (lebjects[i].RFIDDatatype >= 2 && lebjects[i].RFIDDatatype <= 4)
                             {
-                                barcode_barcodestr += Strings.Iv5ToyC1vA(164680);
+                                barcode_barcodestr += Strings.GetString(164680);
 
                                 for (int ii = 1; ii <= 15; ii++)
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164818) + ii.ToString() + Strings.Iv5ToyC1vA(164826);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164818) + ii.ToString() + Strings.GetString(164826);
                                 }
                             }
                             else if (lebjects[i].Encrypt14443A && !string.IsNullOrEmpty(lebjects[i].KEYAoldpwd) && !string.IsNullOrEmpty(lebjects[i].KEYBoldpwd))//加密
@@ -2206,15 +2206,15 @@ namespace LannoVel
                                     // key change.
                                     if (lebjects[i].KEYAB14443A == 0 && !string.IsNullOrEmpty(lebjects[i].KEYAnewpwd))
                                     {
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164818) + lebjects[i].Sector14443A + Strings.Iv5ToyC1vA(162562) + lebjects[i].KEYAoldpwd + Strings.Iv5ToyC1vA(163656) + lebjects[i].KEYAnewpwd + Strings.Iv5ToyC1vA(164958) + lebjects[i].KEYAnewpwd + Strings.Iv5ToyC1vA(164972);
+                                        barcode_barcodestr = barcode_barcodestr + Strings.GetString(164818) + lebjects[i].Sector14443A + Strings.GetString(162562) + lebjects[i].KEYAoldpwd + Strings.GetString(163656) + lebjects[i].KEYAnewpwd + Strings.GetString(164958) + lebjects[i].KEYAnewpwd + Strings.GetString(164972);
                                     }
                                     else if (lebjects[i].KEYAB14443A == 1 && !string.IsNullOrEmpty(lebjects[i].KEYBnewpwd))
                                     {
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164818) + lebjects[i].Sector14443A + Strings.Iv5ToyC1vA(162562) + lebjects[i].KEYBoldpwd + Strings.Iv5ToyC1vA(163656) + lebjects[i].KEYBnewpwd + Strings.Iv5ToyC1vA(164984) + lebjects[i].KEYBnewpwd + Strings.Iv5ToyC1vA(164998);
+                                        barcode_barcodestr = barcode_barcodestr + Strings.GetString(164818) + lebjects[i].Sector14443A + Strings.GetString(162562) + lebjects[i].KEYBoldpwd + Strings.GetString(163656) + lebjects[i].KEYBnewpwd + Strings.GetString(164984) + lebjects[i].KEYBnewpwd + Strings.GetString(164998);
                                     }
                                     else if (!string.IsNullOrEmpty(lebjects[i].KEYAnewpwd) && !string.IsNullOrEmpty(lebjects[i].KEYBnewpwd))
                                     {
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164818) + lebjects[i].Sector14443A + Strings.Iv5ToyC1vA(162562) + lebjects[i].KEYAoldpwd + Strings.Iv5ToyC1vA(163656) + lebjects[i].KEYAnewpwd + Strings.Iv5ToyC1vA(164958) + lebjects[i].KEYBnewpwd + Strings.Iv5ToyC1vA(164998);
+                                        barcode_barcodestr = barcode_barcodestr + Strings.GetString(164818) + lebjects[i].Sector14443A + Strings.GetString(162562) + lebjects[i].KEYAoldpwd + Strings.GetString(163656) + lebjects[i].KEYAnewpwd + Strings.GetString(164958) + lebjects[i].KEYBnewpwd + Strings.GetString(164998);
                                     }
 
                                     // The access-control part is appended whether or not a key
@@ -2223,11 +2223,11 @@ namespace LannoVel
                                     // used.
                                     if (lebjects[i].Encrypt14443AControl)
                                     {
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(5718) + lebjects[i].Encrypt14443AControlvalue + Strings.Iv5ToyC1vA(165010);
+                                        barcode_barcodestr = barcode_barcodestr + Strings.GetString(5718) + lebjects[i].Encrypt14443AControlvalue + Strings.GetString(165010);
                                     }
                                     else
                                     {
-                                        barcode_barcodestr += Strings.Iv5ToyC1vA(165024);
+                                        barcode_barcodestr += Strings.GetString(165024);
                                     }
                                 }
                                 else if (erasepage.Count > 0)
@@ -2240,24 +2240,24 @@ namespace LannoVel
                                     {
                                         if (lebjects[i].KEYAB14443A == 0 && !string.IsNullOrEmpty(lebjects[i].KEYAnewpwd))
                                         {
-                                            barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164818) + tmp + Strings.Iv5ToyC1vA(162562) + lebjects[i].KEYAoldpwd + Strings.Iv5ToyC1vA(163656) + lebjects[i].KEYAnewpwd + Strings.Iv5ToyC1vA(164958) + lebjects[i].KEYAnewpwd + Strings.Iv5ToyC1vA(164972);
+                                            barcode_barcodestr = barcode_barcodestr + Strings.GetString(164818) + tmp + Strings.GetString(162562) + lebjects[i].KEYAoldpwd + Strings.GetString(163656) + lebjects[i].KEYAnewpwd + Strings.GetString(164958) + lebjects[i].KEYAnewpwd + Strings.GetString(164972);
                                         }
                                         else if (lebjects[i].KEYAB14443A == 1 && !string.IsNullOrEmpty(lebjects[i].KEYBnewpwd))
                                         {
-                                            barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164818) + tmp + Strings.Iv5ToyC1vA(162562) + lebjects[i].KEYBoldpwd + Strings.Iv5ToyC1vA(163656) + lebjects[i].KEYBnewpwd + Strings.Iv5ToyC1vA(164984) + lebjects[i].KEYBnewpwd + Strings.Iv5ToyC1vA(164998);
+                                            barcode_barcodestr = barcode_barcodestr + Strings.GetString(164818) + tmp + Strings.GetString(162562) + lebjects[i].KEYBoldpwd + Strings.GetString(163656) + lebjects[i].KEYBnewpwd + Strings.GetString(164984) + lebjects[i].KEYBnewpwd + Strings.GetString(164998);
                                         }
                                         else if (!string.IsNullOrEmpty(lebjects[i].KEYAnewpwd) && !string.IsNullOrEmpty(lebjects[i].KEYBnewpwd))
                                         {
-                                            barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164818) + tmp + Strings.Iv5ToyC1vA(162562) + lebjects[i].KEYAoldpwd + Strings.Iv5ToyC1vA(163656) + lebjects[i].KEYAnewpwd + Strings.Iv5ToyC1vA(164958) + lebjects[i].KEYBnewpwd + Strings.Iv5ToyC1vA(164998);
+                                            barcode_barcodestr = barcode_barcodestr + Strings.GetString(164818) + tmp + Strings.GetString(162562) + lebjects[i].KEYAoldpwd + Strings.GetString(163656) + lebjects[i].KEYAnewpwd + Strings.GetString(164958) + lebjects[i].KEYBnewpwd + Strings.GetString(164998);
                                         }
 
                                         if (lebjects[i].Encrypt14443AControl)
                                         {
-                                            barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(5718) + lebjects[i].Encrypt14443AControlvalue + Strings.Iv5ToyC1vA(165010);
+                                            barcode_barcodestr = barcode_barcodestr + Strings.GetString(5718) + lebjects[i].Encrypt14443AControlvalue + Strings.GetString(165010);
                                         }
                                         else
                                         {
-                                            barcode_barcodestr += Strings.Iv5ToyC1vA(165024);
+                                            barcode_barcodestr += Strings.GetString(165024);
                                         }
                                     }
                                 }
@@ -2293,14 +2293,14 @@ namespace LannoVel
 
                             if (RFIDrelatedtolabel == false)//只打印一次
                             {
-                                barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(161740) + lebjects[i].RFIDEncodertype + Strings.Iv5ToyC1vA(6168) + lebjects[i].RFIDerrortimes + Strings.Iv5ToyC1vA(6168) + lebjects[i].HFmodulepower + Strings.Iv5ToyC1vA(108408);
+                                barcode_barcodestr = barcode_barcodestr + Strings.GetString(161740) + lebjects[i].RFIDEncodertype + Strings.GetString(6168) + lebjects[i].RFIDerrortimes + Strings.GetString(6168) + lebjects[i].HFmodulepower + Strings.GetString(108408);
                                 if (lebjects[i].HFreadverifylabel)
                                 {
-                                    barcode_barcodestr += Strings.Iv5ToyC1vA(164430);
+                                    barcode_barcodestr += Strings.GetString(164430);
                                 }
                                 else
                                 {
-                                    barcode_barcodestr += Strings.Iv5ToyC1vA(164444);
+                                    barcode_barcodestr += Strings.GetString(164444);
                                 }
                                 RFIDrelatedtolabel = true;
                             }
@@ -2322,13 +2322,13 @@ namespace LannoVel
                                         else allmessage = messagehex.Substring(j * 32);
 
                                         int allbytes = Convert.ToInt32(Math.Ceiling((double)(allmessage.Length / 8f)));
-                                        barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164458) + RFIDDatomicity.ToString() + Strings.Iv5ToyC1vA(164466) + startblock + Strings.Iv5ToyC1vA(6168) + allbytes + Strings.Iv5ToyC1vA(162562) + allmessage + Strings.Iv5ToyC1vA(162422);
+                                        barcode_barcodestr = barcode_barcodestr + Strings.GetString(164458) + RFIDDatomicity.ToString() + Strings.GetString(164466) + startblock + Strings.GetString(6168) + allbytes + Strings.GetString(162562) + allmessage + Strings.GetString(162422);
                                         RFIDDatomicity++;
                                     }
                                 }
                                 else
                                 {
-                                    barcode_barcodestr = barcode_barcodestr + Strings.Iv5ToyC1vA(164476) + lebjects[i].HFstartblock + Strings.Iv5ToyC1vA(6168) + messagesize + Strings.Iv5ToyC1vA(162562) + messagehex + Strings.Iv5ToyC1vA(162422);
+                                    barcode_barcodestr = barcode_barcodestr + Strings.GetString(164476) + lebjects[i].HFstartblock + Strings.GetString(6168) + messagesize + Strings.GetString(162562) + messagehex + Strings.GetString(162422);
                                 }
                             }
 
@@ -2338,12 +2338,12 @@ namespace LannoVel
                             {
                                 if (lebjects[i].HFlabeltype == 0)
                                 {
-                                    barcode_barcodestr += Strings.Iv5ToyC1vA(165056);
-                                    barcode_barcodestr += Strings.Iv5ToyC1vA(165100);
+                                    barcode_barcodestr += Strings.GetString(165056);
+                                    barcode_barcodestr += Strings.GetString(165100);
                                 }
                                 else if (lebjects[i].HFlabeltype == 3)
                                 {
-                                    barcode_barcodestr += Strings.Iv5ToyC1vA(165056);
+                                    barcode_barcodestr += Strings.GetString(165056);
                                 }
                             }
                         }

@@ -88,17 +88,17 @@ namespace LannoVel
             {
                 // The message language is chosen by the prefix of LannoVelLanguage. Any language
                 // matching neither prefix gets the third text.
-                if (CommonClass.LannoVelLanguage.StartsWith(StringLookup.Iv5ToyC1vA(23192)))
+                if (CommonClass.LannoVelLanguage.StartsWith(StringLookup.GetString(23192)))
                 {
-                    MessageBox.Show(StringLookup.Iv5ToyC1vA(165146), StringLookup.Iv5ToyC1vA(39750), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
+                    MessageBox.Show(StringLookup.GetString(165146), StringLookup.GetString(39750), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
                 }
-                else if (CommonClass.LannoVelLanguage.StartsWith(StringLookup.Iv5ToyC1vA(38406)))
+                else if (CommonClass.LannoVelLanguage.StartsWith(StringLookup.GetString(38406)))
                 {
-                    MessageBox.Show(StringLookup.Iv5ToyC1vA(165190), StringLookup.Iv5ToyC1vA(39750), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
+                    MessageBox.Show(StringLookup.GetString(165190), StringLookup.GetString(39750), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
                 }
                 else
                 {
-                    MessageBox.Show(StringLookup.Iv5ToyC1vA(165234), StringLookup.Iv5ToyC1vA(39750), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
+                    MessageBox.Show(StringLookup.GetString(165234), StringLookup.GetString(39750), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
                 }
                 return null;
             }
@@ -115,61 +115,61 @@ namespace LannoVel
             while (hasMore)
             {
                 string header = "";
-                header = header + StringLookup.Iv5ToyC1vA(165404);
+                header = header + StringLookup.GetString(165404);
                 // Only speeds 1 to 8 map to a command. Any other value sends no speed setting.
                 if (printSpeed == 1)
                 {
-                    header = header + StringLookup.Iv5ToyC1vA(165428);
+                    header = header + StringLookup.GetString(165428);
                 }
                 else if (printSpeed == 2)
                 {
-                    header = header + StringLookup.Iv5ToyC1vA(165442);
+                    header = header + StringLookup.GetString(165442);
                 }
                 else if (printSpeed == 3)
                 {
-                    header = header + StringLookup.Iv5ToyC1vA(165456);
+                    header = header + StringLookup.GetString(165456);
                 }
                 else if (printSpeed == 4)
                 {
-                    header = header + StringLookup.Iv5ToyC1vA(165470);
+                    header = header + StringLookup.GetString(165470);
                 }
                 else if (printSpeed == 5)
                 {
-                    header = header + StringLookup.Iv5ToyC1vA(165484);
+                    header = header + StringLookup.GetString(165484);
                 }
                 else if (printSpeed == 6)
                 {
-                    header = header + StringLookup.Iv5ToyC1vA(165498);
+                    header = header + StringLookup.GetString(165498);
                 }
                 else if (printSpeed == 7)
                 {
-                    header = header + StringLookup.Iv5ToyC1vA(165512);
+                    header = header + StringLookup.GetString(165512);
                 }
                 else if (printSpeed == 8)
                 {
-                    header = header + StringLookup.Iv5ToyC1vA(165526);
+                    header = header + StringLookup.GetString(165526);
                 }
-                header = header + StringLookup.Iv5ToyC1vA(7198) + printDarkness.ToString() + StringLookup.Iv5ToyC1vA(108408);
+                header = header + StringLookup.GetString(7198) + printDarkness.ToString() + StringLookup.GetString(108408);
                 // Converts mm to dots and rounds half up. Example: 105 mm at 203 dpi is 839.17
                 // dots, so 839 is sent. The cast truncates, so the +0.5 is what makes it round.
-                header = header + StringLookup.Iv5ToyC1vA(8838) + ((int) (((pageWidth * printer.printerdpi) / 25.4f) + 0.5f)).ToString() + StringLookup.Iv5ToyC1vA(108408);
+                header = header + StringLookup.GetString(8838) + ((int) (((pageWidth * printer.printerdpi) / 25.4f) + 0.5f)).ToString() + StringLookup.GetString(108408);
                 // Only the text after the height depends on labelhavegap. The height value is the
                 // same on both branches.
-                header = labelhavegap ? (header + StringLookup.Iv5ToyC1vA(7558) + ((int) (((pageHeight * printer.printerdpi) / 25.4f) + 0.5f)).ToString() + StringLookup.Iv5ToyC1vA(165540)) : (header + StringLookup.Iv5ToyC1vA(7558) + ((int) (((pageHeight * printer.printerdpi) / 25.4f) + 0.5f)).ToString() + StringLookup.Iv5ToyC1vA(163634));
-                header = header + StringLookup.Iv5ToyC1vA(165554);
+                header = labelhavegap ? (header + StringLookup.GetString(7558) + ((int) (((pageHeight * printer.printerdpi) / 25.4f) + 0.5f)).ToString() + StringLookup.GetString(165540)) : (header + StringLookup.GetString(7558) + ((int) (((pageHeight * printer.printerdpi) / 25.4f) + 0.5f)).ToString() + StringLookup.GetString(163634));
+                header = header + StringLookup.GetString(165554);
                 if (this.PrintInverted)
                 {
-                    header = header + StringLookup.Iv5ToyC1vA(165564);
+                    header = header + StringLookup.GetString(165564);
                 }
                 else
                 {
-                    header = header + StringLookup.Iv5ToyC1vA(165576);
+                    header = header + StringLookup.GetString(165576);
                 }
                 // This path encodes with the caller's encoding. The image paths use
                 // CommonClass.softwareencoding.
                 commands.AddRange(encoding.GetBytes(header));
                 commands.AddRange(this.BuildLabelStream(labels, out hasMore, encoding));
-                commands.AddRange(encoding.GetBytes(StringLookup.Iv5ToyC1vA(165588)));
+                commands.AddRange(encoding.GetBytes(StringLookup.GetString(165588)));
             }
             return commands.ToArray();
         }
@@ -197,7 +197,7 @@ namespace LannoVel
             hasMore = this.RenderLabelSheet(graphics, labels, printer, out drawCommands, renderFlag);
             graphics.Dispose();
             // This particular text output aborts the job with no more labels and no bytes.
-            if (string.Compare(drawCommands, StringLookup.Iv5ToyC1vA(165604)) == 0)
+            if (string.Compare(drawCommands, StringLookup.GetString(165604)) == 0)
             {
                 hasMore = false;
                 return null;
@@ -225,43 +225,43 @@ namespace LannoVel
             // bytes added next.
             byte[] buffer = new BMPtoPCX { BmpImage = bmp }.GetPcxByte();
             string header = "";
-            header = header + StringLookup.Iv5ToyC1vA(165404);
+            header = header + StringLookup.GetString(165404);
             if (printSpeed == 1)
             {
-                header = header + StringLookup.Iv5ToyC1vA(165428);
+                header = header + StringLookup.GetString(165428);
             }
             else if (printSpeed == 2)
             {
-                header = header + StringLookup.Iv5ToyC1vA(165442);
+                header = header + StringLookup.GetString(165442);
             }
             else if (printSpeed == 3)
             {
-                header = header + StringLookup.Iv5ToyC1vA(165456);
+                header = header + StringLookup.GetString(165456);
             }
             else if (printSpeed == 4)
             {
-                header = header + StringLookup.Iv5ToyC1vA(165470);
+                header = header + StringLookup.GetString(165470);
             }
             else if (printSpeed == 5)
             {
-                header = header + StringLookup.Iv5ToyC1vA(165484);
+                header = header + StringLookup.GetString(165484);
             }
             else if (printSpeed == 6)
             {
-                header = header + StringLookup.Iv5ToyC1vA(165498);
+                header = header + StringLookup.GetString(165498);
             }
             else if (printSpeed == 7)
             {
-                header = header + StringLookup.Iv5ToyC1vA(165512);
+                header = header + StringLookup.GetString(165512);
             }
             else if (printSpeed == 8)
             {
-                header = header + StringLookup.Iv5ToyC1vA(165526);
+                header = header + StringLookup.GetString(165526);
             }
-            header = header + StringLookup.Iv5ToyC1vA(7198) + printDarkness.ToString() + StringLookup.Iv5ToyC1vA(108408);
-            header = header + StringLookup.Iv5ToyC1vA(8838) + ((int) (((pageWidth * printer.printerdpi) / 25.4f) + 0.5f)).ToString() + StringLookup.Iv5ToyC1vA(108408);
-            header = labelhavegap ? (header + StringLookup.Iv5ToyC1vA(7558) + ((int) (((pageHeight * printer.printerdpi) / 25.4f) + 0.5f)).ToString() + StringLookup.Iv5ToyC1vA(165540)) : (header + StringLookup.Iv5ToyC1vA(7558) + ((int) (((pageHeight * printer.printerdpi) / 25.4f) + 0.5f)).ToString() + StringLookup.Iv5ToyC1vA(163634));
-            header = header + StringLookup.Iv5ToyC1vA(165554);
+            header = header + StringLookup.GetString(7198) + printDarkness.ToString() + StringLookup.GetString(108408);
+            header = header + StringLookup.GetString(8838) + ((int) (((pageWidth * printer.printerdpi) / 25.4f) + 0.5f)).ToString() + StringLookup.GetString(108408);
+            header = labelhavegap ? (header + StringLookup.GetString(7558) + ((int) (((pageHeight * printer.printerdpi) / 25.4f) + 0.5f)).ToString() + StringLookup.GetString(165540)) : (header + StringLookup.GetString(7558) + ((int) (((pageHeight * printer.printerdpi) / 25.4f) + 0.5f)).ToString() + StringLookup.GetString(163634));
+            header = header + StringLookup.GetString(165554);
             commands.AddRange(CommonClass.softwareencoding.GetBytes(header));
             // Stays true when every variable on every label has type 0. An empty list also counts
             // as all fixed.
@@ -289,32 +289,32 @@ namespace LannoVel
             {
                 if (!hasMore || string.IsNullOrEmpty(imageId))
                 {
-                    imageId = StringLookup.Iv5ToyC1vA(165624);
+                    imageId = StringLookup.GetString(165624);
                     // The 165644 command is sent before each upload. When the image is not kept,
                     // it is sent again after printing.
-                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165644) + imageId + StringLookup.Iv5ToyC1vA(162422)));
-                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165654) + imageId + StringLookup.Iv5ToyC1vA(5718) + buffer.Length.ToString() + StringLookup.Iv5ToyC1vA(108408)));
+                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165644) + imageId + StringLookup.GetString(162422)));
+                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165654) + imageId + StringLookup.GetString(5718) + buffer.Length.ToString() + StringLookup.GetString(108408)));
                     commands.AddRange(buffer);
-                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(108408)));
-                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165664) + imageId + StringLookup.Iv5ToyC1vA(162422)));
+                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(108408)));
+                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165664) + imageId + StringLookup.GetString(162422)));
                     this.LastLabelId = imageId;
                 }
                 else
                 {
                     // Only the recall command is sent; the image bytes are not resent.
-                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165664) + imageId + StringLookup.Iv5ToyC1vA(162422)));
+                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165664) + imageId + StringLookup.GetString(162422)));
                 }
             }
             else
             {
                 // Next's upper bound is exclusive, so the number is 1000 to 9998. Fresh seeding
                 // from a Guid gives each call its own sequence.
-                imageId = StringLookup.Iv5ToyC1vA(165682) + new Random(Guid.NewGuid().GetHashCode()).Next(1000, 9999).ToString();
-                commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165644) + imageId + StringLookup.Iv5ToyC1vA(162422)));
-                commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165654) + imageId + StringLookup.Iv5ToyC1vA(5718) + buffer.Length.ToString() + StringLookup.Iv5ToyC1vA(108408)));
+                imageId = StringLookup.GetString(165682) + new Random(Guid.NewGuid().GetHashCode()).Next(1000, 9999).ToString();
+                commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165644) + imageId + StringLookup.GetString(162422)));
+                commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165654) + imageId + StringLookup.GetString(5718) + buffer.Length.ToString() + StringLookup.GetString(108408)));
                 commands.AddRange(buffer);
-                commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(108408)));
-                commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165664) + imageId + StringLookup.Iv5ToyC1vA(162422)));
+                commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(108408)));
+                commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165664) + imageId + StringLookup.GetString(162422)));
             }
             if (!string.IsNullOrEmpty(drawCommands))
             {
@@ -326,26 +326,26 @@ namespace LannoVel
             {
                 if (this.PeelOnly)
                 {
-                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165692)));
+                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165692)));
                 }
                 else if (this.CutOnly)
                 {
-                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165710)));
+                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165710)));
                 }
                 else
                 {
-                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165588)));
+                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165588)));
                 }
             }
             else
             {
-                commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165588)));
+                commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165588)));
             }
             // Mirrors the branch above: every image that is not reused by a later sheet of this job
             // is followed by the 165644 command.
             if (!allFixed || this.SkipLabelCache || !hasMore)
             {
-                commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165644) + imageId + StringLookup.Iv5ToyC1vA(162422)));
+                commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165644) + imageId + StringLookup.GetString(162422)));
             }
             bmp.Dispose();
             image.Dispose();
@@ -370,7 +370,7 @@ namespace LannoVel
             Graphics graphics = Graphics.FromImage(image);
             hasMore = this.RenderLabelSheet(graphics, labels, printer, out drawCommands, renderFlag);
             graphics.Dispose();
-            if (string.Compare(drawCommands, StringLookup.Iv5ToyC1vA(165604)) == 0)
+            if (string.Compare(drawCommands, StringLookup.GetString(165604)) == 0)
             {
                 hasMore = false;
                 return null;
@@ -395,51 +395,51 @@ namespace LannoVel
             Bitmap bmp = CommonClass.ConvertBMPTo1bpp(image, 0, false);
             byte[] buffer = new BMPtoPCX { BmpImage = bmp }.GetPcxByte();
             string header = "";
-            header = header + StringLookup.Iv5ToyC1vA(165404);
+            header = header + StringLookup.GetString(165404);
             if (printSpeed == 1)
             {
-                header = header + StringLookup.Iv5ToyC1vA(165428);
+                header = header + StringLookup.GetString(165428);
             }
             else if (printSpeed == 2)
             {
-                header = header + StringLookup.Iv5ToyC1vA(165442);
+                header = header + StringLookup.GetString(165442);
             }
             else if (printSpeed == 3)
             {
-                header = header + StringLookup.Iv5ToyC1vA(165456);
+                header = header + StringLookup.GetString(165456);
             }
             else if (printSpeed == 4)
             {
-                header = header + StringLookup.Iv5ToyC1vA(165470);
+                header = header + StringLookup.GetString(165470);
             }
             else if (printSpeed == 5)
             {
-                header = header + StringLookup.Iv5ToyC1vA(165484);
+                header = header + StringLookup.GetString(165484);
             }
             else if (printSpeed == 6)
             {
-                header = header + StringLookup.Iv5ToyC1vA(165498);
+                header = header + StringLookup.GetString(165498);
             }
             else if (printSpeed == 7)
             {
-                header = header + StringLookup.Iv5ToyC1vA(165512);
+                header = header + StringLookup.GetString(165512);
             }
             else if (printSpeed == 8)
             {
-                header = header + StringLookup.Iv5ToyC1vA(165526);
+                header = header + StringLookup.GetString(165526);
             }
-            header = header + StringLookup.Iv5ToyC1vA(7198) + printDarkness.ToString() + StringLookup.Iv5ToyC1vA(108408);
-            header = header + StringLookup.Iv5ToyC1vA(8838) + ((int) (((pageWidth * printer.printerdpi) / 25.4f) + 0.5f)).ToString() + StringLookup.Iv5ToyC1vA(108408);
-            header = labelhavegap ? (header + StringLookup.Iv5ToyC1vA(7558) + ((int) (((pageHeight * printer.printerdpi) / 25.4f) + 0.5f)).ToString() + StringLookup.Iv5ToyC1vA(165540)) : (header + StringLookup.Iv5ToyC1vA(7558) + ((int) (((pageHeight * printer.printerdpi) / 25.4f) + 0.5f)).ToString() + StringLookup.Iv5ToyC1vA(163634));
-            header = header + StringLookup.Iv5ToyC1vA(165554);
+            header = header + StringLookup.GetString(7198) + printDarkness.ToString() + StringLookup.GetString(108408);
+            header = header + StringLookup.GetString(8838) + ((int) (((pageWidth * printer.printerdpi) / 25.4f) + 0.5f)).ToString() + StringLookup.GetString(108408);
+            header = labelhavegap ? (header + StringLookup.GetString(7558) + ((int) (((pageHeight * printer.printerdpi) / 25.4f) + 0.5f)).ToString() + StringLookup.GetString(165540)) : (header + StringLookup.GetString(7558) + ((int) (((pageHeight * printer.printerdpi) / 25.4f) + 0.5f)).ToString() + StringLookup.GetString(163634));
+            header = header + StringLookup.GetString(165554);
             commands.AddRange(CommonClass.softwareencoding.GetBytes(header));
             // 1000 to 9998; two calls can draw the same number.
-            string imageId = StringLookup.Iv5ToyC1vA(165682) + new Random(Guid.NewGuid().GetHashCode()).Next(1000, 9999).ToString();
-            commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165644) + imageId + StringLookup.Iv5ToyC1vA(162422)));
-            commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165654) + imageId + StringLookup.Iv5ToyC1vA(5718) + buffer.Length.ToString() + StringLookup.Iv5ToyC1vA(108408)));
+            string imageId = StringLookup.GetString(165682) + new Random(Guid.NewGuid().GetHashCode()).Next(1000, 9999).ToString();
+            commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165644) + imageId + StringLookup.GetString(162422)));
+            commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165654) + imageId + StringLookup.GetString(5718) + buffer.Length.ToString() + StringLookup.GetString(108408)));
             commands.AddRange(buffer);
-            commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(108408)));
-            commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165664) + imageId + StringLookup.Iv5ToyC1vA(162422)));
+            commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(108408)));
+            commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165664) + imageId + StringLookup.GetString(162422)));
             if (!string.IsNullOrEmpty(drawCommands))
             {
                 commands.AddRange(CommonClass.softwareencoding.GetBytes(drawCommands));
@@ -448,23 +448,23 @@ namespace LannoVel
             {
                 if (this.PeelOnly)
                 {
-                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165692)));
+                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165692)));
                 }
                 else if (this.CutOnly)
                 {
-                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165710)));
+                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165710)));
                 }
                 else
                 {
-                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165588)));
+                    commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165588)));
                 }
             }
             else
             {
-                commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165588)));
+                commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165588)));
             }
             // Sent on every call, since this image is never reused.
-            commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.Iv5ToyC1vA(165644) + imageId + StringLookup.Iv5ToyC1vA(162422)));
+            commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165644) + imageId + StringLookup.GetString(162422)));
             bmp.Dispose();
             image.Dispose();
             return commands.ToArray();

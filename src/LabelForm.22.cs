@@ -216,7 +216,7 @@ namespace LannoVel
             // The dialog is chosen by a substring of ObjectName. The first key that matches wins,
             // so the order of these tests matters. If no key matches, no dialog opens, undoStack
             // is left alone and only the repaint runs.
-            if (objectName.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(140946)) != -1)
+            if (objectName.IndexOf(LocalizedText.StringTable.GetString(140946)) != -1)
             {
                 BarcodePropertyForm barcodePropertyForm = new BarcodePropertyForm();
                 barcodePropertyForm.PrinterDpi = this.printerInfo.printerdpi;
@@ -238,7 +238,7 @@ namespace LannoVel
                     this.undoStack.Pop();
                 }
             }
-            else if (objectName.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(116230)) != -1)
+            else if (objectName.IndexOf(LocalizedText.StringTable.GetString(116230)) != -1)
             {
                 TextPropertyForm textPropertyForm = new TextPropertyForm();
                 textPropertyForm.TextNewSet = false;
@@ -257,7 +257,7 @@ namespace LannoVel
                     this.undoStack.Pop();
                 }
             }
-            else if (objectName.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(140964)) != -1)
+            else if (objectName.IndexOf(LocalizedText.StringTable.GetString(140964)) != -1)
             {
                 LinePropertyForm linePropertyForm = new LinePropertyForm();
                 linePropertyForm.LabelObjectList = this.labelObjects;
@@ -273,7 +273,7 @@ namespace LannoVel
                     this.undoStack.Pop();
                 }
             }
-            else if (objectName.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(140976)) != -1)
+            else if (objectName.IndexOf(LocalizedText.StringTable.GetString(140976)) != -1)
             {
                 LinePropertyForm linePropertyForm2 = new LinePropertyForm();
                 linePropertyForm2.LabelObjectList = this.labelObjects;
@@ -320,7 +320,7 @@ namespace LannoVel
                     this.undoStack.Pop();
                 }
             }
-            else if (objectName.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(41750)) != -1)
+            else if (objectName.IndexOf(LocalizedText.StringTable.GetString(41750)) != -1)
             {
                 ImagePropertyForm imagePropertyForm = new ImagePropertyForm();
                 imagePropertyForm.LabelObjectList = this.labelObjects;
@@ -341,7 +341,7 @@ namespace LannoVel
                     this.undoStack.Pop();
                 }
             }
-            else if (objectName.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(140998)) != -1)
+            else if (objectName.IndexOf(LocalizedText.StringTable.GetString(140998)) != -1)
             {
                 RFIDPropertyForm rfidpropertyForm = new RFIDPropertyForm();
                 rfidpropertyForm.RfidNewSet = false;
@@ -404,7 +404,7 @@ namespace LannoVel
             }
             catch
             {
-                MessageBox.Show(LocalizedText.StringTable.Iv5ToyC1vA(167242), LocalizedText.StringTable.Iv5ToyC1vA(39750), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
+                MessageBox.Show(LocalizedText.StringTable.GetString(167242), LocalizedText.StringTable.GetString(39750), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
                 return;
             }
             if (this.selectedObjects.Count <= 0)
@@ -429,11 +429,11 @@ namespace LannoVel
             // Keeps the folder part of the save path, including the trailing separator. If the
             // separator key is absent, LastIndexOf gives -1, so +1 makes Substring(0, 0) return an
             // empty string.
-            string text = this.savefilepathname.Substring(0, this.savefilepathname.LastIndexOf(LocalizedText.StringTable.Iv5ToyC1vA(7998)) + 1);
+            string text = this.savefilepathname.Substring(0, this.savefilepathname.LastIndexOf(LocalizedText.StringTable.GetString(7998)) + 1);
             if (text.Length == 0)
             {
                 // Falls back to the desktop folder, ending in the same separator string.
-                text = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory) + LocalizedText.StringTable.Iv5ToyC1vA(7998);
+                text = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory) + LocalizedText.StringTable.GetString(7998);
             }
             SaveImageToPrinterForm saveImageToPrinterForm = new SaveImageToPrinterForm();
             saveImageToPrinterForm.ImageObject = imageObject;
@@ -445,35 +445,35 @@ namespace LannoVel
             {
                 return;
             }
-            MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(23192)) ? LocalizedText.StringTable.Iv5ToyC1vA(167890) : LocalizedText.StringTable.Iv5ToyC1vA(167862), LocalizedText.StringTable.Iv5ToyC1vA(99154), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(23192)) ? LocalizedText.StringTable.GetString(167890) : LocalizedText.StringTable.GetString(167862), LocalizedText.StringTable.GetString(99154), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
 
         private void OnPrintClick2(object a, EventArgs b)
         {
             string text = "";
-            if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(23192)))
+            if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(23192)))
             {
-                text = LocalizedText.StringTable.Iv5ToyC1vA(167908);
+                text = LocalizedText.StringTable.GetString(167908);
             }
-            else if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(38406)))
+            else if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(38406)))
             {
-                text = LocalizedText.StringTable.Iv5ToyC1vA(167964);
+                text = LocalizedText.StringTable.GetString(167964);
             }
             // The first of two confirmations; both must be answered Yes before anything is drawn
             // or sent.
-            if (MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(38406)) ? text : LocalizedText.StringTable.Iv5ToyC1vA(168020), LocalizedText.StringTable.Iv5ToyC1vA(99154), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) != DialogResult.Yes)
+            if (MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(38406)) ? text : LocalizedText.StringTable.GetString(168020), LocalizedText.StringTable.GetString(99154), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) != DialogResult.Yes)
             {
                 return;
             }
-            if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(23192)))
+            if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(23192)))
             {
-                text = LocalizedText.StringTable.Iv5ToyC1vA(168190);
+                text = LocalizedText.StringTable.GetString(168190);
             }
-            else if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(38406)))
+            else if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(38406)))
             {
-                text = LocalizedText.StringTable.Iv5ToyC1vA(168386);
+                text = LocalizedText.StringTable.GetString(168386);
             }
-            if (MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(38406)) ? text : LocalizedText.StringTable.Iv5ToyC1vA(168582), LocalizedText.StringTable.Iv5ToyC1vA(40534), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
+            if (MessageBox.Show(CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(38406)) ? text : LocalizedText.StringTable.GetString(168582), LocalizedText.StringTable.GetString(40534), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
             {
                 // Page size in millimetres: the two edge values plus every column and the gaps
                 // between them. For example, 2 columns 40 mm wide with a 2 mm gap and zero edges
@@ -509,25 +509,25 @@ namespace LannoVel
                 {
                     BmpImage = monoBitmap
                 }.GetPcxByte();
-                string text2 = LocalizedText.StringTable.Iv5ToyC1vA(169148);
+                string text2 = LocalizedText.StringTable.GetString(169148);
                 // The count written into this header is the byte length of the PCX data appended
                 // just below, so the header must be built after the PCX bytes are final and from
                 // the same array that is sent.
                 string s2 = string.Concat(new string[]
                 {
-                    LocalizedText.StringTable.Iv5ToyC1vA(169170),
+                    LocalizedText.StringTable.GetString(169170),
                     text2,
-                    LocalizedText.StringTable.Iv5ToyC1vA(169186),
+                    LocalizedText.StringTable.GetString(169186),
                     text2,
-                    LocalizedText.StringTable.Iv5ToyC1vA(5718),
+                    LocalizedText.StringTable.GetString(5718),
                     array.Length.ToString(),
-                    LocalizedText.StringTable.Iv5ToyC1vA(108408)
+                    LocalizedText.StringTable.GetString(108408)
                 });
                 List<byte> list = new List<byte>();
                 list.AddRange(CommonClass.softwareencoding.GetBytes(s2));
                 list.AddRange(array);
-                list.AddRange(CommonClass.softwareencoding.GetBytes(LocalizedText.StringTable.Iv5ToyC1vA(108408)));
-                list.AddRange(CommonClass.softwareencoding.GetBytes(LocalizedText.StringTable.Iv5ToyC1vA(169210) + text2 + LocalizedText.StringTable.Iv5ToyC1vA(169232)));
+                list.AddRange(CommonClass.softwareencoding.GetBytes(LocalizedText.StringTable.GetString(108408)));
+                list.AddRange(CommonClass.softwareencoding.GetBytes(LocalizedText.StringTable.GetString(169210) + text2 + LocalizedText.StringTable.GetString(169232)));
                 byte[] bytes = list.ToArray();
                 bool flag;
                 // Whether the driver is bypassed depends on the global UsePrinterNoDriver flag.
@@ -538,23 +538,23 @@ namespace LannoVel
                 }
                 else
                 {
-                    flag = PrinterClass.SendBytesToPrinter(this.printerInfo.printername, bytes, LocalizedText.StringTable.Iv5ToyC1vA(169254), false);
+                    flag = PrinterClass.SendBytesToPrinter(this.printerInfo.printername, bytes, LocalizedText.StringTable.GetString(169254), false);
                 }
                 // On a failed image send, the message language follows the LannoVelLanguage
                 // prefix, and the second block is never built.
                 if (!flag)
                 {
-                    if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(23192)))
+                    if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(23192)))
                     {
-                        MessageBox.Show(LocalizedText.StringTable.Iv5ToyC1vA(169282));
+                        MessageBox.Show(LocalizedText.StringTable.GetString(169282));
                         return;
                     }
-                    if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(38406)))
+                    if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(38406)))
                     {
-                        MessageBox.Show(LocalizedText.StringTable.Iv5ToyC1vA(169300));
+                        MessageBox.Show(LocalizedText.StringTable.GetString(169300));
                         return;
                     }
-                    MessageBox.Show(LocalizedText.StringTable.Iv5ToyC1vA(169318));
+                    MessageBox.Show(LocalizedText.StringTable.GetString(169318));
                     return;
                 }
                 else
@@ -566,64 +566,64 @@ namespace LannoVel
                     int num3 = this.printerInfo.printDarkness;
                     bool flag2 = this.printerInfo.labelhavegap;
                     string value = "";
-                    value += LocalizedText.StringTable.Iv5ToyC1vA(169356);
-                    value += LocalizedText.StringTable.Iv5ToyC1vA(169368);
-                    value += LocalizedText.StringTable.Iv5ToyC1vA(169396);
-                    value += LocalizedText.StringTable.Iv5ToyC1vA(165404);
+                    value += LocalizedText.StringTable.GetString(169356);
+                    value += LocalizedText.StringTable.GetString(169368);
+                    value += LocalizedText.StringTable.GetString(169396);
+                    value += LocalizedText.StringTable.GetString(165404);
                     // Only speed values 1 to 8 add a speed fragment; any other value adds nothing,
                     // and the command goes out without one.
                     if (num2 == 1)
                     {
-                        value += LocalizedText.StringTable.Iv5ToyC1vA(165428);
+                        value += LocalizedText.StringTable.GetString(165428);
                     }
                     else if (num2 == 2)
                     {
-                        value += LocalizedText.StringTable.Iv5ToyC1vA(165442);
+                        value += LocalizedText.StringTable.GetString(165442);
                     }
                     else if (num2 == 3)
                     {
-                        value += LocalizedText.StringTable.Iv5ToyC1vA(165456);
+                        value += LocalizedText.StringTable.GetString(165456);
                     }
                     else if (num2 == 4)
                     {
-                        value += LocalizedText.StringTable.Iv5ToyC1vA(165470);
+                        value += LocalizedText.StringTable.GetString(165470);
                     }
                     else if (num2 == 5)
                     {
-                        value += LocalizedText.StringTable.Iv5ToyC1vA(165484);
+                        value += LocalizedText.StringTable.GetString(165484);
                     }
                     else if (num2 == 6)
                     {
-                        value += LocalizedText.StringTable.Iv5ToyC1vA(165498);
+                        value += LocalizedText.StringTable.GetString(165498);
                     }
                     else if (num2 == 7)
                     {
-                        value += LocalizedText.StringTable.Iv5ToyC1vA(165512);
+                        value += LocalizedText.StringTable.GetString(165512);
                     }
                     else if (num2 == 8)
                     {
-                        value += LocalizedText.StringTable.Iv5ToyC1vA(165526);
+                        value += LocalizedText.StringTable.GetString(165526);
                     }
-                    value = value + LocalizedText.StringTable.Iv5ToyC1vA(7198) + num3.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(108408);
+                    value = value + LocalizedText.StringTable.GetString(7198) + num3.ToString() + LocalizedText.StringTable.GetString(108408);
                     // Uses the same rounding as the bitmap size, after any swap above, so for
                     // landscape this value comes from the original height.
-                    value = value + LocalizedText.StringTable.Iv5ToyC1vA(8838) + ((int)(width * this.printerInfo.printerdpi / 25.4f + 0.5f)).ToString() + LocalizedText.StringTable.Iv5ToyC1vA(108408);
+                    value = value + LocalizedText.StringTable.GetString(8838) + ((int)(width * this.printerInfo.printerdpi / 25.4f + 0.5f)).ToString() + LocalizedText.StringTable.GetString(108408);
                     // labelhavegap only chooses which terminator follows the height field; the
                     // height value is the same in both branches.
                     if (flag2)
                     {
-                        value = value + LocalizedText.StringTable.Iv5ToyC1vA(7558) + ((int)(height * this.printerInfo.printerdpi / 25.4f + 0.5f)).ToString() + LocalizedText.StringTable.Iv5ToyC1vA(165540);
+                        value = value + LocalizedText.StringTable.GetString(7558) + ((int)(height * this.printerInfo.printerdpi / 25.4f + 0.5f)).ToString() + LocalizedText.StringTable.GetString(165540);
                     }
                     else
                     {
-                        value = value + LocalizedText.StringTable.Iv5ToyC1vA(7558) + ((int)(height * this.printerInfo.printerdpi / 25.4f + 0.5f)).ToString() + LocalizedText.StringTable.Iv5ToyC1vA(163634);
+                        value = value + LocalizedText.StringTable.GetString(7558) + ((int)(height * this.printerInfo.printerdpi / 25.4f + 0.5f)).ToString() + LocalizedText.StringTable.GetString(163634);
                     }
-                    value += LocalizedText.StringTable.Iv5ToyC1vA(165554);
-                    value = value + LocalizedText.StringTable.Iv5ToyC1vA(165664) + text2 + LocalizedText.StringTable.Iv5ToyC1vA(162422);
-                    value += LocalizedText.StringTable.Iv5ToyC1vA(145478);
-                    value += LocalizedText.StringTable.Iv5ToyC1vA(169424);
-                    value += LocalizedText.StringTable.Iv5ToyC1vA(169436);
-                    value += LocalizedText.StringTable.Iv5ToyC1vA(169448);
+                    value += LocalizedText.StringTable.GetString(165554);
+                    value = value + LocalizedText.StringTable.GetString(165664) + text2 + LocalizedText.StringTable.GetString(162422);
+                    value += LocalizedText.StringTable.GetString(145478);
+                    value += LocalizedText.StringTable.GetString(169424);
+                    value += LocalizedText.StringTable.GetString(169436);
+                    value += LocalizedText.StringTable.GetString(169448);
                     byte[] array2 = CommonClass.softwareencoding.GetBytes(value);
                     // A failure to write the desktop copy only shows the error; the block is still
                     // sent to the printer below.
@@ -631,13 +631,13 @@ namespace LannoVel
                     {
                         // The desktop file is named after this form's caption and is overwritten
                         // on each run.
-                        var fileStream = new System.IO.FileStream(Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + LocalizedText.StringTable.Iv5ToyC1vA(7998) + this.Text + LocalizedText.StringTable.Iv5ToyC1vA(146132), System.IO.FileMode.Create, System.IO.FileAccess.Write);
+                        var fileStream = new System.IO.FileStream(Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + LocalizedText.StringTable.GetString(7998) + this.Text + LocalizedText.StringTable.GetString(146132), System.IO.FileMode.Create, System.IO.FileAccess.Write);
                         fileStream.Write(array2, 0, array2.Length);
                         fileStream.Dispose();
                     }
                     catch (Exception ex)
                     {
-                        MessageBox.Show(ex.Message, LocalizedText.StringTable.Iv5ToyC1vA(142442), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
+                        MessageBox.Show(ex.Message, LocalizedText.StringTable.GetString(142442), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
                     }
                     if (CommonClass.UsePrinterNoDriver)
                     {
@@ -645,36 +645,36 @@ namespace LannoVel
                     }
                     else
                     {
-                        flag = PrinterClass.SendBytesToPrinter(this.printerInfo.printername, array2, LocalizedText.StringTable.Iv5ToyC1vA(146154), false);
+                        flag = PrinterClass.SendBytesToPrinter(this.printerInfo.printername, array2, LocalizedText.StringTable.GetString(146154), false);
                     }
                     if (!flag)
                     {
-                        if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(23192)))
+                        if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(23192)))
                         {
-                            MessageBox.Show(LocalizedText.StringTable.Iv5ToyC1vA(146180));
+                            MessageBox.Show(LocalizedText.StringTable.GetString(146180));
                             return;
                         }
-                        if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(38406)))
+                        if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(38406)))
                         {
-                            MessageBox.Show(LocalizedText.StringTable.Iv5ToyC1vA(146202));
+                            MessageBox.Show(LocalizedText.StringTable.GetString(146202));
                             return;
                         }
-                        MessageBox.Show(LocalizedText.StringTable.Iv5ToyC1vA(146224));
+                        MessageBox.Show(LocalizedText.StringTable.GetString(146224));
                         return;
                     }
                     else
                     {
-                        if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(23192)))
+                        if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(23192)))
                         {
-                            MessageBox.Show(LocalizedText.StringTable.Iv5ToyC1vA(169484), LocalizedText.StringTable.Iv5ToyC1vA(146330), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            MessageBox.Show(LocalizedText.StringTable.GetString(169484), LocalizedText.StringTable.GetString(146330), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             return;
                         }
-                        if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(38406)))
+                        if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(38406)))
                         {
-                            MessageBox.Show(LocalizedText.StringTable.Iv5ToyC1vA(169544), LocalizedText.StringTable.Iv5ToyC1vA(146330), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            MessageBox.Show(LocalizedText.StringTable.GetString(169544), LocalizedText.StringTable.GetString(146330), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             return;
                         }
-                        MessageBox.Show(LocalizedText.StringTable.Iv5ToyC1vA(169604), LocalizedText.StringTable.Iv5ToyC1vA(146640), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(LocalizedText.StringTable.GetString(169604), LocalizedText.StringTable.GetString(146640), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
                     }
                 }

@@ -138,7 +138,7 @@ namespace LannoVel
 							{
 								return;
 							}
-							if (labelObject.ObjectName.IndexOf(StringLookup.Iv5ToyC1vA(140964)) != -1)
+							if (labelObject.ObjectName.IndexOf(StringLookup.GetString(140964)) != -1)
 							{
 								int lineX = 0;
 								int lineY = 0;
@@ -172,7 +172,7 @@ namespace LannoVel
 								labelObject.endXposition = System.Convert.ToSingle(Math.Round((float)(labelObject.EndPoint.X - labelBounds.Left) / (float)labelBounds.Width * labelWidth, 2));
 								labelObject.endYposition = System.Convert.ToSingle(Math.Round((float)(labelObject.EndPoint.Y - labelBounds.Top) / (float)labelBounds.Height * labelHeight, 2));
 							}
-							else if (labelObject.ObjectName.IndexOf(StringLookup.Iv5ToyC1vA(140976)) != -1)
+							else if (labelObject.ObjectName.IndexOf(StringLookup.GetString(140976)) != -1)
 							{
 								// These offsets are added to startX, startY, endX and endY, which
 								// are only read here. Those fields must hold the frame's values
@@ -281,7 +281,7 @@ namespace LannoVel
 									labelObject.startXposition = System.Convert.ToSingle(Math.Round((float)(e.X - labelBounds.Left) / (float)labelBounds.Width * labelWidth, 2));
 								}
 							}
-							else if (labelObject.ObjectName.IndexOf(StringLookup.Iv5ToyC1vA(140946)) != -1)
+							else if (labelObject.ObjectName.IndexOf(StringLookup.GetString(140946)) != -1)
 							{
 								// direction decides which screen axis carries barcode height and
 								// which carries scale. Directions 0 and 2 use vertical motion for
@@ -701,7 +701,7 @@ namespace LannoVel
 									labelObject.barcodescale = 1f;
 								}
 							}
-							else if (labelObject.ObjectName.IndexOf(StringLookup.Iv5ToyC1vA(116230)) != -1)
+							else if (labelObject.ObjectName.IndexOf(StringLookup.GetString(116230)) != -1)
 							{
 								float textonlyWidth = 0f;
 								float textonlyHeight = 0f;
@@ -1450,7 +1450,7 @@ namespace LannoVel
 									labelObject.fontsize = 2f;
 								}
 							}
-							else if (labelObject.ObjectName.IndexOf(StringLookup.Iv5ToyC1vA(41750)) != -1)
+							else if (labelObject.ObjectName.IndexOf(StringLookup.GetString(41750)) != -1)
 							{
 								if (labelObject.direction == 0)
 								{
@@ -1855,7 +1855,7 @@ namespace LannoVel
 				LabelObject hoveredObject = FindObjectAtPoint(labelObjects, ref hoverHandle, e.X, e.Y);
 				if (hoveredObject != null)
 				{
-					if (hoveredObject.ObjectName.IndexOf(StringLookup.Iv5ToyC1vA(140964)) != -1)
+					if (hoveredObject.ObjectName.IndexOf(StringLookup.GetString(140964)) != -1)
 					{
 						if (hoveredObject.lineclass == 1)
 						{

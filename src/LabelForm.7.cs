@@ -45,11 +45,11 @@ namespace LannoVel
                         // An empty template leaves the text as it is.
                         if (texttemplate.Length > 0)
                         {
-                            if (texttemplate.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(141244)))
+                            if (texttemplate.StartsWith(LocalizedText.StringTable.GetString(141244)))
                             {
                                 formatted = Convert.ToDouble(text).ToString(texttemplate);
                             }
-                            else if ((texttemplate.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(6862)) == -1) && (texttemplate.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(5856)) == -1))
+                            else if ((texttemplate.IndexOf(LocalizedText.StringTable.GetString(6862)) == -1) && (texttemplate.IndexOf(LocalizedText.StringTable.GetString(5856)) == -1))
                             {
                                 formatted = texttemplate + text;
                             }
@@ -63,7 +63,7 @@ namespace LannoVel
                                 for (int i = 0; i < texttemplate.Length; i++)
                                 {
                                     string templateChar = texttemplate.Substring(i, 1);
-                                    if (string.Compare(templateChar, LocalizedText.StringTable.Iv5ToyC1vA(6862)) == 0)//替换单个字符
+                                    if (string.Compare(templateChar, LocalizedText.StringTable.GetString(6862)) == 0)//替换单个字符
                                     {
                                         if (text.Length > 0)
                                         {
@@ -78,7 +78,7 @@ namespace LannoVel
                                             }
                                         }
                                     }
-                                    else if (string.Compare(templateChar, LocalizedText.StringTable.Iv5ToyC1vA(5856)) == 0)//从这里开始替换，后面所有字符都替换
+                                    else if (string.Compare(templateChar, LocalizedText.StringTable.GetString(5856)) == 0)//从这里开始替换，后面所有字符都替换
                                     {
                                         if (text.Length > 0)
                                         {
@@ -149,11 +149,11 @@ namespace LannoVel
                 }
                 // The text is unified to one separator, so the split below only needs to look for
                 // that one string.
-                text = text.Replace((LocalizedText.StringTable.Iv5ToyC1vA(108408)).ToString(), (LocalizedText.StringTable.Iv5ToyC1vA(115596)).ToString());
+                text = text.Replace((LocalizedText.StringTable.GetString(108408)).ToString(), (LocalizedText.StringTable.GetString(115596)).ToString());
                 string[] strArray;
-                if (text.IndexOf((LocalizedText.StringTable.Iv5ToyC1vA(115596)).ToString()) != -1)
+                if (text.IndexOf((LocalizedText.StringTable.GetString(115596)).ToString()) != -1)
                 {
-                    strArray = text.Split(new string[] { (LocalizedText.StringTable.Iv5ToyC1vA(115596)).ToString() }, StringSplitOptions.None);
+                    strArray = text.Split(new string[] { (LocalizedText.StringTable.GetString(115596)).ToString() }, StringSplitOptions.None);
                 }
                 else
                 {
@@ -167,7 +167,7 @@ namespace LannoVel
                     // adds its height.
                     if (line.Length == 0)
                     {
-                        line = LocalizedText.StringTable.Iv5ToyC1vA(5626);
+                        line = LocalizedText.StringTable.GetString(5626);
                     }
                     SizeF size = graphics.MeasureString(line, font, 0, textFormat);
                     float width = size.Width;
@@ -334,7 +334,7 @@ namespace LannoVel
             catch (Exception exception)
             {
                 // The error is shown against the item's name, and bounds keep the empty rectangle.
-                MessageBox.Show(curObj.ObjectName + (LocalizedText.StringTable.Iv5ToyC1vA(6662)).ToString() + exception.Message);
+                MessageBox.Show(curObj.ObjectName + (LocalizedText.StringTable.GetString(6662)).ToString() + exception.Message);
             }
         }
 
@@ -391,7 +391,7 @@ namespace LannoVel
             {
                 font = CreateFont(CommonClass.defaultfontname, curObj.fontsize * labelMagnify, FontStyle.Regular);
             }
-            text = text.Replace((LocalizedText.StringTable.Iv5ToyC1vA(108408)).ToString(), (LocalizedText.StringTable.Iv5ToyC1vA(115596)).ToString());//替换换行符
+            text = text.Replace((LocalizedText.StringTable.GetString(108408)).ToString(), (LocalizedText.StringTable.GetString(115596)).ToString());//替换换行符
             string[] strArray;
             // Mode 0 wraps to width, then shrinks the font by 0.2 until the line count fits
             // textmaxline, with 2 as the floor.
@@ -404,9 +404,9 @@ namespace LannoVel
                     totalHeight = 0f;
                     gapWidth = 0f;
                     string wrapped = text;
-                    if (wrapped.IndexOf((LocalizedText.StringTable.Iv5ToyC1vA(115596)).ToString()) != -1)
+                    if (wrapped.IndexOf((LocalizedText.StringTable.GetString(115596)).ToString()) != -1)
                     {
-                        strArray = wrapped.Split(new string[] { (LocalizedText.StringTable.Iv5ToyC1vA(115596)).ToString() }, StringSplitOptions.None);
+                        strArray = wrapped.Split(new string[] { (LocalizedText.StringTable.GetString(115596)).ToString() }, StringSplitOptions.None);
                     }
                     else
                     {
@@ -427,7 +427,7 @@ namespace LannoVel
                     string firstChar = strArray[firstIndex].Length > 0 ? strArray[firstIndex].Substring(0, 1) : "";
                     if (string.IsNullOrEmpty(firstChar))
                     {
-                        firstChar = LocalizedText.StringTable.Iv5ToyC1vA(3958);
+                        firstChar = LocalizedText.StringTable.GetString(3958);
                     }
                     SizeF firstCharSize = graphics.MeasureString(firstChar, font, 0, textFormat);
                     for (int j = 0; j < strArray.Length; j++)
@@ -438,7 +438,7 @@ namespace LannoVel
                         int start = 0;
                         if (lineText.Length == 0)
                         {
-                            lineText = LocalizedText.StringTable.Iv5ToyC1vA(5626);
+                            lineText = LocalizedText.StringTable.GetString(5626);
                         }
                         for (int k = 1; k <= lineText.Length; k++)
                         {
@@ -459,7 +459,7 @@ namespace LannoVel
                                 start = k;
                                 if (k < lineText.Length)
                                 {
-                                    wrappedLine = wrappedLine + part + (LocalizedText.StringTable.Iv5ToyC1vA(115596)).ToString();
+                                    wrappedLine = wrappedLine + part + (LocalizedText.StringTable.GetString(115596)).ToString();
                                 }
                                 else
                                 {
@@ -476,7 +476,7 @@ namespace LannoVel
                     {
                         if (n < (strArray.Length - 1))
                         {
-                            wrapped = wrapped + strArray[n] + (LocalizedText.StringTable.Iv5ToyC1vA(115596)).ToString();
+                            wrapped = wrapped + strArray[n] + (LocalizedText.StringTable.GetString(115596)).ToString();
                         }
                         else
                         {
@@ -485,7 +485,7 @@ namespace LannoVel
                     }
                     // A textmaxline of zero or less means no line limit, so the first wrap is
                     // always accepted.
-                    if ((curObj.textmaxline <= 0) || (wrapped.Split(new string[] { (LocalizedText.StringTable.Iv5ToyC1vA(115596)).ToString() }, StringSplitOptions.None).Length <= curObj.textmaxline))
+                    if ((curObj.textmaxline <= 0) || (wrapped.Split(new string[] { (LocalizedText.StringTable.GetString(115596)).ToString() }, StringSplitOptions.None).Length <= curObj.textmaxline))
                     {
                         text = wrapped;
                         break;
@@ -533,9 +533,9 @@ namespace LannoVel
             {
                 // Mode 2 shrinks the font in steps of 0.5, for each line in turn, until the line
                 // plus its gaps fits maxWidth.
-                if (text.IndexOf((LocalizedText.StringTable.Iv5ToyC1vA(115596)).ToString()) != -1)
+                if (text.IndexOf((LocalizedText.StringTable.GetString(115596)).ToString()) != -1)
                 {
-                    strArray = text.Split(new string[] { (LocalizedText.StringTable.Iv5ToyC1vA(115596)).ToString() }, StringSplitOptions.None);
+                    strArray = text.Split(new string[] { (LocalizedText.StringTable.GetString(115596)).ToString() }, StringSplitOptions.None);
                 }
                 else
                 {
@@ -548,7 +548,7 @@ namespace LannoVel
                     string lineText = strArray[i];
                     if (lineText.Length == 0)
                     {
-                        lineText = LocalizedText.StringTable.Iv5ToyC1vA(5626);
+                        lineText = LocalizedText.StringTable.GetString(5626);
                     }
                     float lineWidth = 0f;
                     bool reachedMinSize = false;
@@ -608,9 +608,9 @@ namespace LannoVel
             {
                 // In any other mode the font is kept and the widest line decides the horizontal
                 // squeeze.
-                if (text.IndexOf((LocalizedText.StringTable.Iv5ToyC1vA(115596)).ToString()) != -1)
+                if (text.IndexOf((LocalizedText.StringTable.GetString(115596)).ToString()) != -1)
                 {
-                    strArray = text.Split(new string[] { (LocalizedText.StringTable.Iv5ToyC1vA(115596)).ToString() }, StringSplitOptions.None);
+                    strArray = text.Split(new string[] { (LocalizedText.StringTable.GetString(115596)).ToString() }, StringSplitOptions.None);
                 }
                 else
                 {
@@ -622,7 +622,7 @@ namespace LannoVel
                     string lineText = strArray[i];
                     if (lineText.Length == 0)
                     {
-                        lineText = LocalizedText.StringTable.Iv5ToyC1vA(5626);
+                        lineText = LocalizedText.StringTable.GetString(5626);
                     }
                     SizeF size = graphics.MeasureString(lineText, font, 0, textFormat);
                     float width = size.Width;
@@ -645,9 +645,9 @@ namespace LannoVel
                 totalWidth = maxWidth;
             }
 
-            if (text.IndexOf((LocalizedText.StringTable.Iv5ToyC1vA(115596)).ToString()) != -1)
+            if (text.IndexOf((LocalizedText.StringTable.GetString(115596)).ToString()) != -1)
             {
-                strArray = text.Split(new string[] { (LocalizedText.StringTable.Iv5ToyC1vA(115596)).ToString() }, StringSplitOptions.None);
+                strArray = text.Split(new string[] { (LocalizedText.StringTable.GetString(115596)).ToString() }, StringSplitOptions.None);
             }
             else
             {

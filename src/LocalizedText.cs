@@ -18,11 +18,6 @@ namespace LannoVel.LocalizedText
         {
             return Get(id);
         }
-
-        public static string Iv5ToyC1vA(int id)
-        {
-            return Get(id);
-        }
     }
 }
 
@@ -37,11 +32,6 @@ namespace StringTable
         }
 
         public static string GetString(int id)
-        {
-            return LannoVel.LocalizedText.StringTable.Get(id);
-        }
-
-        public static string Iv5ToyC1vA(int id)
         {
             return LannoVel.LocalizedText.StringTable.Get(id);
         }

@@ -13,11 +13,11 @@ namespace LannoVel
         {
             // The language is matched by prefix and the first match wins, so any other language
             // gets the third text id.
-            if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(23192)))
-                return LocalizedText.StringTable.Iv5ToyC1vA(firstLanguageId);
-            if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(38406)))
-                return LocalizedText.StringTable.Iv5ToyC1vA(secondLanguageId);
-            return LocalizedText.StringTable.Iv5ToyC1vA(otherLanguageId);
+            if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(23192)))
+                return LocalizedText.StringTable.GetString(firstLanguageId);
+            if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(38406)))
+                return LocalizedText.StringTable.GetString(secondLanguageId);
+            return LocalizedText.StringTable.GetString(otherLanguageId);
         }
 
         //弹出打印机错误提示

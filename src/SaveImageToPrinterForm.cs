@@ -147,10 +147,10 @@ namespace LannoVel
 			}.GetPcxByte();
 			// The old image of that name is deleted, then the PCX data is uploaded under it.
 			List<byte> list = new List<byte>();
-			list.AddRange(CommonClass.softwareencoding.GetBytes(LocalizedText.StringTable.Iv5ToyC1vA(165644) + name + LocalizedText.StringTable.Iv5ToyC1vA(162422)));
-			list.AddRange(CommonClass.softwareencoding.GetBytes(LocalizedText.StringTable.Iv5ToyC1vA(165654) + name + LocalizedText.StringTable.Iv5ToyC1vA(5718) + pcx.Length.ToString() + LocalizedText.StringTable.Iv5ToyC1vA(108408)));
+			list.AddRange(CommonClass.softwareencoding.GetBytes(LocalizedText.StringTable.GetString(165644) + name + LocalizedText.StringTable.GetString(162422)));
+			list.AddRange(CommonClass.softwareencoding.GetBytes(LocalizedText.StringTable.GetString(165654) + name + LocalizedText.StringTable.GetString(5718) + pcx.Length.ToString() + LocalizedText.StringTable.GetString(108408)));
 			list.AddRange(pcx);
-			list.AddRange(CommonClass.softwareencoding.GetBytes(LocalizedText.StringTable.Iv5ToyC1vA(108408)));
+			list.AddRange(CommonClass.softwareencoding.GetBytes(LocalizedText.StringTable.GetString(108408)));
 			byte[] bytes = list.ToArray();
 			bool sent;
 			string netmarker = LocalizedText.StringTable.GetString(117516);

@@ -30,82 +30,82 @@ namespace LannoVel
 			this.dateFormatComboBox.Items.Clear();
 			// The first two language prefixes return early, and any other language falls through
 			// to the last block.
-			if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(23192)))
+			if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(23192)))
 			{
-				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)) + LocalizedText.StringTable.Iv5ToyC1vA(45186) + dateTime.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45192) + dateTime.Day.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45198));
-				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)) + dateTime.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + dateTime.Day.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)));
+				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)) + LocalizedText.StringTable.GetString(45186) + dateTime.Month.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45192) + dateTime.Day.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45198));
+				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)) + dateTime.Month.ToString(LocalizedText.StringTable.GetString(5632)) + dateTime.Day.ToString(LocalizedText.StringTable.GetString(5632)));
 				// Substring(2, 2) keeps the third and fourth characters of the formatted year, so
 				// 2024 gives 24. It throws if the year string is shorter than four characters.
-				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)).Substring(2, 2) + dateTime.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + dateTime.Day.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)));
-				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)) + LocalizedText.StringTable.Iv5ToyC1vA(1514) + dateTime.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(1514) + dateTime.Day.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)));
-				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)));
-				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)).Substring(2, 2) + LocalizedText.StringTable.Iv5ToyC1vA(45204));
+				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)).Substring(2, 2) + dateTime.Month.ToString(LocalizedText.StringTable.GetString(5632)) + dateTime.Day.ToString(LocalizedText.StringTable.GetString(5632)));
+				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)) + LocalizedText.StringTable.GetString(1514) + dateTime.Month.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(1514) + dateTime.Day.ToString(LocalizedText.StringTable.GetString(5632)));
+				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)));
+				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)).Substring(2, 2) + LocalizedText.StringTable.GetString(45204));
 				// Substring(3, 1) keeps only the fourth character, so 2024 gives 4.
-				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)).Substring(3, 1) + LocalizedText.StringTable.Iv5ToyC1vA(45222));
-				this.dateFormatComboBox.Items.Add(dateTime.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45240));
+				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)).Substring(3, 1) + LocalizedText.StringTable.GetString(45222));
+				this.dateFormatComboBox.Items.Add(dateTime.Month.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45240));
 				// An empty format gives the number with no padding, so month 5 stays 5.
-				this.dateFormatComboBox.Items.Add(dateTime.Month.ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(45258));
-				this.dateFormatComboBox.Items.Add(dateTime.Day.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45280));
-				this.dateFormatComboBox.Items.Add(dateTime.Day.ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(45298));
-				this.dateFormatComboBox.Items.Add(dateTime.Hour.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(6662) + dateTime.Minute.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(6662) + dateTime.Second.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)));
-				this.dateFormatComboBox.Items.Add(dateTime.Hour.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45320));
-				this.dateFormatComboBox.Items.Add(dateTime.Hour.ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(45338));
-				this.dateFormatComboBox.Items.Add(dateTime.Minute.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45360));
-				this.dateFormatComboBox.Items.Add(dateTime.Minute.ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(45378));
-				this.dateFormatComboBox.Items.Add(dateTime.Second.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45400));
-				this.dateFormatComboBox.Items.Add(dateTime.Second.ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(45418));
+				this.dateFormatComboBox.Items.Add(dateTime.Month.ToString("") + LocalizedText.StringTable.GetString(45258));
+				this.dateFormatComboBox.Items.Add(dateTime.Day.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45280));
+				this.dateFormatComboBox.Items.Add(dateTime.Day.ToString("") + LocalizedText.StringTable.GetString(45298));
+				this.dateFormatComboBox.Items.Add(dateTime.Hour.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(6662) + dateTime.Minute.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(6662) + dateTime.Second.ToString(LocalizedText.StringTable.GetString(5632)));
+				this.dateFormatComboBox.Items.Add(dateTime.Hour.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45320));
+				this.dateFormatComboBox.Items.Add(dateTime.Hour.ToString("") + LocalizedText.StringTable.GetString(45338));
+				this.dateFormatComboBox.Items.Add(dateTime.Minute.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45360));
+				this.dateFormatComboBox.Items.Add(dateTime.Minute.ToString("") + LocalizedText.StringTable.GetString(45378));
+				this.dateFormatComboBox.Items.Add(dateTime.Second.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45400));
+				this.dateFormatComboBox.Items.Add(dateTime.Second.ToString("") + LocalizedText.StringTable.GetString(45418));
 				// The week number is computed from the day offset, not from the shifted dateTime.
-				this.dateFormatComboBox.Items.Add(CommonClass.GetWeekOfYear(num).ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45440));
-				this.dateFormatComboBox.Items.Add(CommonClass.GetWeekOfYear(num).ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(45464));
-				this.dateFormatComboBox.Items.Add(dateTime.Month.ToString("X") + LocalizedText.StringTable.Iv5ToyC1vA(45492));
+				this.dateFormatComboBox.Items.Add(CommonClass.GetWeekOfYear(num).ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45440));
+				this.dateFormatComboBox.Items.Add(CommonClass.GetWeekOfYear(num).ToString("") + LocalizedText.StringTable.GetString(45464));
+				this.dateFormatComboBox.Items.Add(dateTime.Month.ToString("X") + LocalizedText.StringTable.GetString(45492));
 				return;
 			}
-			if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(38406)))
+			if (CommonClass.LannoVelLanguage.StartsWith(LocalizedText.StringTable.GetString(38406)))
 			{
-				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)) + LocalizedText.StringTable.Iv5ToyC1vA(45186) + dateTime.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45192) + dateTime.Day.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45198));
-				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)) + dateTime.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + dateTime.Day.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)));
-				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)).Substring(2, 2) + dateTime.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + dateTime.Day.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)));
-				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)) + LocalizedText.StringTable.Iv5ToyC1vA(1514) + dateTime.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(1514) + dateTime.Day.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)));
-				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)));
-				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)).Substring(2, 2) + LocalizedText.StringTable.Iv5ToyC1vA(45204));
-				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)).Substring(3, 1) + LocalizedText.StringTable.Iv5ToyC1vA(45222));
-				this.dateFormatComboBox.Items.Add(dateTime.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45240));
-				this.dateFormatComboBox.Items.Add(dateTime.Month.ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(45258));
-				this.dateFormatComboBox.Items.Add(dateTime.Day.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45280));
-				this.dateFormatComboBox.Items.Add(dateTime.Day.ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(45298));
-				this.dateFormatComboBox.Items.Add(dateTime.Hour.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(6662) + dateTime.Minute.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(6662) + dateTime.Second.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)));
-				this.dateFormatComboBox.Items.Add(dateTime.Hour.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45518));
-				this.dateFormatComboBox.Items.Add(dateTime.Hour.ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(45536));
-				this.dateFormatComboBox.Items.Add(dateTime.Minute.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45360));
-				this.dateFormatComboBox.Items.Add(dateTime.Minute.ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(45378));
-				this.dateFormatComboBox.Items.Add(dateTime.Second.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45400));
-				this.dateFormatComboBox.Items.Add(dateTime.Second.ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(45418));
-				this.dateFormatComboBox.Items.Add(CommonClass.GetWeekOfYear(num).ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45558));
-				this.dateFormatComboBox.Items.Add(CommonClass.GetWeekOfYear(num).ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(45582));
-				this.dateFormatComboBox.Items.Add(dateTime.Month.ToString("X") + LocalizedText.StringTable.Iv5ToyC1vA(45610));
+				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)) + LocalizedText.StringTable.GetString(45186) + dateTime.Month.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45192) + dateTime.Day.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45198));
+				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)) + dateTime.Month.ToString(LocalizedText.StringTable.GetString(5632)) + dateTime.Day.ToString(LocalizedText.StringTable.GetString(5632)));
+				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)).Substring(2, 2) + dateTime.Month.ToString(LocalizedText.StringTable.GetString(5632)) + dateTime.Day.ToString(LocalizedText.StringTable.GetString(5632)));
+				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)) + LocalizedText.StringTable.GetString(1514) + dateTime.Month.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(1514) + dateTime.Day.ToString(LocalizedText.StringTable.GetString(5632)));
+				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)));
+				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)).Substring(2, 2) + LocalizedText.StringTable.GetString(45204));
+				this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)).Substring(3, 1) + LocalizedText.StringTable.GetString(45222));
+				this.dateFormatComboBox.Items.Add(dateTime.Month.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45240));
+				this.dateFormatComboBox.Items.Add(dateTime.Month.ToString("") + LocalizedText.StringTable.GetString(45258));
+				this.dateFormatComboBox.Items.Add(dateTime.Day.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45280));
+				this.dateFormatComboBox.Items.Add(dateTime.Day.ToString("") + LocalizedText.StringTable.GetString(45298));
+				this.dateFormatComboBox.Items.Add(dateTime.Hour.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(6662) + dateTime.Minute.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(6662) + dateTime.Second.ToString(LocalizedText.StringTable.GetString(5632)));
+				this.dateFormatComboBox.Items.Add(dateTime.Hour.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45518));
+				this.dateFormatComboBox.Items.Add(dateTime.Hour.ToString("") + LocalizedText.StringTable.GetString(45536));
+				this.dateFormatComboBox.Items.Add(dateTime.Minute.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45360));
+				this.dateFormatComboBox.Items.Add(dateTime.Minute.ToString("") + LocalizedText.StringTable.GetString(45378));
+				this.dateFormatComboBox.Items.Add(dateTime.Second.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45400));
+				this.dateFormatComboBox.Items.Add(dateTime.Second.ToString("") + LocalizedText.StringTable.GetString(45418));
+				this.dateFormatComboBox.Items.Add(CommonClass.GetWeekOfYear(num).ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45558));
+				this.dateFormatComboBox.Items.Add(CommonClass.GetWeekOfYear(num).ToString("") + LocalizedText.StringTable.GetString(45582));
+				this.dateFormatComboBox.Items.Add(dateTime.Month.ToString("X") + LocalizedText.StringTable.GetString(45610));
 				return;
 			}
-			this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)) + LocalizedText.StringTable.Iv5ToyC1vA(1514) + dateTime.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(1514) + dateTime.Day.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45636));
-			this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)) + dateTime.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + dateTime.Day.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)));
-			this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)).Substring(2, 2) + dateTime.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + dateTime.Day.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)));
-			this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)) + LocalizedText.StringTable.Iv5ToyC1vA(1514) + dateTime.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(1514) + dateTime.Day.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)));
-			this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)));
-			this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)).Substring(2, 2) + LocalizedText.StringTable.Iv5ToyC1vA(45672));
-			this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.Iv5ToyC1vA(45174)).Substring(3, 1) + LocalizedText.StringTable.Iv5ToyC1vA(45706));
-			this.dateFormatComboBox.Items.Add(dateTime.Month.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45740));
-			this.dateFormatComboBox.Items.Add(dateTime.Month.ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(45776));
-			this.dateFormatComboBox.Items.Add(dateTime.Day.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45816));
-			this.dateFormatComboBox.Items.Add(dateTime.Day.ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(45848));
-			this.dateFormatComboBox.Items.Add(dateTime.Hour.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(6662) + dateTime.Minute.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(6662) + dateTime.Second.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)));
-			this.dateFormatComboBox.Items.Add(dateTime.Hour.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45884));
-			this.dateFormatComboBox.Items.Add(dateTime.Hour.ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(45918));
-			this.dateFormatComboBox.Items.Add(dateTime.Minute.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(45956));
-			this.dateFormatComboBox.Items.Add(dateTime.Minute.ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(45996));
-			this.dateFormatComboBox.Items.Add(dateTime.Second.ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(46040));
-			this.dateFormatComboBox.Items.Add(dateTime.Second.ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(46080));
-			this.dateFormatComboBox.Items.Add(CommonClass.GetWeekOfYear(num).ToString(LocalizedText.StringTable.Iv5ToyC1vA(5632)) + LocalizedText.StringTable.Iv5ToyC1vA(46124));
-			this.dateFormatComboBox.Items.Add(CommonClass.GetWeekOfYear(num).ToString("") + LocalizedText.StringTable.Iv5ToyC1vA(46174));
-			this.dateFormatComboBox.Items.Add(dateTime.Month.ToString("X") + LocalizedText.StringTable.Iv5ToyC1vA(46228));
+			this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)) + LocalizedText.StringTable.GetString(1514) + dateTime.Month.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(1514) + dateTime.Day.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45636));
+			this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)) + dateTime.Month.ToString(LocalizedText.StringTable.GetString(5632)) + dateTime.Day.ToString(LocalizedText.StringTable.GetString(5632)));
+			this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)).Substring(2, 2) + dateTime.Month.ToString(LocalizedText.StringTable.GetString(5632)) + dateTime.Day.ToString(LocalizedText.StringTable.GetString(5632)));
+			this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)) + LocalizedText.StringTable.GetString(1514) + dateTime.Month.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(1514) + dateTime.Day.ToString(LocalizedText.StringTable.GetString(5632)));
+			this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)));
+			this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)).Substring(2, 2) + LocalizedText.StringTable.GetString(45672));
+			this.dateFormatComboBox.Items.Add(dateTime.Year.ToString(LocalizedText.StringTable.GetString(45174)).Substring(3, 1) + LocalizedText.StringTable.GetString(45706));
+			this.dateFormatComboBox.Items.Add(dateTime.Month.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45740));
+			this.dateFormatComboBox.Items.Add(dateTime.Month.ToString("") + LocalizedText.StringTable.GetString(45776));
+			this.dateFormatComboBox.Items.Add(dateTime.Day.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45816));
+			this.dateFormatComboBox.Items.Add(dateTime.Day.ToString("") + LocalizedText.StringTable.GetString(45848));
+			this.dateFormatComboBox.Items.Add(dateTime.Hour.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(6662) + dateTime.Minute.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(6662) + dateTime.Second.ToString(LocalizedText.StringTable.GetString(5632)));
+			this.dateFormatComboBox.Items.Add(dateTime.Hour.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45884));
+			this.dateFormatComboBox.Items.Add(dateTime.Hour.ToString("") + LocalizedText.StringTable.GetString(45918));
+			this.dateFormatComboBox.Items.Add(dateTime.Minute.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(45956));
+			this.dateFormatComboBox.Items.Add(dateTime.Minute.ToString("") + LocalizedText.StringTable.GetString(45996));
+			this.dateFormatComboBox.Items.Add(dateTime.Second.ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(46040));
+			this.dateFormatComboBox.Items.Add(dateTime.Second.ToString("") + LocalizedText.StringTable.GetString(46080));
+			this.dateFormatComboBox.Items.Add(CommonClass.GetWeekOfYear(num).ToString(LocalizedText.StringTable.GetString(5632)) + LocalizedText.StringTable.GetString(46124));
+			this.dateFormatComboBox.Items.Add(CommonClass.GetWeekOfYear(num).ToString("") + LocalizedText.StringTable.GetString(46174));
+			this.dateFormatComboBox.Items.Add(dateTime.Month.ToString("X") + LocalizedText.StringTable.GetString(46228));
 		}
 
 		/// <summary>
@@ -119,7 +119,7 @@ namespace LannoVel
 			int num = this.variables.FindIndex(new Predicate<CommonClass.Variable>(matcher.HasVariableId));
 			if (num == -1)
 			{
-				MessageBox.Show(LocalizedText.StringTable.Iv5ToyC1vA(44212));
+				MessageBox.Show(LocalizedText.StringTable.GetString(44212));
 				return;
 			}
 			CommonClass.Variable variable = this.variables[num];
@@ -153,8 +153,8 @@ namespace LannoVel
 				TextPropertyForm.TextValueMatcher matcher = new TextPropertyForm.TextValueMatcher();
 				// The two passes together turn every occurrence of the second string into the
 				// first, so both forms end up as one. For example, "A B" becomes "A A".
-				string text = this.valueTextBox.Text.Replace(LocalizedText.StringTable.Iv5ToyC1vA(108408), LocalizedText.StringTable.Iv5ToyC1vA(115596));
-				text = text.Replace(LocalizedText.StringTable.Iv5ToyC1vA(115596), LocalizedText.StringTable.Iv5ToyC1vA(108408));
+				string text = this.valueTextBox.Text.Replace(LocalizedText.StringTable.GetString(108408), LocalizedText.StringTable.GetString(115596));
+				text = text.Replace(LocalizedText.StringTable.GetString(115596), LocalizedText.StringTable.GetString(108408));
 				// Assigning Text can raise this event again. On that second run both passes find
 				// nothing left to change, so it stops there.
 				this.valueTextBox.Text = text;
@@ -163,7 +163,7 @@ namespace LannoVel
 				int num = this.variables.FindIndex(new Predicate<CommonClass.Variable>(matcher.HasVariableId));
 				if (num == -1)
 				{
-					MessageBox.Show(LocalizedText.StringTable.Iv5ToyC1vA(46286));
+					MessageBox.Show(LocalizedText.StringTable.GetString(46286));
 					return;
 				}
 				CommonClass.Variable variable = this.variables[num];
@@ -207,7 +207,7 @@ namespace LannoVel
 			int num = this.variables.FindIndex(new Predicate<CommonClass.Variable>(matcher.HasVariableId));
 			if (num == -1)
 			{
-				MessageBox.Show(LocalizedText.StringTable.Iv5ToyC1vA(44212));
+				MessageBox.Show(LocalizedText.StringTable.GetString(44212));
 				return;
 			}
 			CommonClass.Variable variable = this.variables[num];
@@ -217,9 +217,9 @@ namespace LannoVel
 			this.variables[num] = variable;
 			string text = this.dateFormatComboBox.Text;
 			// The value is cut at the first separator, and text without one is kept whole.
-			if (text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(5626)) != -1)
+			if (text.IndexOf(LocalizedText.StringTable.GetString(5626)) != -1)
 			{
-				text = text.Substring(0, text.IndexOf(LocalizedText.StringTable.Iv5ToyC1vA(5626)));
+				text = text.Substring(0, text.IndexOf(LocalizedText.StringTable.GetString(5626)));
 			}
 			this.valueTextBox.Text = text;
 		}

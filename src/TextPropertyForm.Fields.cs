@@ -200,7 +200,7 @@ namespace LannoVel
 			v.sharename = "";
 			v.data = data;
 			v.serialstep = 1;
-			v.serialchars = LocalizedText.StringTable.Iv5ToyC1vA(0x3ea);
+			v.serialchars = LocalizedText.StringTable.GetString(0x3ea);
 			v.databasefield = -1;
 			v.keyboardprompt = "";
 			return v;
@@ -245,7 +245,7 @@ namespace LannoVel
 			variables = TextObject.Variables != null ? new List<CommonClass.Variable>(TextObject.Variables) : new List<CommonClass.Variable>();
 			if (variables.Count == 0)
 			{
-				variables.Add(NewVariable(LocalizedText.StringTable.Iv5ToyC1vA(1002)));
+				variables.Add(NewVariable(LocalizedText.StringTable.GetString(1002)));
 			}
 			List<int> order = new List<int>();
 			foreach (string idstr in (TextObject.datachild_IDs ?? "").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
@@ -428,7 +428,7 @@ namespace LannoVel
 		// Add
 		private void OnExtraButtonClick(object sender, EventArgs e)
 		{
-			CommonClass.Variable v = NewVariable(LocalizedText.StringTable.Iv5ToyC1vA(1002));
+			CommonClass.Variable v = NewVariable(LocalizedText.StringTable.GetString(1002));
 			variables.Add(v);
 			AddListItem(v);
 			itemsListView.Items[itemsListView.Items.Count - 1].Selected = true;

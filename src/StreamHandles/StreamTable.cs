@@ -17,7 +17,7 @@ namespace StreamHandles
         {
             if (stream == null)
             {
-                throw new ArgumentNullException(StringTable.StringLookup.Iv5ToyC1vA(0x320CC));
+                throw new ArgumentNullException(StringTable.StringLookup.GetString(0x320CC));
             }
             // The increment and the Add share one lock so two threads never get the same handle.
             lock (syncRoot)

@@ -11,7 +11,7 @@ namespace StreamHelpers
         {
             if (source == null)
             {
-                throw new ArgumentNullException(StringTable.StringLookup.Iv5ToyC1vA(0x32072));
+                throw new ArgumentNullException(StringTable.StringLookup.GetString(0x32072));
             }
             // A MemoryStream returns its whole content through ToArray, whatever its current
             // position.
@@ -46,7 +46,7 @@ namespace StreamHelpers
             // The stream ended before Length bytes arrived.
             if (offset < buffer.Length)
             {
-                throw new InvalidOperationException(StringTable.StringLookup.Iv5ToyC1vA(0x32082));
+                throw new InvalidOperationException(StringTable.StringLookup.GetString(0x32082));
             }
             return buffer;
         }
@@ -67,11 +67,11 @@ namespace StreamHelpers
         {
             if (source == null)
             {
-                throw new ArgumentNullException(StringTable.StringLookup.Iv5ToyC1vA(0x320B8));
+                throw new ArgumentNullException(StringTable.StringLookup.GetString(0x320B8));
             }
             if (destination == null)
             {
-                throw new ArgumentNullException(StringTable.StringLookup.Iv5ToyC1vA(0x320C4));
+                throw new ArgumentNullException(StringTable.StringLookup.GetString(0x320C4));
             }
             // Copies in 4096-byte chunks from the source's current position until Read returns 0;
             // the destination is neither flushed nor rewound.

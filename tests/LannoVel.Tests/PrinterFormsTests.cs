@@ -392,10 +392,10 @@ namespace LannoVel.Tests
                 form.AcceptButton.PerformClick();
                 Assert.Equal(DialogResult.Yes, form.DialogResult);
                 byte[] pcx = File.ReadAllBytes(dir + "LOGO.pcx");
-                string head = LocalizedText.StringTable.Iv5ToyC1vA(165644) + "LOGO" + LocalizedText.StringTable.Iv5ToyC1vA(162422)
-                    + LocalizedText.StringTable.Iv5ToyC1vA(165654) + "LOGO" + LocalizedText.StringTable.Iv5ToyC1vA(5718) + pcx.Length + LocalizedText.StringTable.Iv5ToyC1vA(108408);
+                string head = LocalizedText.StringTable.GetString(165644) + "LOGO" + LocalizedText.StringTable.GetString(162422)
+                    + LocalizedText.StringTable.GetString(165654) + "LOGO" + LocalizedText.StringTable.GetString(5718) + pcx.Length + LocalizedText.StringTable.GetString(108408);
                 Assert.StartsWith(head, printer.Job(0));
-                Assert.Equal(head.Length + pcx.Length + LocalizedText.StringTable.Iv5ToyC1vA(108408).Length, printer.Job(0).Length);
+                Assert.Equal(head.Length + pcx.Length + LocalizedText.StringTable.GetString(108408).Length, printer.Job(0).Length);
             }
         }
 
@@ -514,7 +514,7 @@ namespace LannoVel.Tests
                 {
                     Call(label, "OnSaveImageToPrinterClick", null, EventArgs.Empty);
                 }
-                Assert.StartsWith(LocalizedText.StringTable.Iv5ToyC1vA(165644) + "LOGO", printer.Job(2));
+                Assert.StartsWith(LocalizedText.StringTable.GetString(165644) + "LOGO", printer.Job(2));
                 LabelHelpers.Set(label, "isModified", false);
                 label.Close();
             }
