@@ -11,7 +11,7 @@ namespace PcxImaging
     class PcxDecoder
     {
         // PCX file header
-        private RecordFormat.RecordHeader header;
+        private PcxHeader header;
         // Index to current byte in stream
         private int position;
 
@@ -23,15 +23,15 @@ namespace PcxImaging
 
             byte[] fileBytes = File.ReadAllBytes(path);
             position = 128;
-            header = new RecordFormat.RecordHeader(fileBytes);
+            header = new PcxHeader(fileBytes);
 
-            if (header.GetSignature() != 0x0A)
+            if (header.GetManufacturer() != 0x0A)
                 return null;
 
             PixelFormat bmPixFormat = PixelFormat.Format24bppRgb;
-            Bitmap bitmap = new Bitmap(header.GetIndexRange(), header.GetOffsetRange(), bmPixFormat);
+            Bitmap bitmap = new Bitmap(header.GetWidth(), header.GetHeight(), bmPixFormat);
 
-            if ((header.GetTrailerKind() == 0x03) && (header.GetFlags() == 0x08))
+            if ((header.GetPlaneCount() == 0x03) && (header.GetBitsPerPixel() == 0x08))
             {
                 BitmapData bmData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadWrite, bmPixFormat);
 
@@ -50,12 +50,12 @@ namespace PcxImaging
 
                 bitmap.UnlockBits(bmData);
             }
-            else if ((header.GetTrailerKind() == 0x01) && (header.GetFlags() == 0x08))     //8-bit palette
+            else if ((header.GetPlaneCount() == 0x01) && (header.GetBitsPerPixel() == 0x08))     //8-bit palette
             {
                 bitmap = DecodePaletted(fileBytes);
 
             }
-            else if ((header.GetTrailerKind() == 0x01) && (header.GetFlags() == 0x01))
+            else if ((header.GetPlaneCount() == 0x01) && (header.GetBitsPerPixel() == 0x01))
             {
                 bitmap = DecodeSinglePlane(fileBytes);
             }
@@ -65,11 +65,11 @@ namespace PcxImaging
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Bitmap DecodeSinglePlane(byte[] paintSrc)
         {
-            byte[] rawdata = new byte[header.GetOffsetRange() * header.GetBlockCount()];
+            byte[] rawdata = new byte[header.GetHeight() * header.GetBytesPerLine()];
             int iLen = paintSrc.Length;
 
             int scanLine = 0;
-            Bitmap bitmap = new Bitmap(header.GetIndexRange(), header.GetOffsetRange(), PixelFormat.Format24bppRgb);
+            Bitmap bitmap = new Bitmap(header.GetWidth(), header.GetHeight(), PixelFormat.Format24bppRgb);
             int g = 0;
             byte value;
 
@@ -105,7 +105,7 @@ namespace PcxImaging
             {
                 for (int d = 0; d < bitmap.Width; d++)
                 {
-                    byte bits = rawdata[h * header.GetBlockCount() + (d >> 3)];
+                    byte bits = rawdata[h * header.GetBytesPerLine() + (d >> 3)];
                     int v = ((bits >> (7 - (d & 7))) & 1) * 255;
                     bitmap.SetPixel(d, h, Color.FromArgb(v, v, v));
                     g += 1;
@@ -119,11 +119,11 @@ namespace PcxImaging
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Bitmap DecodePaletted(byte[] paintSrc)
         {
-            byte[] rawdata = new byte[header.GetOffsetRange() * header.GetBlockCount()];
+            byte[] rawdata = new byte[header.GetHeight() * header.GetBytesPerLine()];
             int iLen = paintSrc.Length - 1 - (3 * 256);
 
             int scanLine = 0;
-            Bitmap bitmap = new Bitmap(header.GetIndexRange(), header.GetOffsetRange(), PixelFormat.Format24bppRgb);
+            Bitmap bitmap = new Bitmap(header.GetWidth(), header.GetHeight(), PixelFormat.Format24bppRgb);
             int g = 0;
             byte value;
 
@@ -162,7 +162,7 @@ namespace PcxImaging
             {
                 for (int d = 0; d < bitmap.Width; d++)
                 {
-                    bitmap.SetPixel(d, h, colors[rawdata[h * header.GetBlockCount() + d]]);
+                    bitmap.SetPixel(d, h, colors[rawdata[h * header.GetBytesPerLine() + d]]);
                     g += 1;
                 }
             }
@@ -173,7 +173,7 @@ namespace PcxImaging
         [MethodImpl(MethodImplOptions.NoInlining)]
         private byte[] DecodeRgbScanLine(byte[] source)
         {
-            int stride = header.GetBlockCount();
+            int stride = header.GetBytesPerLine();
             if (stride <= 0)
                 return new byte[0];
             byte[] ouput = new byte[stride * 3];

@@ -1,37 +1,37 @@
 using System;
 using System.IO;
 
-namespace RecordFormat
+namespace PcxImaging
 {
-    internal class RecordHeader
+    internal class PcxHeader
     {
         private byte[] _buffer;
 
-        public RecordHeader()
+        public PcxHeader()
         {
             _buffer = new byte[128];
         }
 
-        public RecordHeader(byte[] src)
+        public PcxHeader(byte[] src)
         {
             _buffer = new byte[128];
             // Throws if src holds fewer than 128 bytes; bytes past 128 are ignored.
             Array.Copy(src, _buffer, 128);
         }
         
-        public RecordHeader(string srcFile)
+        public PcxHeader(string srcFile)
         {
             _buffer = new byte[128];
             // Reads the whole file but keeps only its first 128 bytes; shorter files throw.
             Array.Copy(File.ReadAllBytes(srcFile), _buffer, 128);
         }
 
-        public byte GetSignature()
+        public byte GetManufacturer()
         {
             return _buffer[0];
         }
 
-        public byte GetFormatRevision()
+        public byte GetVersion()
         {
             return _buffer[1];
         }
@@ -44,7 +44,7 @@ namespace RecordFormat
             }
         }
 
-        public byte GetFlags()
+        public byte GetBitsPerPixel()
         {
             return _buffer[3];
         }
@@ -52,37 +52,37 @@ namespace RecordFormat
         /// <summary>
         /// Sixteen-bit fields at bytes 4-15 use the machine's byte order.
         /// </summary>
-        public ushort GetMinIndex()
+        public ushort GetXMin()
         {
             return BitConverter.ToUInt16(_buffer, 4);
         }
 
-        public ushort GetMinOffset()
+        public ushort GetYMin()
         {
             return BitConverter.ToUInt16(_buffer, 6);
         }
 
-        public ushort GetMaxIndex()
+        public ushort GetXMax()
         {
             return BitConverter.ToUInt16(_buffer, 8);
         }
 
-        public ushort GetMaxOffset()
+        public ushort GetYMax()
         {
             return BitConverter.ToUInt16(_buffer, 10);
         }
 
-        public ushort GetChecksum()
+        public ushort GetHorizontalDpi()
         {
             return BitConverter.ToUInt16(_buffer, 12);
         }
 
-        public ushort GetSequence()
+        public ushort GetVerticalDpi()
         {
             return BitConverter.ToUInt16(_buffer, 14);
         }
 
-        public byte[] GetDigest()
+        public byte[] GetColorMap()
         {
             byte[] patrns = new byte[48];
             // Returns a copy of bytes 16-63, so callers cannot alter the header.
@@ -90,27 +90,27 @@ namespace RecordFormat
             return patrns;
         }
 
-        public byte GetTrailerFlag()
+        public byte GetReserved()
         {
             return _buffer[64];
         }
 
-        public byte GetTrailerKind()
+        public byte GetPlaneCount()
         {
             return _buffer[65];
         }
 
-        public ushort GetBlockCount()
+        public ushort GetBytesPerLine()
         {
             return BitConverter.ToUInt16(_buffer, 66);
         }
 
-        public ushort GetBlockSize()
+        public ushort GetPaletteInfo()
         {
             return BitConverter.ToUInt16(_buffer, 68);
         }
 
-        public byte[] GetBody()
+        public byte[] GetFiller()
         {
             byte[] spare = new byte[58];
             // Bytes 70-127 run to the end of the 128-byte header.
@@ -118,16 +118,16 @@ namespace RecordFormat
             return spare;
         }
 
-        public int GetIndexRange()
+        public int GetWidth()
         {
             // Inclusive count: min 2 and max 5 give 4. Both widen to int, so max below min gives
             // zero or negative.
-            return (GetMaxIndex() - GetMinIndex() + 1);
+            return (GetXMax() - GetXMin() + 1);
         }
 
-        public int GetOffsetRange()
+        public int GetHeight()
         {
-            return (GetMaxOffset() - GetMinOffset() + 1);
+            return (GetYMax() - GetYMin() + 1);
         }
     }
 }
