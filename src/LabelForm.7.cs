@@ -149,11 +149,11 @@ namespace LannoVel
                 }
                 // The text is unified to one separator, so the split below only needs to look for
                 // that one string.
-                text = text.Replace((LocalizedText.StringTable.GetString(108408)).ToString(), (LocalizedText.StringTable.GetString(115596)).ToString());
+                text = text.Replace(LocalizedText.StringTable.GetString(108408), LocalizedText.StringTable.GetString(115596));
                 string[] strArray;
-                if (text.IndexOf((LocalizedText.StringTable.GetString(115596)).ToString()) != -1)
+                if (text.IndexOf(LocalizedText.StringTable.GetString(115596)) != -1)
                 {
-                    strArray = text.Split(new string[] { (LocalizedText.StringTable.GetString(115596)).ToString() }, StringSplitOptions.None);
+                    strArray = text.Split(new string[] { LocalizedText.StringTable.GetString(115596) }, StringSplitOptions.None);
                 }
                 else
                 {
@@ -334,7 +334,7 @@ namespace LannoVel
             catch (Exception exception)
             {
                 // The error is shown against the item's name, and bounds keep the empty rectangle.
-                MessageBox.Show(curObj.ObjectName + (LocalizedText.StringTable.GetString(6662)).ToString() + exception.Message);
+                MessageBox.Show(curObj.ObjectName + LocalizedText.StringTable.GetString(6662) + exception.Message);
             }
         }
 
@@ -391,7 +391,7 @@ namespace LannoVel
             {
                 font = CreateFont(CommonClass.defaultfontname, curObj.fontsize * labelMagnify, FontStyle.Regular);
             }
-            text = text.Replace((LocalizedText.StringTable.GetString(108408)).ToString(), (LocalizedText.StringTable.GetString(115596)).ToString());//替换换行符
+            text = text.Replace(LocalizedText.StringTable.GetString(108408), LocalizedText.StringTable.GetString(115596));//替换换行符
             string[] strArray;
             // Mode 0 wraps to width, then shrinks the font by 0.2 until the line count fits
             // textmaxline, with 2 as the floor.
@@ -404,9 +404,9 @@ namespace LannoVel
                     totalHeight = 0f;
                     gapWidth = 0f;
                     string wrapped = text;
-                    if (wrapped.IndexOf((LocalizedText.StringTable.GetString(115596)).ToString()) != -1)
+                    if (wrapped.IndexOf(LocalizedText.StringTable.GetString(115596)) != -1)
                     {
-                        strArray = wrapped.Split(new string[] { (LocalizedText.StringTable.GetString(115596)).ToString() }, StringSplitOptions.None);
+                        strArray = wrapped.Split(new string[] { LocalizedText.StringTable.GetString(115596) }, StringSplitOptions.None);
                     }
                     else
                     {
@@ -459,7 +459,7 @@ namespace LannoVel
                                 start = k;
                                 if (k < lineText.Length)
                                 {
-                                    wrappedLine = wrappedLine + part + (LocalizedText.StringTable.GetString(115596)).ToString();
+                                    wrappedLine = wrappedLine + part + LocalizedText.StringTable.GetString(115596);
                                 }
                                 else
                                 {
@@ -476,7 +476,7 @@ namespace LannoVel
                     {
                         if (n < (strArray.Length - 1))
                         {
-                            wrapped = wrapped + strArray[n] + (LocalizedText.StringTable.GetString(115596)).ToString();
+                            wrapped = wrapped + strArray[n] + LocalizedText.StringTable.GetString(115596);
                         }
                         else
                         {
@@ -485,7 +485,7 @@ namespace LannoVel
                     }
                     // A textmaxline of zero or less means no line limit, so the first wrap is
                     // always accepted.
-                    if ((curObj.textmaxline <= 0) || (wrapped.Split(new string[] { (LocalizedText.StringTable.GetString(115596)).ToString() }, StringSplitOptions.None).Length <= curObj.textmaxline))
+                    if ((curObj.textmaxline <= 0) || (wrapped.Split(new string[] { LocalizedText.StringTable.GetString(115596) }, StringSplitOptions.None).Length <= curObj.textmaxline))
                     {
                         text = wrapped;
                         break;
@@ -533,9 +533,9 @@ namespace LannoVel
             {
                 // Mode 2 shrinks the font in steps of 0.5, for each line in turn, until the line
                 // plus its gaps fits maxWidth.
-                if (text.IndexOf((LocalizedText.StringTable.GetString(115596)).ToString()) != -1)
+                if (text.IndexOf(LocalizedText.StringTable.GetString(115596)) != -1)
                 {
-                    strArray = text.Split(new string[] { (LocalizedText.StringTable.GetString(115596)).ToString() }, StringSplitOptions.None);
+                    strArray = text.Split(new string[] { LocalizedText.StringTable.GetString(115596) }, StringSplitOptions.None);
                 }
                 else
                 {
@@ -608,9 +608,9 @@ namespace LannoVel
             {
                 // In any other mode the font is kept and the widest line decides the horizontal
                 // squeeze.
-                if (text.IndexOf((LocalizedText.StringTable.GetString(115596)).ToString()) != -1)
+                if (text.IndexOf(LocalizedText.StringTable.GetString(115596)) != -1)
                 {
-                    strArray = text.Split(new string[] { (LocalizedText.StringTable.GetString(115596)).ToString() }, StringSplitOptions.None);
+                    strArray = text.Split(new string[] { LocalizedText.StringTable.GetString(115596) }, StringSplitOptions.None);
                 }
                 else
                 {
@@ -645,9 +645,9 @@ namespace LannoVel
                 totalWidth = maxWidth;
             }
 
-            if (text.IndexOf((LocalizedText.StringTable.GetString(115596)).ToString()) != -1)
+            if (text.IndexOf(LocalizedText.StringTable.GetString(115596)) != -1)
             {
-                strArray = text.Split(new string[] { (LocalizedText.StringTable.GetString(115596)).ToString() }, StringSplitOptions.None);
+                strArray = text.Split(new string[] { LocalizedText.StringTable.GetString(115596) }, StringSplitOptions.None);
             }
             else
             {

@@ -119,12 +119,12 @@ namespace LannoVel
                 MessageBox.Show("rfidvarableindex == -1");
                 return;
             }
-            CommonClass.Variable rfidVariable = (CommonClass.Variable)partVariables[rfidvarableindex];
+            CommonClass.Variable rfidVariable = partVariables[rfidvarableindex];
 
             rfidVariable.databasefield = databaseFieldBox.SelectedIndex;
             // The entry is written back by index, so the list holds the change whether Variable is
             // a class or a struct.
-            partVariables[rfidvarableindex] = (CommonClass.Variable)rfidVariable;
+            partVariables[rfidvarableindex] = rfidVariable;
             // currentRowNumber counts from one, so row 1 reads dataTable.Rows[0]. A SelectedIndex
             // of -1 means no column; it is still stored in databasefield above, but nothing is
             // read.
@@ -163,9 +163,9 @@ namespace LannoVel
                     MessageBox.Show("rfidvarableindex == -1");
                     return;
                 }
-                CommonClass.Variable rfidVariable = (CommonClass.Variable)this.partVariables[rfidvarableindex];
+                CommonClass.Variable rfidVariable = this.partVariables[rfidvarableindex];
                 rfidVariable.data = this.dataTextBox.Text;
-                this.partVariables[rfidvarableindex] = (CommonClass.Variable)rfidVariable;
+                this.partVariables[rfidvarableindex] = rfidVariable;
                 if (rfidVariable.sharename.Length > 0)
                 {
                     // a megosztott változó értékét frissítjük a listviewban is (mert csak a szövegdobozt írtuk fölül, de a megosztott
@@ -209,12 +209,12 @@ namespace LannoVel
                 MessageBox.Show("rfidvarableindex == -1");
                 return;
             }
-            CommonClass.Variable rfidVariable = (CommonClass.Variable)this.partVariables[rfidvarableindex];
+            CommonClass.Variable rfidVariable = this.partVariables[rfidvarableindex];
             // The stored format is the position in dateFormatBox, not its text, so reordering or
             // inserting entries in FillDateFormats changes what every saved index means.
             rfidVariable.datetimetype = dateFormatBox.SelectedIndex;
 
-            this.partVariables[rfidvarableindex] = (CommonClass.Variable)rfidVariable;
+            this.partVariables[rfidvarableindex] = rfidVariable;
             s = dateFormatBox.Text;
             // Only the text before the first dot is kept. For example, "07. HÓ" becomes "07" and
             // "12.HOUR" becomes "12". Entries without a dot, such as the hyphenated date, pass
