@@ -354,14 +354,14 @@ namespace LannoVel
 			// forward walk would skip the item after each removal.
 			for (int j = partVariables.Count - 1; j >= 0; j--)
 			{
-				CommonClass.Variable var_0 = (CommonClass.Variable) partVariables[j];
+				CommonClass.Variable part = partVariables[j];
 				bool exist = false;
 				for (int i = 0; i < kobjvarsids.Length; i++)
 				{
 					string s = kobjvarsids[i];
 					// Compares the id as text, case-sensitive. A variable is kept only if its id
 					// appears among the list item tags.
-					if (string.Compare(s, (string) ((CommonClass.Variable) partVariables[j]).id.ToString(), false) == 0)
+					if (string.Compare(s, partVariables[j].id.ToString(), false) == 0)
 					{
 						exist = true;
 						break;
@@ -369,14 +369,14 @@ namespace LannoVel
 				}
 				if (!exist)
 				{
-					partVariables.Remove(var_0);
+					partVariables.Remove(part);
 				}
 			}
 			// Copies each variable that has a share name into every other label object. Any
 			// variable there with the same non-empty share name is replaced by this one.
-			foreach (CommonClass.Variable var_1 in partVariables)
+			foreach (CommonClass.Variable sharedPart in partVariables)
 			{
-				if (var_1.sharename.Length > 0)
+				if (sharedPart.sharename.Length > 0)
 				{
 					foreach (LabelObject lo in LabelObjectList)
 					{
@@ -386,15 +386,15 @@ namespace LannoVel
 						{
 							for (int i = 0; i < lo.Variables.Count; i++)
 							{
-								CommonClass.Variable var_2 = lo.Variables[i];
-								if (var_2.sharename.Length > 0 && string.Compare(var_1.sharename, var_2.sharename) == 0)
+								CommonClass.Variable otherPart = lo.Variables[i];
+								if (otherPart.sharename.Length > 0 && string.Compare(sharedPart.sharename, otherPart.sharename) == 0)
 								{
 									// The replaced entry keeps its own id, so only the shared
 									// values carry over and ids stay unique per object.
-									int id = var_2.id;
-									var_2 = var_1;
-									var_2.id = id;
-									lo.Variables[i] = var_2;
+									int id = otherPart.id;
+									otherPart = sharedPart;
+									otherPart.id = id;
+									lo.Variables[i] = otherPart;
 								}
 							}
 						}
