@@ -8,7 +8,7 @@ namespace LannoVel
 {
     /// <summary>
     /// Encodes a 1-bit bitmap as a PCX image (version 5, one plane, run-length coded), the form
-    /// the printer's image upload command takes (LabelForm.18.cs, LabelForm.22.cs).
+    /// the printer's image upload command takes (LabelForm.SheetStream.cs, LabelForm.ContextMenu.cs).
     /// </summary>
     public class BMPtoPCX
     {

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 namespace LannoVel
 {
-    // The window's callbacks into mainForm (mainForm.3.cs hooks them on every new LabelForm).
+    // The window's callbacks into mainForm (mainForm.LabelFiles.cs hooks them on every new LabelForm).
     public delegate void ShowMousePositionHandler(PointF position);
     public delegate void ShowChildFormMessageHandler(string message);
     public delegate void SetDatabasetoolStripButtonHandler(bool buttonok);

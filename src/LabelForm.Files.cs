@@ -18,8 +18,8 @@ namespace LannoVel
     }
 
     /// <summary>
-    /// Saving a label and its file security: the writer mirrors OpenLabel (LabelForm.11.cs) and
-    /// OpenLabelStream (LabelForm.12.cs) section by section.
+    /// Saving a label and its file security: the writer mirrors OpenLabel (LabelForm.OpenFile.cs) and
+    /// OpenLabelStream (LabelForm.OpenStream.cs) section by section.
     /// </summary>
     public partial class LabelForm : Form, mainForm.IMergeToolStrip
     {

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 namespace LannoVel
 {
     /// <summary>
-    /// The picture helpers of the picture-to-design job (BarcodeScanner.ScanImage, LabelForm.24.cs).
+    /// The picture helpers of the picture-to-design job (BarcodeScanner.ScanImage, LabelForm.ImageRecognition.cs).
     /// </summary>
     public partial class LabelForm : Form, mainForm.IMergeToolStrip
     {

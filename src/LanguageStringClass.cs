@@ -1,7 +1,7 @@
 namespace LannoVel
 {
     /// <summary>
-    /// Texts and markers of the read-id print path (LabelForm.13.cs). Chinese and HongKong are
+    /// Texts and markers of the read-id print path (LabelForm.BatchPrinting.cs). Chinese and HongKong are
     /// the LannoVelLanguage prefixes; the texts without a suffix are the Simplified Chinese ones,
     /// _HK the Traditional ones, _EN (and the numbered texts the other languages get) English.
     /// </summary>

@@ -4,7 +4,7 @@ namespace LannoVel
 {
     /// <summary>
     /// A positional number system whose digits are the characters of an alphabet, in order: the
-    /// custom serial counters (serialtype 4, LabelForm.19.cs) count in it. With the alphabet
+    /// custom serial counters (serialtype 4, LabelForm.VariableValues.cs) count in it. With the alphabet
     /// "ABC", "A" is 0, "C" is 2 and "BA" is 3.
     /// </summary>
     public class NumberSystem

@@ -46,7 +46,7 @@ namespace LannoVel
             ClientSize = new Size(340, 210);
 
             serialTypeComboBox = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(130, 12), Size = new Size(190, 21) };
-            // The serial kinds the print run knows (CommonClass.VariableSerialType / LabelForm.19.cs): 0..4.
+            // The serial kinds the print run knows (CommonClass.VariableSerialType / LabelForm.VariableValues.cs): 0..4.
             serialTypeComboBox.Items.AddRange(new object[] { "0", "1", "2", "3", "4" });
             serialStepNumeric = new NumericUpDown { Location = new Point(130, 42), Size = new Size(80, 21), Minimum = -99999, Maximum = 99999, Value = 1 };
             fixedLengthNumeric = new NumericUpDown { Location = new Point(130, 72), Size = new Size(80, 21), Minimum = 0, Maximum = 999 };

@@ -1,4 +1,4 @@
-// Stands in for the printer maker's native DLL (HanXinEncoder ZM_HF_* network HF tag reads, LabelForm.15.cs).
+// Stands in for the printer maker's native DLL (HanXinEncoder ZM_HF_* network HF tag reads, LabelForm.PrinterStatus.cs).
 using System.Text;
 
 /// <summary>

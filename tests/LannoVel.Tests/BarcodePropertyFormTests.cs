@@ -37,7 +37,7 @@ namespace LannoVel.Tests
             return LocalizedText.StringTable.GetString(id);
         }
 
-        /// <summary>As LabelForm.4.cs places a new barcode with the linear tool.</summary>
+        /// <summary>As LabelForm.MouseDownUp.cs places a new barcode with the linear tool.</summary>
         private static BarcodePropertyForm OpenNew(LabelObject o, int kind)
         {
             BarcodePropertyForm prop = new BarcodePropertyForm();
@@ -54,7 +54,7 @@ namespace LannoVel.Tests
             return prop;
         }
 
-        /// <summary>As LabelForm.5.cs opens an existing barcode on double-click.</summary>
+        /// <summary>As LabelForm.TextEffects.cs opens an existing barcode on double-click.</summary>
         private static BarcodePropertyForm OpenEdit(LabelObject o, List<LabelObject> all)
         {
             BarcodePropertyForm prop = new BarcodePropertyForm();

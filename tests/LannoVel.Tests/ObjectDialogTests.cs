@@ -37,7 +37,7 @@ namespace LannoVel.Tests
             return o;
         }
 
-        /// <summary>As LabelForm's double-click opens it (LabelForm.5.cs).</summary>
+        /// <summary>As LabelForm's double-click opens it (LabelForm.TextEffects.cs).</summary>
         private static RFIDPropertyForm OpenRfid(LabelObject o, DataTable table)
         {
             RFIDPropertyForm form = new RFIDPropertyForm();
@@ -167,7 +167,7 @@ namespace LannoVel.Tests
             {
                 bmp.Save(file);
             }
-            // As LabelForm.4.cs creates an image at the click point.
+            // As LabelForm.MouseDownUp.cs creates an image at the click point.
             LabelObject o = new LabelObject();
             o.id = 9;
             o.imagefilepath = null;

@@ -12,7 +12,7 @@ namespace LannoVel.Tests
     /// <summary>The text dialog as LabelForm opens it: set a control, press OK, read the object back.</summary>
     public class TextPropertyFormTests
     {
-        /// <summary>As LabelForm.4.cs (new) and LabelForm.5.cs (edit) open it.</summary>
+        /// <summary>As LabelForm.MouseDownUp.cs (new) and LabelForm.TextEffects.cs (edit) open it.</summary>
         private static TextPropertyForm Open(LabelObject o, bool isNew, DataTable table = null, int record = 1)
         {
             TextPropertyForm prop = new TextPropertyForm();
