@@ -125,7 +125,7 @@ namespace LannoVel
                     // on and a path is set.
                     if (this.readIdSaveToFile && this.readIdSaveFilePath.Length > 0)
                     {
-                        this.TryAppendLine(this.readIdSaveFilePath, UrlString.Ivt, false);
+                        this.TryAppendLine(this.readIdSaveFilePath, ReadIdLog.JobSeparator, false);
                     }
 
                     // Answering Yes cancels the job and No continues. Only the Hong Kong setting

@@ -50,10 +50,10 @@ namespace LannoVel
     }
 
     /// <summary>
-    /// Ivt: the line written to the read-id log before each job's records.
+    /// JobSeparator: the line written to the read-id log before each job's records.
     /// </summary>
-    public static class UrlString
+    public static class ReadIdLog
     {
-        public const string Ivt = "----------";
+        public const string JobSeparator = "----------";
     }
 }
