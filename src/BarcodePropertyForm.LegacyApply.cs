@@ -91,10 +91,9 @@ namespace LannoVel
                     return;
                 }
             }
-            // Any type whose name lacks "1D" is handled here by BarcodeLib. The QR, "Maxi " and
-            // DataMatrix branches below are reached only when the name contains "1D", so renaming
-            // those list entries changes which encoder checks them.
-            if (cbbarcodetype.Text.IndexOf("1D") == -1)
+            // Every type but the QR, "Maxi " and DataMatrix ones, which the branches below check,
+            // is handled here by BarcodeLib.
+            if (!cbbarcodetype.Text.StartsWith("QR") && !cbbarcodetype.Text.StartsWith("Maxi ") && !cbbarcodetype.Text.StartsWith("DataMatrix"))
             {
                 BarcodeLib.Barcode b = new BarcodeLib.Barcode();
                 BarcodeLib.TYPE type = BarcodeLib.TYPE.UNSPECIFIED;
