@@ -226,10 +226,9 @@ namespace LannoVel
                                     // 1 mm up and left. For example, a 60 mm label, a point X of
                                     // 300, and a 1200 px wide picture give 15.00 - 1 = 14 mm.
                                     Yposition = (float)Math.Round((float)(Owner.labelHeight * results[i].ResultPoints[0].Y / (float)sourceimage.Height), 2) - 1f;
-                                    // Kinds without BC412 in their name take this path, which
-                                    // sizes the symbol by counting encoded bar modules against the
-                                    // measured width.
-                                    if (barcodelabelobject.barcodekind.IndexOf("BC412") == -1)
+                                    // Linear (1D) formats take this path, which sizes the symbol
+                                    // by counting encoded bar modules against the measured width.
+                                    if ((results[i].BarcodeFormat & BarcodeFormat.All_1D) != 0)
                                     {
                                         //计算条码窄条宽度
                                         float asize = results[i].ResultPoints[1].X - results[i].ResultPoints[0].X;
@@ -446,7 +445,7 @@ namespace LannoVel
                                             {
                                                 break;
                                             }
-                                            if (cbx_start >= sourceimage_tmp.Width)
+                                            if (cbx_start >= sourceimage_tmp.Width - 1)
                                             {
                                                 break;
                                             }
@@ -608,7 +607,7 @@ namespace LannoVel
                                     barcodelabelobject.Yposition = Yposition;
 
                                     int objnamenumber = 1;
-                                    if (barcodelabelobject.barcodekind.IndexOf("BC412") != -1)
+                                    if ((results[i].BarcodeFormat & BarcodeFormat.All_1D) == 0)
                                     {
                                         objnamenumber = 2;
                                     }
