@@ -910,6 +910,9 @@ namespace LannoVel
                             }
                             else
                             {
+                                // A Latin line scales by 1 unless its font is larger than 24;
+                                // an earlier Chinese line's scale is not kept.
+                                humantextscale = 1;
                                 if (lebjects[i].fontsize <= 6)
                                 {
                                     textfontid = 1;
@@ -1483,7 +1486,8 @@ namespace LannoVel
                                     }
                                     else
                                     {
-                                        messagehexvalues += "  " + urihextotalsize.ToString("X2") + Strings.GetString(7790) + headhex + hexhttp;
+                                        // 11: a middle NDEF short record (SR flag, well-known type).
+                                        messagehexvalues += "11" + urihextotalsize.ToString("X2") + Strings.GetString(7790) + headhex + hexhttp;
                                     }
                                 }
                             }
@@ -1585,8 +1589,8 @@ namespace LannoVel
                             string messagehexsub2 = "";
                             // needsizesub is the payload length before the fixed header is added,
                             // while bytenumber counts the header plus 3. For "ABCD", needsizesub
-                            // is 4 and bytenumber is 13 ("0D"). Both are character counts, so they
-                            // equal byte counts only when each character encodes to a single byte.
+                            // is 4 and bytenumber is 13 ("0D"). Both are counted again from the
+                            // encoded bytes below.
                             int needsizesub = message.Length;
                             message = "010101" + message;//需要添加进去的头
 
@@ -1603,6 +1607,10 @@ namespace LannoVel
                             {
                                 messagehexsub2 = StringToHexString(message, Strings.GetString(48016));
                             }
+                            // A character outside ASCII encodes to more than one byte. The header
+                            // is 6 bytes.
+                            bytenumber = messagehexsub2.Length / 2 + 3;
+                            needsizesub = messagehexsub2.Length / 2 - 6;
                             messagehex = Strings.GetString(5770) + bytenumber.ToString("X2") + Strings.GetString(163566) + needsizesub.ToString("X2") + messagehexsub2 + Strings.GetString(145852);
 
                             if (lebjects[i].RFIDEncodertype == 2)
@@ -1619,13 +1627,14 @@ namespace LannoVel
                             // Empty parts are dropped. With exactly two parts they are joined by a
                             // fixed byte sequence read through Encoding.Default, the machine's
                             // ANSI code page, so the joiner's hex depends on that code page. With
-                            // three or more parts, only the first is used.
+                            // three or more parts, only the first is used. Empty text writes no
+                            // data between the header and the trailer.
                             string[] messages = message.Split(new string[] { Strings.GetString(163578) }, StringSplitOptions.RemoveEmptyEntries);
                             if (messages.Length == 2)
                             {
                                 messagehexsub = messages[0] + Encoding.Default.GetString(new byte[] { 82, 21, 37 }) + messages[1];
                             }
-                            else
+                            else if (messages.Length > 0)
                             {
                                 messagehexsub = messages[0];
                             }
