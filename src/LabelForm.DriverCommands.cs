@@ -512,9 +512,9 @@ namespace LannoVel
 							string RFIDEnd="FE";
 							int RFIDNDEFHeadlength = RFIDValueH.Length/2;
 							// The length form depends on the payload size in bytes. Below 248,
-							// one-digit-or-more hex lengths follow "03". Above 248, "03FF" is
+							// two-digit hex lengths follow "03". Above 248, "03FF" is
 							// followed by four-digit lengths. Exactly 248 takes the last branch.
-							// Example: 5 bytes give 8 and 12, written "8" and "C".
+							// Example: 5 bytes give 8 and 12, written "08" and "0C".
 							if(RFIDNDEFHeadlength<248)
 							{
 								RFIDEncodertype2=RFIDNDEFHeadlength+3;
@@ -573,8 +573,8 @@ namespace LannoVel
 						else if(ObjArray[objindex].RFIDDatatype==4)
 						{
 							string RFIDValueH="";
-							// The length after "D101" is taken before the prefix is added.
-							// TLVlength counts characters after it, before hex conversion.
+							// The length after "D101" leaves out the prefix. Both lengths are
+							// counted again from the encoded bytes below.
 							int RFIDNDEFHeadlength = RFIDValue.Length;
 							RFIDValue="736D7570"+RFIDValue;
 							int TLVlength = RFIDValue.Length+3;
@@ -590,6 +590,10 @@ namespace LannoVel
 							{
 								RFIDValueH=StringToHexString(RFIDValue, "gb2312");
 							}
+							// A character outside ASCII encodes to more than one byte. The prefix
+							// is 8 bytes.
+							TLVlength=RFIDValueH.Length/2+3;
+							RFIDNDEFHeadlength=RFIDValueH.Length/2-8;
 							hexstring1="03"+TLVlength.ToString("X2")+"D101"+RFIDNDEFHeadlength.ToString("X2")+RFIDValueH+"FE";
 							if(ObjArray[objindex].RFIDEncodertype==2)
 							{
@@ -600,15 +604,15 @@ namespace LannoVel
 						{
 							string RFIDValueD="";
 							string RFIDValueH="";
-							// Needs at least one non-empty line, otherwise indexing [0] throws.
 							// Exactly two lines are joined with a fixed three-byte separator. With
-							// three or more lines, only the first is kept.
+							// three or more lines, only the first is kept, and with no non-empty
+							// line no data is written between the header and the trailer.
 							string[] stringArray = RFIDValue.Split(new string[] {"\r\n"}, StringSplitOptions.RemoveEmptyEntries);
 							if(stringArray.Length==2)
 							{
 								RFIDValueD=stringArray[0]+Encoding.Default.GetString(new byte[]{0x52,0x15,0x25})+stringArray[1];
 							}
-							else
+							else if(stringArray.Length>0)
 							{
 								RFIDValueD=stringArray[0];
 							}

@@ -294,7 +294,7 @@ namespace LannoVel {
             byte[] ascs = get.GetBytes(value);
             string hexstring = string.Empty;
             for (int i = 0; i<ascs.Length; i++) {
-                hexstring = hexstring+ascs[i].ToString("X");
+                hexstring = hexstring+ascs[i].ToString("X2");
             }
             return hexstring.ToUpper();
         }

@@ -229,6 +229,45 @@ namespace LannoVel.Tests
         }
 
         [Fact]
+        public void Rfid_data_through_the_driver_is_written_as_whole_encoded_bytes()
+        {
+            LabelObject rfid = LabelHelpers.TextObject(LabelHelpers.Variable(0, "", 0));
+            rfid.ObjectName = "RFID-1";
+            rfid.datachild_IDs = "1";
+            LabelForm form = Label(rfid, 1, 1);
+            Func<int, int, string, string> commands = (datatype, encoding, value) =>
+            {
+                rfid.RFIDDatatype = datatype;
+                rfid.RFIDTextencoding = encoding;
+                CommonClass.Variable v = rfid.Variables[0];
+                v.data = value;
+                rfid.Variables[0] = v;
+                using (Bitmap page = new Bitmap(10, 10))
+                using (Graphics g = Graphics.FromImage(page))
+                {
+                    return (string)typeof(LabelForm).GetMethod("BuildLabelCommands", BindingFlags.Instance | BindingFlags.NonPublic, null,
+                        new[] { typeof(List<LabelObject>), typeof(int), typeof(int), typeof(Graphics), typeof(PrinterInfo), typeof(bool) }, null)
+                        .Invoke(form, new object[] { LabelHelpers.Objects(form), 0, 0, g, form.ThisPrinterInfo, false });
+                }
+            };
+            try
+            {
+                // A tab is one byte, 09 (the data padded to whole words).
+                Assert.Contains(",41094200\r\n", commands(0, 0, "A\tB"));
+                // NDEF with a prefix: "中" is 3 bytes in UTF-8, so the record holds 8 + 3 bytes and
+                // the TLV 3 more.
+                Assert.Contains("030ED10103" + "3733364437353730" + "E4B8AD" + "FE", commands(4, 1, "中"));
+                // GB block data without text writes its header and trailer.
+                Assert.Contains("0193FFFE", commands(5, 0, ""));
+            }
+            finally
+            {
+                LabelHelpers.Set(form, "isModified", false);
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void The_right_click_menu_follows_the_selection()
         {
             LabelForm form = Label(FilledBox(), 1, 1);
