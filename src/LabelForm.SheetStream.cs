@@ -283,7 +283,7 @@ namespace LannoVel
                 }
             }
             // A cached image is reused only while labels remain and an id is already stored. The
-            // last sheet uploads it again under the fixed id, and that id is stored.
+            // last sheet uploads it again under the fixed id and deletes it after printing.
             imageId = this.LastLabelId;
             if (allFixed && !this.SkipLabelCache)
             {
@@ -342,10 +342,12 @@ namespace LannoVel
                 commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165588)));
             }
             // Mirrors the branch above: every image that is not reused by a later sheet of this job
-            // is followed by the 165644 command.
+            // is followed by the 165644 command, and a deleted image is no longer cached, so the
+            // next sheet (a further copy of the job) uploads it again.
             if (!allFixed || this.SkipLabelCache || !hasMore)
             {
                 commands.AddRange(CommonClass.softwareencoding.GetBytes(StringLookup.GetString(165644) + imageId + StringLookup.GetString(162422)));
+                this.LastLabelId = "";
             }
             bmp.Dispose();
             image.Dispose();

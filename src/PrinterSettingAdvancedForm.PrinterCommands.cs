@@ -91,9 +91,8 @@ namespace LannoVel
                     num = false;
                     text = "!U1J;CANCEL ALL";
                     bytes = CommonClass.softwareencoding.GetBytes(text);
-                    // Unlike the first stage, the direct USB route is chosen whenever a device
-                    // path is present, whatever the no-driver flag says.
-                    if(!string.IsNullOrEmpty(printerInfo.printerdevpath)){
+                    // The same route as the first stage.
+                    if(CommonClass.UsePrinterNoDriver){
                            num = PrinterClass.SendBytestoPrinterNoDriver(printerInfo.printerdevpath, bytes, flush: false);
                     }
                     else if (printerInfo.printerport.IndexOf(LocalizedText.StringTable.GetString(117516)) != -1)

@@ -153,6 +153,12 @@ namespace LannoVel
 					return "";
 				}
 				
+				// The printer has timeout milliseconds to connect back; else the listener stops and
+				// "" is returned.
+				if(!myList.Server.Poll(timeout*1000,SelectMode.SelectRead)){
+					myList.Stop();
+					return "";
+				}
 				Socket s = myList.AcceptSocket();
 				// Clear the shared buffer and reset the event so bytes from an earlier exchange
 				// are not mixed in.
@@ -285,7 +291,7 @@ namespace LannoVel
 					if(currlengthw>0)
 						alertcount++;
 					if(bFoundSomething && currlengthw>3){
-						int lStart=(loop+1)-currlengthw;
+						int lStart=loop-currlengthw;
 						dtsequence.Rows.Add(lStart,currlengthw);
 					}
 					currlengthw = 0;

@@ -37,6 +37,8 @@ namespace LannoVel.Tests
             private readonly PrinterStandIn.RfidReverseChannel rfid;
             private IPEndPoint replyTo;
             public readonly List<byte[]> Jobs = new List<byte[]>();
+            /// <summary>Set: the printer takes the jobs but never connects back.</summary>
+            public bool Silent;
 
             /// <summary>A printer whose RFID queries the printer stand-in's reverse channel answers.</summary>
             public TestPrinter(PrinterStandIn.RfidReverseChannel rfid) : this(c => "")
@@ -86,7 +88,7 @@ namespace LannoVel.Tests
                             {
                                 replyTo = new IPEndPoint(IPAddress.Parse(m.Groups[2].Value), int.Parse(m.Groups[1].Value));
                             }
-                            else if (replyTo != null)
+                            else if (replyTo != null && !Silent)
                             {
                                 using (TcpClient back = new TcpClient())
                                 {
@@ -292,6 +294,18 @@ namespace LannoVel.Tests
         }
 
         [Fact]
+        public void RfidQueryToAPrinterThatNeverAnswersEndsAtItsTimeout()
+        {
+            using (TestPrinter printer = new TestPrinter(c => "") { Silent = true })
+            {
+                RFIDCalibrationForm form = new RFIDCalibrationForm { ThisPrinterInfo = new PrinterInfo() };
+                System.Threading.Tasks.Task<object> query = System.Threading.Tasks.Task.Run(() => Call(form, "ExchangeCommandWithTimeout", "127.0.0.1", "IsExistRFID\r\n", 1000));
+                Assert.True(query.Wait(10000), "the query still waits for the printer");
+                Assert.Equal("", (string)query.Result);
+            }
+        }
+
+        [Fact]
         public void RfidSetPositionSendsPositionAndMode()
         {
             using (TestPrinter printer = new TestPrinter(c => ""))
@@ -368,6 +382,39 @@ namespace LannoVel.Tests
             Assert.Equal(300, info.printerdpi);
             Assert.Equal("SN1", info.printermbsn);
             Assert.Equal("/dev/usb/lp1", info.printerdevpath);
+        }
+
+        [Fact]
+        public void AdvancedSettingsFlushSendsBothStagesToTheChosenPrinter()
+        {
+            string saved = CommonClass.ProgramDataPath;
+            LabelHelpers.NetPrinterFile("LannoVel_Port01");
+            try
+            {
+                using (TestPrinter printer = new TestPrinter(c => ""))
+                using (DialogAnswerer answerer = new DialogAnswerer())
+                {
+                    PrinterSettingAdvancedForm form = new PrinterSettingAdvancedForm { ThisPrinterInfo = new PrinterInfo() };
+                    // A USB printer is chosen first, then the network printer.
+                    SetField(form, "driverPrinters", new List<CommonClass.PrinterDriverINFO>
+                    {
+                        new CommonClass.PrinterDriverINFO { printername = "P1", printerport = "USB001", printerstatus = "Ready", printerdpi = 203, printerdevpath = "/dev/usb/lp1" },
+                        new CommonClass.PrinterDriverINFO { printername = "LannoVel_Port01", printerport = Net("127.0.0.1"), printerstatus = "Ready", printerdpi = 203 }
+                    });
+                    SetField(form, "usbPrinters", new List<CommonClass.PrinterUSBINFO> { new CommonClass.PrinterUSBINFO { printerdevpath = "/dev/usb/lp1", printermbsn = "SN1" } });
+                    ComboBox combo = Field<ComboBox>(form, "printerComboBox");
+                    combo.Items.AddRange(new object[] { "P1", "LannoVel_Port01" });
+                    combo.SelectedIndex = 0;
+                    combo.SelectedIndex = 1;
+                    Call(form, "PrintTestLabel", null, EventArgs.Empty);
+                    Assert.Equal("!U1JZ;CANCELALLJ", printer.Job(0));
+                    Assert.Equal("!U1J;CANCEL ALL", printer.Job(1));
+                }
+            }
+            finally
+            {
+                CommonClass.ProgramDataPath = saved;
+            }
         }
 
         [Fact]
@@ -453,6 +500,34 @@ namespace LannoVel.Tests
                         Assert.Equal(0x00, pixels[120 * line + 20]);
                         Assert.Single(dialogs.Seen);
                     }
+                    LabelHelpers.Set(label, "isModified", false);
+                    label.Close();
+                }
+            }
+            finally
+            {
+                CommonClass.ProgramDataPath = saved;
+            }
+        }
+
+        [Fact]
+        public void EveryCopyOfAJobSendsTheLabelImage()
+        {
+            string saved = CommonClass.ProgramDataPath;
+            LabelHelpers.NetPrinterFile("LannoVel_Port01");
+            try
+            {
+                using (TestPrinter printer = new TestPrinter(c => ""))
+                {
+                    LabelForm label = LabelOn("LannoVel_Port01");
+                    LabelHelpers.Set(label, "printCount", 2);
+                    LabelHelpers.Set(label, "copyCount", 2);
+                    LabelHelpers.Set(label, "printOrder", 1);
+                    label.PrintLabel(true, false);
+                    // Two copies of two labels, each sheet with its image (a PCX header): the
+                    // second copy does not recall the image that the first one deleted.
+                    for (int i = 0; i < 4; i++)
+                        Assert.Contains("\x0A\x05\x01\x01", printer.Job(i));
                     LabelHelpers.Set(label, "isModified", false);
                     label.Close();
                 }
